@@ -1082,7 +1082,7 @@ namespace seltania.controlsWPF
                     {
                         switch (t1)
                         {
-                            case var @case when @case == typeof(short):
+                            case var leftType when leftType == typeof(short):
                                 {
                                     switch (Expr)
                                     {
@@ -1093,7 +1093,7 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case1 when case1 == typeof(short):
+                                                    case var rightType when rightType == typeof(short):
                                                         {
                                                             // Subtraction is done as addition of the negated
                                                             // right operand. For example, 5 - 3 is 5 + (-3) = 2.
@@ -1102,22 +1102,22 @@ namespace seltania.controlsWPF
                                                             return (short)v1 + (short)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (short)v2 : -(short)v2);
                                                         }
 
-                                                    case var case2 when case2 == typeof(int) || case2 == typeof(ushort):
+                                                    case var rightType when rightType == typeof(int) || rightType == typeof(ushort):
                                                         {
                                                             return Convert.ToInt32(v1) + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt32(v2) : -Convert.ToInt32(v2));
                                                         }
 
-                                                    case var case3 when case3 == typeof(long) || case3 == typeof(uint):
+                                                    case var rightType when rightType == typeof(long) || rightType == typeof(uint):
                                                         {
                                                             return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
-                                                    case var case4 when case4 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 + (float)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (float)v2 : -(float)v2);
                                                         }
 
-                                                    case var case5 when case5 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 + (double)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (double)v2 : -(double)v2);
                                                         }
@@ -1133,12 +1133,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case6 when case6 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return Convert.ToSingle(v1) / (float)v2;
                                                         }
 
-                                                    case var case7 when case7 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 / (decimal)v2;
                                                         }
@@ -1157,27 +1157,27 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case8 when case8 == typeof(short):
+                                                    case var rightType when rightType == typeof(short):
                                                         {
                                                             return (short)v1 * (short)v2;
                                                         }
 
-                                                    case var case9 when case9 == typeof(int) || case9 == typeof(ushort):
+                                                    case var rightType when rightType == typeof(int) || rightType == typeof(ushort):
                                                         {
                                                             return Convert.ToInt32(v1) * Convert.ToInt32(v2);
                                                         }
 
-                                                    case var case10 when case10 == typeof(long) || case10 == typeof(uint):
+                                                    case var rightType when rightType == typeof(long) || rightType == typeof(uint):
                                                         {
                                                             return (long)v1 * (long)v2;
                                                         }
 
-                                                    case var case11 when case11 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 * (float)v2;
                                                         }
 
-                                                    case var case12 when case12 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 * (double)v2;
                                                         }
@@ -1193,7 +1193,7 @@ namespace seltania.controlsWPF
                                     break;
                                 }
 
-                            case var case1 when case1 == typeof(int):
+                            case var leftType when leftType == typeof(int):
                                 {
                                     switch (Expr)
                                     {
@@ -1204,22 +1204,22 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case13 when case13 == typeof(short) || case13 == typeof(ushort) || case13 == typeof(int):
+                                                    case var rightType when rightType == typeof(short) || rightType == typeof(ushort) || rightType == typeof(int):
                                                         {
                                                             return (int)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt32(v2) : -Convert.ToInt32(v2));
                                                         }
 
-                                                    case var case14 when case14 == typeof(long) || case14 == typeof(uint):
+                                                    case var rightType when rightType == typeof(long) || rightType == typeof(uint):
                                                         {
                                                             return Convert.ToInt64(v1) + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToInt64(v2) : -Convert.ToInt64(v2));
                                                         }
 
-                                                    case var case15 when case15 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 + (float)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (float)v2 : -(float)v2);
                                                         }
 
-                                                    case var case16 when case16 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return Convert.ToDouble(v1) + (double)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (double)v2 : -(double)v2);
                                                         }
@@ -1235,12 +1235,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case17 when case17 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 / (float)v2;
                                                         }
 
-                                                    case var case18 when case18 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 / (decimal)v2;
                                                         }
@@ -1257,22 +1257,22 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case19 when case19 == typeof(short) || case19 == typeof(ushort) || case19 == typeof(int):
+                                                    case var rightType when rightType == typeof(short) || rightType == typeof(ushort) || rightType == typeof(int):
                                                         {
                                                             return (int)v1 * Convert.ToInt32(v2);
                                                         }
 
-                                                    case var case20 when case20 == typeof(long) || case20 == typeof(uint):
+                                                    case var rightType when rightType == typeof(long) || rightType == typeof(uint):
                                                         {
                                                             return (long)v1 * (long)v2;
                                                         }
 
-                                                    case var case21 when case21 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 * (float)v2;
                                                         }
 
-                                                    case var case22 when case22 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return Convert.ToDouble(v1) * (double)v2;
                                                         }
@@ -1288,7 +1288,7 @@ namespace seltania.controlsWPF
                                     break;
                                 }
 
-                            case var case2 when case2 == typeof(long):
+                            case var leftType when leftType == typeof(long):
                                 {
                                     switch (Expr)
                                     {
@@ -1299,17 +1299,17 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case23 when case23 == typeof(short) || case23 == typeof(ushort) || case23 == typeof(int) || case23 == typeof(uint) || case23 == typeof(long):
+                                                    case var rightType when rightType == typeof(short) || rightType == typeof(ushort) || rightType == typeof(int) || rightType == typeof(uint) || rightType == typeof(long):
                                                         {
                                                             return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
-                                                    case var case24 when case24 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 + (float)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (float)v2 : -(float)v2);
                                                         }
 
-                                                    case var case25 when case25 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 + (double)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (double)v2 : -(double)v2);
                                                         }
@@ -1325,12 +1325,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case26 when case26 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 / (float)v2;
                                                         }
 
-                                                    case var case27 when case27 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 / (decimal)v2;
                                                         }
@@ -1347,17 +1347,17 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case28 when case28 == typeof(short) || case28 == typeof(ushort) || case28 == typeof(int) || case28 == typeof(long) || case28 == typeof(uint):
+                                                    case var rightType when rightType == typeof(short) || rightType == typeof(ushort) || rightType == typeof(int) || rightType == typeof(long) || rightType == typeof(uint):
                                                         {
                                                             return (long)v1 * Convert.ToInt64(v2);
                                                         }
 
-                                                    case var case29 when case29 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 * (float)v2;
                                                         }
 
-                                                    case var case30 when case30 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 * (double)v2;
                                                         }
@@ -1373,7 +1373,7 @@ namespace seltania.controlsWPF
                                     break;
                                 }
 
-                            case var case3 when case3 == typeof(ushort):
+                            case var leftType when leftType == typeof(ushort):
                                 {
                                     switch (Expr)
                                     {
@@ -1384,39 +1384,39 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case31 when case31 == typeof(ushort):
+                                                    case var rightType when rightType == typeof(ushort):
                                                         {
                                                             // The ushort operands are widened to int, so 2 - 5
                                                             // gives -3 and does not wrap around.
                                                             return (ushort)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (ushort)v2 : -(ushort)v2);
                                                         }
 
-                                                    case var case32 when case32 == typeof(int) || case32 == typeof(short):
+                                                    case var rightType when rightType == typeof(int) || rightType == typeof(short):
                                                         {
                                                             return (int)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (int)v2 : -(int)v2);
                                                         }
 
-                                                    case var case33 when case33 == typeof(uint):
+                                                    case var rightType when rightType == typeof(uint):
                                                         {
                                                             return (long)(uint)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (uint)v2 : -(long)(uint)v2);
                                                         }
 
-                                                    case var case34 when case34 == typeof(long):
+                                                    case var rightType when rightType == typeof(long):
                                                         {
                                                             return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
-                                                    case var case35 when case35 == typeof(ulong):
+                                                    case var rightType when rightType == typeof(ulong):
                                                         {
                                                             throw new NotImplementedException("Hier muss was getan werden! (Convertierung VB=>C#");
                                                         }
 
-                                                    case var case36 when case36 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 + (float)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (float)v2 : -(float)v2);
                                                         }
 
-                                                    case var case37 when case37 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 + (double)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (double)v2 : -(double)v2);
                                                         }
@@ -1432,12 +1432,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case38 when case38 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 / (float)v2;
                                                         }
 
-                                                    case var case39 when case39 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 / (decimal)v2;
                                                         }
@@ -1454,39 +1454,39 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case40 when case40 == typeof(ushort):
+                                                    case var rightType when rightType == typeof(ushort):
                                                         {
                                                             // The product of two ushort values is an int in C#,
                                                             // so 300 * 300 = 90000 fits.
                                                             return (ushort)v1 * (ushort)v2;
                                                         }
 
-                                                    case var case41 when case41 == typeof(short) || case41 == typeof(int):
+                                                    case var rightType when rightType == typeof(short) || rightType == typeof(int):
                                                         {
                                                             return (int)v1 * (int)v2;
                                                         }
 
-                                                    case var case42 when case42 == typeof(uint):
+                                                    case var rightType when rightType == typeof(uint):
                                                         {
                                                             return (uint)v1 * (uint)v2;
                                                         }
 
-                                                    case var case43 when case43 == typeof(long):
+                                                    case var rightType when rightType == typeof(long):
                                                         {
                                                             return (long)v1 * (long)v2;
                                                         }
 
-                                                    case var case44 when case44 == typeof(ulong):
+                                                    case var rightType when rightType == typeof(ulong):
                                                         {
                                                             return (ulong)v1 * (ulong)v2;
                                                         }
 
-                                                    case var case45 when case45 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 * (float)v2;
                                                         }
 
-                                                    case var case46 when case46 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 * (double)v2;
                                                         }
@@ -1502,7 +1502,7 @@ namespace seltania.controlsWPF
                                     break;
                                 }
 
-                            case var case4 when case4 == typeof(uint):
+                            case var leftType when leftType == typeof(uint):
                                 {
                                     switch (Expr)
                                     {
@@ -1513,27 +1513,27 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case47 when case47 == typeof(ushort) || case47 == typeof(uint):
+                                                    case var rightType when rightType == typeof(ushort) || rightType == typeof(uint):
                                                         {
                                                             return (uint)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? Convert.ToUInt32(v2) : -(long)Convert.ToUInt32(v2));
                                                         }
 
-                                                    case var case48 when case48 == typeof(int) || case48 == typeof(short) || case48 == typeof(long):
+                                                    case var rightType when rightType == typeof(int) || rightType == typeof(short) || rightType == typeof(long):
                                                         {
                                                             return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
-                                                    case var case49 when case49 == typeof(ulong):
+                                                    case var rightType when rightType == typeof(ulong):
                                                         {
                                                             throw new NotImplementedException("Hier muss was getan werden! (Convertierung VB=>C#");
                                                         }
 
-                                                    case var case50 when case50 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 + (float)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (float)v2 : -(float)v2);
                                                         }
 
-                                                    case var case51 when case51 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 + (double)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (double)v2 : -(double)v2);
                                                         }
@@ -1549,12 +1549,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case52 when case52 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 / (float)v2;
                                                         }
 
-                                                    case var case53 when case53 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 / (decimal)v2;
                                                         }
@@ -1571,27 +1571,27 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case54 when case54 == typeof(ushort) || case54 == typeof(uint):
+                                                    case var rightType when rightType == typeof(ushort) || rightType == typeof(uint):
                                                         {
                                                             return (uint)v1 * (uint)v2;
                                                         }
 
-                                                    case var case55 when case55 == typeof(short) || case55 == typeof(int) || case55 == typeof(long):
+                                                    case var rightType when rightType == typeof(short) || rightType == typeof(int) || rightType == typeof(long):
                                                         {
                                                             return (long)v1 * (long)v2;
                                                         }
 
-                                                    case var case56 when case56 == typeof(ulong):
+                                                    case var rightType when rightType == typeof(ulong):
                                                         {
                                                             return (ulong)v1 * (ulong)v2;
                                                         }
 
-                                                    case var case57 when case57 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 * (float)v2;
                                                         }
 
-                                                    case var case58 when case58 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 * (double)v2;
                                                         }
@@ -1607,7 +1607,7 @@ namespace seltania.controlsWPF
                                     break;
                                 }
 
-                            case var case5 when case5 == typeof(ulong):
+                            case var leftType when leftType == typeof(ulong):
                                 {
                                     switch (Expr)
                                     {
@@ -1618,22 +1618,22 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case59 when case59 == typeof(ushort) || case59 == typeof(uint) || case59 == typeof(ulong):
+                                                    case var rightType when rightType == typeof(ushort) || rightType == typeof(uint) || rightType == typeof(ulong):
                                                         {
                                                             throw new NotImplementedException("Hier muss was getan werden! (Convertierung VB=>C#");
                                                         }
 
-                                                    case var case60 when case60 == typeof(int) || case60 == typeof(short) || case60 == typeof(long):
+                                                    case var rightType when rightType == typeof(int) || rightType == typeof(short) || rightType == typeof(long):
                                                         {
                                                             return (long)v1 + (Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (long)v2 : -(long)v2);
                                                         }
 
-                                                    case var case61 when case61 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 + (float)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (float)v2 : -(float)v2);
                                                         }
 
-                                                    case var case62 when case62 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 + (double)(Expr == ExpressionType.Add || Expr == ExpressionType.AddChecked ? (double)v2 : -(double)v2);
                                                         }
@@ -1649,12 +1649,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case63 when case63 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 / (float)v2;
                                                         }
 
-                                                    case var case64 when case64 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 / (decimal)v2;
                                                         }
@@ -1671,22 +1671,22 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case65 when case65 == typeof(ushort) || case65 == typeof(uint) || case65 == typeof(ulong):
+                                                    case var rightType when rightType == typeof(ushort) || rightType == typeof(uint) || rightType == typeof(ulong):
                                                         {
                                                             return (ulong)v1 * (ulong)v2;
                                                         }
 
-                                                    case var case66 when case66 == typeof(short) || case66 == typeof(int) || case66 == typeof(long):
+                                                    case var rightType when rightType == typeof(short) || rightType == typeof(int) || rightType == typeof(long):
                                                         {
                                                             return (long)v1 * (long)v2;
                                                         }
 
-                                                    case var case67 when case67 == typeof(float):
+                                                    case var rightType when rightType == typeof(float):
                                                         {
                                                             return (float)v1 * (float)v2;
                                                         }
 
-                                                    case var case68 when case68 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 * (double)v2;
                                                         }
@@ -1702,7 +1702,7 @@ namespace seltania.controlsWPF
                                     break;
                                 }
 
-                            case var case6 when case6 == typeof(float):
+                            case var leftType when leftType == typeof(float):
                                 {
                                     switch (Expr)
                                     {
@@ -1711,12 +1711,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case69 when case69 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 + (decimal)v2;
                                                         }
 
-                                                    case var case70 when case70 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return Convert.ToDouble(v1) + (double)v2;
                                                         }
@@ -1733,12 +1733,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case71 when case71 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 - (decimal)v2;
                                                         }
 
-                                                    case var case72 when case72 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 - (double)v2;
                                                         }
@@ -1755,12 +1755,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case73 when case73 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 * (decimal)v2;
                                                         }
 
-                                                    case var case74 when case74 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 * (double)v2;
                                                         }
@@ -1776,12 +1776,12 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case75 when case75 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 / (decimal)v2;
                                                         }
 
-                                                    case var case76 when case76 == typeof(double):
+                                                    case var rightType when rightType == typeof(double):
                                                         {
                                                             return (double)v1 / (double)v2;
                                                         }
@@ -1797,7 +1797,7 @@ namespace seltania.controlsWPF
                                     break;
                                 }
 
-                            case var case7 when case7 == typeof(double):
+                            case var leftType when leftType == typeof(double):
                                 {
                                     switch (Expr)
                                     {
@@ -1806,7 +1806,7 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case77 when case77 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return Convert.ToDecimal(v1) + (decimal)v2;
                                                         }
@@ -1823,7 +1823,7 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case78 when case78 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 - (decimal)v2;
                                                         }
@@ -1840,7 +1840,7 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case79 when case79 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 * (decimal)v2;
                                                         }
@@ -1856,7 +1856,7 @@ namespace seltania.controlsWPF
                                             {
                                                 switch (t2)
                                                 {
-                                                    case var case80 when case80 == typeof(decimal):
+                                                    case var rightType when rightType == typeof(decimal):
                                                         {
                                                             return (decimal)v1 / (decimal)v2;
                                                         }
@@ -1872,7 +1872,7 @@ namespace seltania.controlsWPF
                                     break;
                                 }
 
-                            case var case8 when case8 == typeof(decimal):
+                            case var leftType when leftType == typeof(decimal):
                                 {
                                     switch (Expr)
                                     {
