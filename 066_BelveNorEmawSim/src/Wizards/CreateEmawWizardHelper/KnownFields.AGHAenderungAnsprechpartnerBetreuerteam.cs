@@ -176,7 +176,7 @@ public partial class KnownFields
                             // lookups, reuse that variable. The assignment must stay in the first
                             // argument evaluated, or those references would see an unassigned or
                             // foreign parameter.
-                            ParameterExpression typ1;
+                            ParameterExpression faxTyp;
                             // Fax uses the same reuse rule and XML path as telefon, ending in the
                             // fax element. The random fallback is deliberately rarer. Next(20)
                             // yields 0 to 19, and only 0 passes the test "less than 1", so about 1
@@ -197,13 +197,13 @@ public partial class KnownFields
                                                                 .SequenceEqual(new Type[] { typeof(IEnumerable<>).MakeGenericType(
                                                                                                 m.GetGenericArguments()[0]) }))
                                                         .MakeGenericMethod(typeof(EmawEreignisViewModel)),
-                                                    new Expression[] { Expression.Field(typ1 = Expression.Parameter(typeof(PossibleEreignis), "typ"),
+                                                    new Expression[] { Expression.Field(faxTyp = Expression.Parameter(typeof(PossibleEreignis), "typ"),
                                                                             typeof(PossibleEreignis).GetField("VorherigeEreignisse")) }),
                                                 Expression.Not(Expression.Call(
                                                             Expression.Call(
                                                                 Expression.Call(
                                                                     Expression.Call(
-                                                                        Expression.Property(typ1,
+                                                                        Expression.Property(faxTyp,
                                                                             typeof(PossibleEreignis).GetProperty("VorherigeEreignisseErstesXmlEreignis")),
                                                                             typeof(XmlElement).GetMethod("get_Item"),
                                                                             Expression.Constant("ereignis", typeof(string))),
@@ -226,7 +226,7 @@ public partial class KnownFields
                                                                         Expression.Call(
                                                                             null,
                                                                             firstOrDefault,
-                                                                            new Expression[] { Expression.Field(typ1, typeof(PossibleEreignis).GetField("VorherigeEreignisse")),
+                                                                            new Expression[] { Expression.Field(faxTyp, typeof(PossibleEreignis).GetField("VorherigeEreignisse")),
 
                                                                                 Expression.Lambda<Func<EmawEreignisViewModel, bool>>(
                                                                                     Expression.NotEqual(Expression.Property(
@@ -259,10 +259,10 @@ public partial class KnownFields
                                                 typeof(AdresseHelper).GetMethod("GetRandomTelNumber"),
                                                 new Expression[] { }),
                                             Expression.Constant(null, typeof(string)))),
-                                    typ1);
-                            // Same pattern as typ1: the parameter is assigned within the Any
+                                    faxTyp);
+                            // Same pattern as faxTyp: the parameter is assigned within the Any
                             // argument and reused in the rest of the mobil tree.
-                            ParameterExpression typ2;
+                            ParameterExpression mobilTyp;
                             // Mobil reuses the earlier mobil element under the same condition.
                             // Otherwise Next(3) yields 0 to 2, and a value above 0 generates a
                             // number, so about 2 in 3 get a random mobile number from
@@ -281,13 +281,13 @@ public partial class KnownFields
                                                                 .SequenceEqual(new Type[] { typeof(IEnumerable<>).MakeGenericType(
                                                                                                 m.GetGenericArguments()[0]) }))
                                                         .MakeGenericMethod(typeof(EmawEreignisViewModel)),
-                                                    new Expression[] { Expression.Field(typ2 = Expression.Parameter(typeof(PossibleEreignis), "typ"),
+                                                    new Expression[] { Expression.Field(mobilTyp = Expression.Parameter(typeof(PossibleEreignis), "typ"),
                                                                             typeof(PossibleEreignis).GetField("VorherigeEreignisse")) }),
                                                 Expression.Not(Expression.Call(
                                                             Expression.Call(
                                                                 Expression.Call(
                                                                     Expression.Call(
-                                                                        Expression.Property(typ2,
+                                                                        Expression.Property(mobilTyp,
                                                                             typeof(PossibleEreignis).GetProperty("VorherigeEreignisseErstesXmlEreignis")),
                                                                             typeof(XmlElement).GetMethod("get_Item"),
                                                                             Expression.Constant("ereignis", typeof(string))),
@@ -310,7 +310,7 @@ public partial class KnownFields
                                                                         Expression.Call(
                                                                             null,
                                                                             firstOrDefault,
-                                                                            new Expression[] { Expression.Field(typ2, typeof(PossibleEreignis)
+                                                                            new Expression[] { Expression.Field(mobilTyp, typeof(PossibleEreignis)
                                                                                                 .GetField("VorherigeEreignisse")),
                                                                                 Expression.Lambda<Func<EmawEreignisViewModel, bool>>(
                                                                                 Expression.NotEqual(Expression.Property(
@@ -343,11 +343,11 @@ public partial class KnownFields
                                                 typeof(AdresseHelper).GetMethod("GetRandomMobilNumber"),
                                                 new Expression[] { }),
                                             Expression.Constant(null, typeof(string)))),
-                                    typ2);
-                            // Same pattern as typ1. typ3 is also read in the fallback branch for
+                                    mobilTyp);
+                            // Same pattern as faxTyp. emailTyp is also read in the fallback branch for
                             // the name lookups, so the email lambda must be built on this exact
                             // instance.
-                            ParameterExpression typ3;
+                            ParameterExpression emailTyp;
                             // Email reuses the earlier email element under the same condition.
                             // Otherwise about 2 in 3 (Next(3) greater than 0) call GetRandomEmail
                             // with the overload taking two strings. Its arguments come from
@@ -372,13 +372,13 @@ public partial class KnownFields
                                                                 .SequenceEqual(new Type[] { typeof(IEnumerable<>).MakeGenericType(
                                                                                                 m.GetGenericArguments()[0]) }))
                                                         .MakeGenericMethod(typeof(EmawEreignisViewModel)),
-                                                    new Expression[] { Expression.Field(typ3 = Expression.Parameter(typeof(PossibleEreignis), "typ"),
+                                                    new Expression[] { Expression.Field(emailTyp = Expression.Parameter(typeof(PossibleEreignis), "typ"),
                                                                             typeof(PossibleEreignis).GetField("VorherigeEreignisse")) }),
                                                 Expression.Not(Expression.Call(
                                                             Expression.Call(
                                                                 Expression.Call(
                                                                     Expression.Call(
-                                                                        Expression.Property(typ3,
+                                                                        Expression.Property(emailTyp,
                                                                             typeof(PossibleEreignis).GetProperty("VorherigeEreignisseErstesXmlEreignis")),
                                                                             typeof(XmlElement).GetMethod("get_Item"),
                                                                             Expression.Constant("ereignis", typeof(string))),
@@ -401,7 +401,7 @@ public partial class KnownFields
                                                                         Expression.Call(
                                                                             null,
                                                                             firstOrDefault,
-                                                                            new Expression[] { Expression.Field(typ3, typeof(PossibleEreignis)
+                                                                            new Expression[] { Expression.Field(emailTyp, typeof(PossibleEreignis)
                                                                                                 .GetField("VorherigeEreignisse")),
                                                                                 Expression.Lambda<Func<EmawEreignisViewModel, bool>>(
                                                                                 Expression.NotEqual(Expression.Property(
@@ -434,20 +434,20 @@ public partial class KnownFields
                                                 typeof(AdresseHelper).GetMethod("GetRandomEmail", new Type[] { typeof(string), typeof(string) }),
                                                 Expression.Convert(
                                                 Expression.Call(
-                                                    Expression.Property(typ3,
+                                                    Expression.Property(emailTyp,
                                                         typeof(PossibleEreignis).GetProperty("RandomizedValueBag")),
                                                             typeof(Dictionary<string, object>).GetMethod("get_Item"),
                                                             Expression.Constant("bt_vorname", typeof(string))),
                                                         typeof(String)),
                                                 Expression.Convert(
                                                 Expression.Call(
-                                                    Expression.Property(typ3,
+                                                    Expression.Property(emailTyp,
                                                         typeof(PossibleEreignis).GetProperty("RandomizedValueBag")),
                                                             typeof(Dictionary<string, object>).GetMethod("get_Item"),
                                                             Expression.Constant("bt_nachname", typeof(string))),
                                                         typeof(String))),
                                             Expression.Constant(null, typeof(string)))),
-                                    typ3);
+                                    emailTyp);
                         }
                     }
                 }
