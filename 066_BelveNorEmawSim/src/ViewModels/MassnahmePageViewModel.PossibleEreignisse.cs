@@ -247,7 +247,7 @@ namespace BelveNor.EmawSim.ViewModels
                         return new CreateEmawWizardHelper.PossibleEreignis(this, AuszahlungTyp, bez)
                         {
                             BezugTns = tns,
-                            BezugTnUse = tns.Select(tn=>ruNull(a.Ereignisse.Select(e=>e.GetApAa(tn.Refernr).XmlWerte).SelectMany(w=>w.ToArray()).ToArray(), w=>w.GetReference("monatsabrechnung")==tn.Refernr, (w=>(bool?)null)) ?? true).ToArray(),
+                            BezugTnUse = tns.Select(tn=>FirstSelectedOrDefault(a.Ereignisse.Select(e=>e.GetApAa(tn.Refernr).XmlWerte).SelectMany(w=>w.ToArray()).ToArray(), w=>w.GetReference("monatsabrechnung")==tn.Refernr, (w=>(bool?)null)) ?? true).ToArray(),
                             BezugCount = tns.Length,
                             AbrechnungJahr = a.Abrechnungsdatum.Year, AbrechnungMonat = a.Abrechnungsdatum.Month,
                             VorherigeEreignisse = a.Ereignisse.Concat(nichtZugeordneteAbrechnungen).ToArray(),
@@ -281,7 +281,7 @@ namespace BelveNor.EmawSim.ViewModels
                             return new CreateEmawWizardHelper.PossibleEreignis(this, BeanstandungTyp, bez)
                             {
                                 BezugTns = tns,
-                                BezugTnUse = tns.Select(tn=>ruNull(a.Ereignisse.Select(e=>e.GetApAa(tn.Refernr).XmlWerte).SelectMany(w=>w.ToArray()).ToArray(), w=>w.GetReference("monatsabrechnung")==tn.Refernr, (w=>(bool?)null)) ?? true).ToArray(),
+                                BezugTnUse = tns.Select(tn=>FirstSelectedOrDefault(a.Ereignisse.Select(e=>e.GetApAa(tn.Refernr).XmlWerte).SelectMany(w=>w.ToArray()).ToArray(), w=>w.GetReference("monatsabrechnung")==tn.Refernr, (w=>(bool?)null)) ?? true).ToArray(),
                                 BezugCount = tns.Length,
                                 AbrechnungJahr = a.Abrechnungsdatum.Year, AbrechnungMonat = a.Abrechnungsdatum.Month,
                                 VorherigeEreignisse = a.Ereignisse.Concat(nichtZugeordneteAbrechnungen).ToArray(),
