@@ -18,12 +18,12 @@ namespace BelveNor.EmawSim.HelperClasses
     {
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            if (values.Length > 2 && values[0] is CreateEmawWizard model && values[1] is object value0 && values[2] is GridColumn column)
+            if (values.Length > 2 && values[0] is CreateEmawWizard model && values[1] is object cellValue && values[2] is GridColumn column)
             {
                 // The column's own data context wins; only when it is not an IColumn is the column
                 // looked up by field name among the wizard's child columns.
                 var c = ((FrameworkContentElement)column).DataContext as IColumn ?? model.ChildColumns?.FirstOrDefault(c => c.FieldName == column.FieldName);
-                return c is not null && c.CheckIfSelected(value0);
+                return c is not null && c.CheckIfSelected(cellValue);
             }
             return false;
         }
