@@ -26,9 +26,7 @@ namespace seltania.controlsWPF.ValueConverter
                               object parameter,
                               System.Globalization.CultureInfo culture)
         {
-            double d = System.Convert.ToDouble(value);
-
-            return d;
+            return System.Convert.ToDouble(value);
         }
 
 
@@ -39,9 +37,7 @@ namespace seltania.controlsWPF.ValueConverter
         {
             // This is the same conversion as Convert, so a round trip only changes the value's
             // type to double.
-            double d = System.Convert.ToDouble(value);
-
-            return d;
+            return System.Convert.ToDouble(value);
         }
     }
 }
