@@ -28,8 +28,8 @@ namespace seltania.controlsWPF
 
         public XamCheckEditor() : base()
         {
-            this.MouseUp += mu;
-            this.TouchDown += mu;
+            this.MouseUp += OnMouseUpOrTouchDown;
+            this.TouchDown += OnMouseUpOrTouchDown;
             Loaded += EditorLoaded;
             Unloaded += EditorUnloaded;
         }
@@ -118,12 +118,12 @@ namespace seltania.controlsWPF
             }
         }
 
-        private void mu(object sender, MouseEventArgs e)
+        private void OnMouseUpOrTouchDown(object sender, MouseEventArgs e)
         {
             ClickSim(e);
         }
 
-        private void mu(object sender, TouchEventArgs e)
+        private void OnMouseUpOrTouchDown(object sender, TouchEventArgs e)
         {
             ClickSim(e);
         }
