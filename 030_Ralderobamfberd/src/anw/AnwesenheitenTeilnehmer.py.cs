@@ -16,9 +16,9 @@ namespace Raldero.bamf.berd.anw
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.3.0 (NJsonSchema v11.5.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public record AnwesenheitenTeilnehmer : System.IEquatable<AnwesenheitenTeilnehmer>
     {
-        private string hm;
+        private string _pkz;
 
-        private System.Collections.Generic.ICollection<Anwesenheiten> hn;
+        private System.Collections.Generic.ICollection<Anwesenheiten> _anwesenheiten;
 
         private System.Collections.Generic.IDictionary<string, object> _additionalProperties;
 
@@ -37,11 +37,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hm;
+                return _pkz;
             }
             set
             {
-                hm = value;
+                _pkz = value;
             }
         }
 
@@ -54,11 +54,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hn;
+                return _anwesenheiten;
             }
             set
             {
-                hn = value;
+                _anwesenheiten = value;
             }
         }
 
@@ -103,28 +103,28 @@ namespace Raldero.bamf.berd.anw
 
         public override int GetHashCode()
         {
-            return (((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(hm)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<Anwesenheiten>>.Default.GetHashCode(hn)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
+            return (((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(_pkz)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<Anwesenheiten>>.Default.GetHashCode(_anwesenheiten)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
         }
 
         public virtual bool Equals(AnwesenheitenTeilnehmer other)
         {
             return (this == (object)other || (other != null && 
                 EqualityContract == other.EqualityContract && 
-                System.Collections.Generic.EqualityComparer<string>.Default.Equals(hm, other.hm) && 
-                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<Anwesenheiten>>.Default.Equals(hn, other.hn) && 
+                System.Collections.Generic.EqualityComparer<string>.Default.Equals(_pkz, other._pkz) && 
+                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<Anwesenheiten>>.Default.Equals(_anwesenheiten, other._anwesenheiten) && 
                 System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.Equals(_additionalProperties, other._additionalProperties)));
         }
 
         protected AnwesenheitenTeilnehmer(AnwesenheitenTeilnehmer original)
         {
-            hm = original.hm;
-            hn = original.hn;
+            _pkz = original._pkz;
+            _anwesenheiten = original._anwesenheiten;
             _additionalProperties = original._additionalProperties;
         }
 
         public AnwesenheitenTeilnehmer()
         {
-            hn = new System.Collections.ObjectModel.Collection<Anwesenheiten>();
+            _anwesenheiten = new System.Collections.ObjectModel.Collection<Anwesenheiten>();
         }
     }
 
@@ -134,9 +134,9 @@ namespace Raldero.bamf.berd.anw
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.3.0 (NJsonSchema v11.5.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public record AnwesenheitenTeilnehmerList : System.IEquatable<AnwesenheitenTeilnehmerList>
     {
-        private System.Collections.Generic.ICollection<AnwesenheitenTeilnehmer> ho;
+        private System.Collections.Generic.ICollection<AnwesenheitenTeilnehmer> _teilnehmer;
 
-        private Pagination hp;
+        private Pagination __pagination;
 
         private System.Collections.Generic.IDictionary<string, object> _additionalProperties;
 
@@ -154,11 +154,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return ho;
+                return _teilnehmer;
             }
             set
             {
-                ho = value;
+                _teilnehmer = value;
             }
         }
 
@@ -167,11 +167,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hp;
+                return __pagination;
             }
             set
             {
-                hp = value;
+                __pagination = value;
             }
         }
 
@@ -216,28 +216,28 @@ namespace Raldero.bamf.berd.anw
 
         public override int GetHashCode()
         {
-            return (((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenTeilnehmer>>.Default.GetHashCode(ho)) * -1521134295 + System.Collections.Generic.EqualityComparer<Pagination>.Default.GetHashCode(hp)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
+            return (((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenTeilnehmer>>.Default.GetHashCode(_teilnehmer)) * -1521134295 + System.Collections.Generic.EqualityComparer<Pagination>.Default.GetHashCode(__pagination)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
         }
 
         public virtual bool Equals(AnwesenheitenTeilnehmerList other)
         {
             return (this == (object)other || (other != null && 
                 EqualityContract == other.EqualityContract && 
-                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenTeilnehmer>>.Default.Equals(ho, other.ho) && 
-                System.Collections.Generic.EqualityComparer<Pagination>.Default.Equals(hp, other.hp) && 
+                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenTeilnehmer>>.Default.Equals(_teilnehmer, other._teilnehmer) && 
+                System.Collections.Generic.EqualityComparer<Pagination>.Default.Equals(__pagination, other.__pagination) && 
                 System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.Equals(_additionalProperties, other._additionalProperties)));
         }
 
         protected AnwesenheitenTeilnehmerList(AnwesenheitenTeilnehmerList original)
         {
-            ho = original.ho;
-            hp = original.hp;
+            _teilnehmer = original._teilnehmer;
+            __pagination = original.__pagination;
             _additionalProperties = original._additionalProperties;
         }
 
         public AnwesenheitenTeilnehmerList()
         {
-            ho = new System.Collections.ObjectModel.Collection<AnwesenheitenTeilnehmer>();
+            _teilnehmer = new System.Collections.ObjectModel.Collection<AnwesenheitenTeilnehmer>();
         }
     }
 
@@ -247,9 +247,9 @@ namespace Raldero.bamf.berd.anw
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.3.0 (NJsonSchema v11.5.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public record AnwesenheitenLehrkraefteList : System.IEquatable<AnwesenheitenLehrkraefteList>
     {
-        private System.Collections.Generic.ICollection<AnwesenheitenLehrkraft> hq;
+        private System.Collections.Generic.ICollection<AnwesenheitenLehrkraft> _lehrkraft;
 
-        private Pagination hr;
+        private Pagination __pagination;
 
         private System.Collections.Generic.IDictionary<string, object> _additionalProperties;
 
@@ -267,11 +267,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hq;
+                return _lehrkraft;
             }
             set
             {
-                hq = value;
+                _lehrkraft = value;
             }
         }
 
@@ -280,11 +280,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hr;
+                return __pagination;
             }
             set
             {
-                hr = value;
+                __pagination = value;
             }
         }
 
@@ -329,28 +329,28 @@ namespace Raldero.bamf.berd.anw
 
         public override int GetHashCode()
         {
-            return (((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenLehrkraft>>.Default.GetHashCode(hq)) * -1521134295 + System.Collections.Generic.EqualityComparer<Pagination>.Default.GetHashCode(hr)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
+            return (((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenLehrkraft>>.Default.GetHashCode(_lehrkraft)) * -1521134295 + System.Collections.Generic.EqualityComparer<Pagination>.Default.GetHashCode(__pagination)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
         }
 
         public virtual bool Equals(AnwesenheitenLehrkraefteList other)
         {
             return (this == (object)other || (other != null && 
                 EqualityContract == other.EqualityContract && 
-                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenLehrkraft>>.Default.Equals(hq, other.hq) && 
-                System.Collections.Generic.EqualityComparer<Pagination>.Default.Equals(hr, other.hr) && 
+                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenLehrkraft>>.Default.Equals(_lehrkraft, other._lehrkraft) && 
+                System.Collections.Generic.EqualityComparer<Pagination>.Default.Equals(__pagination, other.__pagination) && 
                 System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.Equals(_additionalProperties, other._additionalProperties)));
         }
 
         protected AnwesenheitenLehrkraefteList(AnwesenheitenLehrkraefteList original)
         {
-            hq = original.hq;
-            hr = original.hr;
+            _lehrkraft = original._lehrkraft;
+            __pagination = original.__pagination;
             _additionalProperties = original._additionalProperties;
         }
 
         public AnwesenheitenLehrkraefteList()
         {
-            hq = new System.Collections.ObjectModel.Collection<AnwesenheitenLehrkraft>();
+            _lehrkraft = new System.Collections.ObjectModel.Collection<AnwesenheitenLehrkraft>();
         }
     }
 
@@ -360,15 +360,15 @@ namespace Raldero.bamf.berd.anw
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.3.0 (NJsonSchema v11.5.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public record AnwesenheitenLehrkraft : System.IEquatable<AnwesenheitenLehrkraft>
     {
-        private string hs;
+        private string _name;
 
-        private string ht;
+        private string _vorname;
 
-        private System.DateTimeOffset hu;
+        private System.DateTimeOffset _geburtsdatum;
 
-        private string hv;
+        private string _art;
 
-        private System.Collections.Generic.ICollection<AnwesenheitenLk> hw;
+        private System.Collections.Generic.ICollection<AnwesenheitenLk> _anwesenheiten;
 
         private System.Collections.Generic.IDictionary<string, object> _additionalProperties;
 
@@ -386,11 +386,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hs;
+                return _name;
             }
             set
             {
-                hs = value;
+                _name = value;
             }
         }
 
@@ -400,11 +400,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return ht;
+                return _vorname;
             }
             set
             {
-                ht = value;
+                _vorname = value;
             }
         }
 
@@ -415,11 +415,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hu;
+                return _geburtsdatum;
             }
             set
             {
-                hu = value;
+                _geburtsdatum = value;
             }
         }
 
@@ -432,11 +432,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hv;
+                return _art;
             }
             set
             {
-                hv = value;
+                _art = value;
             }
         }
 
@@ -449,11 +449,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hw;
+                return _anwesenheiten;
             }
             set
             {
-                hw = value;
+                _anwesenheiten = value;
             }
         }
 
@@ -504,34 +504,34 @@ namespace Raldero.bamf.berd.anw
 
         public override int GetHashCode()
         {
-            return ((((((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(hs)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(ht)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTimeOffset>.Default.GetHashCode(hu)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(hv)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenLk>>.Default.GetHashCode(hw)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
+            return ((((((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(_name)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(_vorname)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTimeOffset>.Default.GetHashCode(_geburtsdatum)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(_art)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenLk>>.Default.GetHashCode(_anwesenheiten)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
         }
 
         public virtual bool Equals(AnwesenheitenLehrkraft other)
         {
             return (this == (object)other || (other != null && 
                 EqualityContract == other.EqualityContract && 
-                System.Collections.Generic.EqualityComparer<string>.Default.Equals(hs, other.hs) && 
-                System.Collections.Generic.EqualityComparer<string>.Default.Equals(ht, other.ht) && 
-                System.Collections.Generic.EqualityComparer<System.DateTimeOffset>.Default.Equals(hu, other.hu) && 
-                System.Collections.Generic.EqualityComparer<string>.Default.Equals(hv, other.hv) && 
-                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenLk>>.Default.Equals(hw, other.hw) && 
+                System.Collections.Generic.EqualityComparer<string>.Default.Equals(_name, other._name) && 
+                System.Collections.Generic.EqualityComparer<string>.Default.Equals(_vorname, other._vorname) && 
+                System.Collections.Generic.EqualityComparer<System.DateTimeOffset>.Default.Equals(_geburtsdatum, other._geburtsdatum) && 
+                System.Collections.Generic.EqualityComparer<string>.Default.Equals(_art, other._art) && 
+                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<AnwesenheitenLk>>.Default.Equals(_anwesenheiten, other._anwesenheiten) && 
                 System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.Equals(_additionalProperties, other._additionalProperties)));
         }
 
         protected AnwesenheitenLehrkraft(AnwesenheitenLehrkraft original)
         {
-            hs = original.hs;
-            ht = original.ht;
-            hu = original.hu;
-            hv = original.hv;
-            hw = original.hw;
+            _name = original._name;
+            _vorname = original._vorname;
+            _geburtsdatum = original._geburtsdatum;
+            _art = original._art;
+            _anwesenheiten = original._anwesenheiten;
             _additionalProperties = original._additionalProperties;
         }
 
         public AnwesenheitenLehrkraft()
         {
-            hw = new System.Collections.ObjectModel.Collection<AnwesenheitenLk>();
+            _anwesenheiten = new System.Collections.ObjectModel.Collection<AnwesenheitenLk>();
         }
     }
 
@@ -541,9 +541,9 @@ namespace Raldero.bamf.berd.anw
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.3.0 (NJsonSchema v11.5.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public record AnwesenheitenLk : System.IEquatable<AnwesenheitenLk>
     {
-        private System.DateTimeOffset hx;
+        private System.DateTimeOffset _datum;
 
-        private string hy;
+        private string _status;
 
         private System.Collections.Generic.IDictionary<string, object> _additionalProperties;
 
@@ -562,11 +562,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hx;
+                return _datum;
             }
             set
             {
-                hx = value;
+                _datum = value;
             }
         }
 
@@ -579,11 +579,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hy;
+                return _status;
             }
             set
             {
-                hy = value;
+                _status = value;
             }
         }
 
@@ -628,22 +628,22 @@ namespace Raldero.bamf.berd.anw
 
         public override int GetHashCode()
         {
-            return (((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTimeOffset>.Default.GetHashCode(hx)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(hy)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
+            return (((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<System.DateTimeOffset>.Default.GetHashCode(_datum)) * -1521134295 + System.Collections.Generic.EqualityComparer<string>.Default.GetHashCode(_status)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
         }
 
         public virtual bool Equals(AnwesenheitenLk other)
         {
             return (this == (object)other || (other != null && 
                 EqualityContract == other.EqualityContract && 
-                System.Collections.Generic.EqualityComparer<System.DateTimeOffset>.Default.Equals(hx, other.hx) && 
-                System.Collections.Generic.EqualityComparer<string>.Default.Equals(hy, other.hy) && 
+                System.Collections.Generic.EqualityComparer<System.DateTimeOffset>.Default.Equals(_datum, other._datum) && 
+                System.Collections.Generic.EqualityComparer<string>.Default.Equals(_status, other._status) && 
                 System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.Equals(_additionalProperties, other._additionalProperties)));
         }
 
         protected AnwesenheitenLk(AnwesenheitenLk original)
         {
-            hx = original.hx;
-            hy = original.hy;
+            _datum = original._datum;
+            _status = original._status;
             _additionalProperties = original._additionalProperties;
         }
 
@@ -658,7 +658,7 @@ namespace Raldero.bamf.berd.anw
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.6.3.0 (NJsonSchema v11.5.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public record AnwesenheitenDeleteList : System.IEquatable<AnwesenheitenDeleteList>
     {
-        private System.Collections.Generic.ICollection<System.DateTimeOffset> hz;
+        private System.Collections.Generic.ICollection<System.DateTimeOffset> _datum;
 
         private System.Collections.Generic.IDictionary<string, object> _additionalProperties;
 
@@ -679,11 +679,11 @@ namespace Raldero.bamf.berd.anw
         {
             get
             {
-                return hz;
+                return _datum;
             }
             set
             {
-                hz = value;
+                _datum = value;
             }
         }
 
@@ -726,26 +726,26 @@ namespace Raldero.bamf.berd.anw
 
         public override int GetHashCode()
         {
-            return ((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<System.DateTimeOffset>>.Default.GetHashCode(hz)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
+            return ((System.Collections.Generic.EqualityComparer<System.Type>.Default.GetHashCode(EqualityContract) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<System.DateTimeOffset>>.Default.GetHashCode(_datum)) * -1521134295 + System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.GetHashCode(_additionalProperties));
         }
 
         public virtual bool Equals(AnwesenheitenDeleteList other)
         {
             return (this == (object)other || (other != null && 
                 EqualityContract == other.EqualityContract && 
-                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<System.DateTimeOffset>>.Default.Equals(hz, other.hz) && 
+                System.Collections.Generic.EqualityComparer<System.Collections.Generic.ICollection<System.DateTimeOffset>>.Default.Equals(_datum, other._datum) && 
                 System.Collections.Generic.EqualityComparer<System.Collections.Generic.IDictionary<string, object>>.Default.Equals(_additionalProperties, other._additionalProperties)));
         }
 
         protected AnwesenheitenDeleteList(AnwesenheitenDeleteList original)
         {
-            hz = original.hz;
+            _datum = original._datum;
             _additionalProperties = original._additionalProperties;
         }
 
         public AnwesenheitenDeleteList()
         {
-            hz = new System.Collections.ObjectModel.Collection<System.DateTimeOffset>();
+            _datum = new System.Collections.ObjectModel.Collection<System.DateTimeOffset>();
         }
     }
 }
