@@ -30,18 +30,18 @@ namespace Priletra.life.drive
     public CustomWindow()
     {
       _CanClose = true;
-      MinimizeCommand = new seltania.controlsWPF.ConditionCommand((Action<object>) (p => WindowState = WindowState.Minimized), (object) null);
-      RestoreCommand = new seltania.controlsWPF.ConditionCommand((Action<object>) (p => WindowState = WindowState == WindowState.Maximized ? WindowState.Normal : WindowState.Maximized), (object) null);
+      MinimizeCommand = new seltania.controlsWPF.ConditionCommand(p => WindowState = WindowState.Minimized, null);
+      RestoreCommand = new seltania.controlsWPF.ConditionCommand(p => WindowState = WindowState == WindowState.Maximized ? WindowState.Normal : WindowState.Maximized, null);
       // Close runs only while CanClose is true; setting CanClose raises PropertyChanged so the
       // condition can be re-evaluated.
-      CloseCommand = new seltania.controlsWPF.ConditionCommand((Action<object>) (p => Close()), (object) null).AddCondition((seltania.controlsWPF.ConditionBase) new seltania.controlsWPF.BooleanCondition<CustomWindow>(this, (Func<CustomWindow, object, bool>) ((win, parameter) => win.CanClose)));
+      CloseCommand = new seltania.controlsWPF.ConditionCommand(p => Close(), null).AddCondition(new seltania.controlsWPF.BooleanCondition<CustomWindow>(this, (win, parameter) => win.CanClose));
     }
 
     static CustomWindow()
     {
       // Makes the window look up the default style keyed to CustomWindow instead of the plain
       // Window style.
-      DefaultStyleKeyProperty.OverrideMetadata(typeof (CustomWindow), (PropertyMetadata) new FrameworkPropertyMetadata((object) typeof (CustomWindow)));
+      DefaultStyleKeyProperty.OverrideMetadata(typeof (CustomWindow), new FrameworkPropertyMetadata(typeof (CustomWindow)));
     }
 
     public bool CanClose
@@ -97,7 +97,7 @@ namespace Priletra.life.drive
     [DebuggerStepThrough]
     public void VerifyPropertyName(string propertyName)
     {
-      if (this.GetType().GetProperty(propertyName) == (PropertyInfo) null)
+      if (this.GetType().GetProperty(propertyName) == null)
         ;
     }
 
@@ -107,7 +107,7 @@ namespace Priletra.life.drive
       PropertyChangedEventHandler propertyChangedEvent = this.PropertyChanged;
       if (propertyChangedEvent == null)
         return;
-      propertyChangedEvent.Invoke((object) this, new PropertyChangedEventArgs(Propertyname));
+      propertyChangedEvent.Invoke(this, new PropertyChangedEventArgs(Propertyname));
     }
 
     public override void OnApplyTemplate()
@@ -130,14 +130,14 @@ namespace Priletra.life.drive
       // Each resize rectangle's Tag must hold a ResizeDirection number; a missing or non-numeric
       // Tag makes the conversion throw.
       this.ResizeWindow((CustomWindow.ResizeDirection) Conversions.ToInteger(((FrameworkElement) sender).Tag));
-      Mouse.OverrideCursor = (Cursor) null;
+      Mouse.OverrideCursor = null;
     }
 
     protected override void OnSourceInitialized(EventArgs e)
     {
       // Valid only from here on, so a resize before the source is initialized would dereference a
       // null handle source.
-      this._hwndSource = (HwndSource) PresentationSource.FromVisual((Visual) this);
+      this._hwndSource = (HwndSource) PresentationSource.FromVisual(this);
       base.OnSourceInitialized(e);
     }
 
