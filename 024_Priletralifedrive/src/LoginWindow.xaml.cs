@@ -18,11 +18,11 @@ namespace Priletra.life.drive
     {
       // Subscribed before InitializeComponent so the handler is in place before the window can
       // load.
-      this.Loaded += (RoutedEventHandler) ((a0, a1) => this.OnLoaded());
+      this.Loaded += (a0, a1) => this.OnLoaded();
       this.InitializeComponent();
       // Looked up after InitializeComponent, which creates the resource, so the lookup cannot run
       // earlier.
-      this.ViewModel = (LoginViewModel) this.FindResource((object) "ViewModel");
+      this.ViewModel = (LoginViewModel) this.FindResource("ViewModel");
       LoginViewModel viewModel = this.ViewModel;
       viewModel.LoginWindow = this;
       viewModel.db = db;
@@ -35,9 +35,9 @@ namespace Priletra.life.drive
     private void OnLoaded()
     {
       this.Activate();
-      Keyboard.Focus((IInputElement) this.Benutzername);
+      Keyboard.Focus(this.Benutzername);
       // Clears any wait cursor left over from before the dialog was opened.
-      Mouse.OverrideCursor = (Cursor) null;
+      Mouse.OverrideCursor = null;
     }
   }
 }
