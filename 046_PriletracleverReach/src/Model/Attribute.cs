@@ -72,8 +72,7 @@ namespace Priletra.cleverReach.Model
         /// </summary>
         public async Task<bool> DeleteAsync()
         {
-            var r = await Connector.DELETE($"/v2/attributes.json/{id}", Client?.Token, new { groups_id });
-            return r;
+            return await Connector.DELETE($"/v2/attributes.json/{id}", Client?.Token, new { groups_id });
         }
     }
 }

@@ -18,8 +18,7 @@ namespace Priletra.cleverReach.Model
         /// </summary>
         public async Task<bool> DeleteAsync()
         {
-            var r = await Client.DeleteFromBlacklistAsync(email);
-            return r;
+            return await Client.DeleteFromBlacklistAsync(email);
         }
     }
 }

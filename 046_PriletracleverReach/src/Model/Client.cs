@@ -189,28 +189,24 @@ namespace Priletra.cleverReach.Model
             if (string.IsNullOrWhiteSpace(EMail))
                 throw new ArgumentException("keine E-Mail Adresse übergeben");
 
-            var r = await Connector.POST<bool>($"/v2/blacklist.json", Token, new { email = EMail, comment = Kommentar }.ToJSONContent());
-            return r;
+            return await Connector.POST<bool>($"/v2/blacklist.json", Token, new { email = EMail, comment = Kommentar }.ToJSONContent());
         }
 
         public async Task<bool> DeleteFromBlacklistAsync(string EMail)
         {
             if (string.IsNullOrWhiteSpace(EMail))
                 throw new ArgumentException("keine E-Mail Adresse übergeben");
-            var r = await Connector.DELETE("/v2/blacklist.json", Token, new { email = EMail });
-            return r;
+            return await Connector.DELETE("/v2/blacklist.json", Token, new { email = EMail });
         }
 
         public async Task<IEnumerable<string>> FilterValidEMailsAsync(IEnumerable<string> EMails)
         {
-            var r = await Connector.POST<string[]>("/v2/receivers/isvalid.json", Token, new { EMails, is_valid = true }.ToJSONContent());
-            return r;
+            return await Connector.POST<string[]>("/v2/receivers/isvalid.json", Token, new { EMails, is_valid = true }.ToJSONContent());
         }
 
         public async Task<IEnumerable<string>> FilterInValidEMailsAsync(IEnumerable<string> EMails)
         {
-            var r = await Connector.POST<string[]>("/v2/receivers/isvalid.json", Token, new { EMails, is_valid = false }.ToJSONContent());
-            return r;
+            return await Connector.POST<string[]>("/v2/receivers/isvalid.json", Token, new { EMails, is_valid = false }.ToJSONContent());
         }
 
         /// <summary>
@@ -257,8 +253,7 @@ namespace Priletra.cleverReach.Model
 
         public async Task<IEnumerable<string>> DeleteRangeReceiverAsync(IEnumerable ids)
         {
-            var r = await Connector.POST<string[]>("/v2/receivers/deletemultiple.json", Token, new { ids }.ToJSONContent(), Array.Empty<string>());
-            return r;
+            return await Connector.POST<string[]>("/v2/receivers/deletemultiple.json", Token, new { ids }.ToJSONContent(), Array.Empty<string>());
         }
 
         /// <summary>
