@@ -620,8 +620,7 @@ namespace Priletra.emaw.Core.emaw212 {
             return stunde+":"+int.Parse(minute).ToString("00")+" Uhr";
         }
         public System.DateTime ToDate() {
-            System.DateTime date = new System.DateTime(2000, 1, 1, int.Parse(stunde), int.Parse(minute), 0);
-            return date;
+            return new System.DateTime(2000, 1, 1, int.Parse(stunde), int.Parse(minute), 0);
         }
     }
     

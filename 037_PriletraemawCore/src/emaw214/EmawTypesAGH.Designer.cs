@@ -494,8 +494,7 @@ namespace Priletra.emaw.Core.emaw214 {
 
         public System.DateTime ToDate()
         {
-            System.DateTime Result = new System.DateTime(2000, 1, 1, int.Parse(stunde), int.Parse(minute), 0);
-            return Result;
+            return new System.DateTime(2000, 1, 1, int.Parse(stunde), int.Parse(minute), 0);
         }
     }
     

@@ -55,8 +55,7 @@ namespace Priletra.emaw.Core.emaw216 {
         }
 
         public System.DateTime ToDate() {
-            System.DateTime Datum = new System.DateTime(2000, 1, 1, Int32.Parse(this.stunde), Int32.Parse(this.minute), 0);
-            return Datum;
+            return new System.DateTime(2000, 1, 1, Int32.Parse(this.stunde), Int32.Parse(this.minute), 0);
         }
     }
     
