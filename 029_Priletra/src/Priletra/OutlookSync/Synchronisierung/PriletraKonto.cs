@@ -343,8 +343,7 @@ namespace Priletra.OutlookSync.Synchronisierung
         public static QlDataContext NewDataContext(string ContainerName, SecureString ConnectionString, bool NoDebugLog = false)
         {
             // ContainerName and NoDebugLog have no effect.
-            QlDataContext db = DataContextFactory?.Invoke(ConnectionString) ?? new QlDataContext(ConnectionString);
-            return db;
+            return DataContextFactory?.Invoke(ConnectionString) ?? new QlDataContext(ConnectionString);
         }
 
 
