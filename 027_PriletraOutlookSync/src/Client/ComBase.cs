@@ -243,8 +243,7 @@ namespace Priletra.OutlookSync.Client {
                 var utf8 =new UTF8Encoding(false);
                 var objBytes= await RecieveBuffer(token);
                 var objType= Type.GetType(t,false,true)??typeof(ComBase).Assembly.GetTypes().FirstOrDefault((x)=> x.FullName!.ToLower() == t);
-                var obj=objType is not null ? JsonSerializer.Deserialize(utf8.GetString(objBytes!),objType,options) :null;
-                return obj;
+                return objType is not null ? JsonSerializer.Deserialize(utf8.GetString(objBytes!),objType,options) :null;
             }
             return null;
         }
