@@ -84,7 +84,7 @@ public abstract class AdhocDesignerSessionOptionsBase
 		}
 		// Unknown is the default value of DefaultProjectType, so this check forces callers to set
 		// it.
-		if (DefaultProjectType == 0)
+		if (DefaultProjectType == AdhocProjectType.Unknown)
 		{
 			throw new ArgumentException("DefaultProjectType must be specified in the session options.");
 		}
