@@ -605,7 +605,7 @@ namespace Priletra.life.drive
         {
             for (int i = length - 1; i >= 0; i--)
             {
-                data[i] = (byte)((byte)data[i] ^ (byte)codearray[i % codearray.Length]);
+                data[i] = (byte)(data[i] ^ codearray[i % codearray.Length]);
             }
             return data;
         }

@@ -123,7 +123,7 @@ namespace Priletra.life.drive
                             }
                             catch (TaskCanceledException e)
                             {
-                                ProjectData.SetProjectError((Exception)e);
+                                ProjectData.SetProjectError(e);
                                 TaskCanceledException d = e;
                                 ProjectData.ClearProjectError();
                             }

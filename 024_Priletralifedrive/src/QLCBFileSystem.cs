@@ -352,7 +352,7 @@ namespace Priletra.life.drive
             // The worker thread limit is the smaller of the affinity count and
             // Environment.ProcessorCount, plus one. With 3 allowed CPUs on an 8-core machine this
             // gives 4 threads; with a single CPU it still gives 2.
-            Value = unchecked((long)(Math.Min(Value, Environment.ProcessorCount) + 1L));
+            Value = unchecked(Math.Min(Value, Environment.ProcessorCount) + 1L);
             cbfs.MinWorkerThreadCount = 1;
             cbfs.MaxWorkerThreadCount = unchecked((uint)Value);
 

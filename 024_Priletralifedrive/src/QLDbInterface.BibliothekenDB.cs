@@ -61,7 +61,7 @@ namespace Priletra.life.drive
 
                     var bibs = result.Select(k => new Tuple<string, String>(
                                         $"BibliothekPage[#{k.ID}]", k.Bezeichnung
-                                    ) as Tuple<string, string>).ToList();
+                                    )).ToList();
 
                     knownbibnames = bibs.Select(x => x.Item1).ToArray();
 
