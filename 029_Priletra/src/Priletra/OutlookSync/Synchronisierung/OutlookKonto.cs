@@ -646,7 +646,7 @@ namespace Priletra.OutlookSync.Synchronisierung
             OutlookAppointment.Subject = Apt.Subject;
             OutlookAppointment.Location = Apt.Location;
 
-            var o = ((AppointmentItem)OutlookAppointment);
+            var o = OutlookAppointment;
 
             // Categories are only touched for masters and normal appointments; exceptions keep the
             // series categories.
