@@ -322,7 +322,7 @@ namespace Priletra.OutlookSync.Client {
             var buffer=new byte[1];
             if(!await ReadBytes(buffer,1,token)) return null;
             while(buffer[0]<128 && shift<56) {
-                value|= (ulong)((ulong)buffer[0]) <<shift;
+                value|= ((ulong)buffer[0]) <<shift;
                 shift+=7;
                 if(!await ReadBytes(buffer,1,token)) return null;                
             }
