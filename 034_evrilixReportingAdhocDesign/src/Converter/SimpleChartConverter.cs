@@ -89,7 +89,7 @@ internal partial class SimpleChartConverter : ProjectConverterBase
         // chart is never filtered.
         if (Context.OutputOptions.CreateReportParameters)
         {
-            foreach (AutoFilterDefinition filterDef in ((ChartDefinition)sp.ChartDefinition).AutoFilterDefinitions)
+            foreach (AutoFilterDefinition filterDef in sp.ChartDefinition.AutoFilterDefinitions)
             {
                 // Each filter term after the first is joined with " .and. ", so every parameter
                 // must match.
