@@ -16,7 +16,7 @@ namespace Raldero.connect.core.Clients
             // Serializer.GetKeyString formats the values using the context, and GetKeyPath appends
             // the result to the collection path. The returned single keeps the source context, so
             // nothing is sent until it is executed or enumerated.
-            return new UnterrichteFehlzeitenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteFehlzeitenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         /// <summary>
@@ -32,12 +32,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UnterrichteFehlzeitenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteFehlzeitenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteInhalteSingle ByKey(this DataServiceQuery<UnterrichteInhalte> _source, IDictionary<string, object> _keys)
         {
-            return new UnterrichteInhalteSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteInhalteSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteInhalteSingle ByKey(this DataServiceQuery<UnterrichteInhalte> _source, int iD)
@@ -46,12 +46,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UnterrichteInhalteSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteInhalteSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteKategorienSingle ByKey(this DataServiceQuery<UnterrichteKategorien> _source, IDictionary<string, object> _keys)
         {
-            return new UnterrichteKategorienSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteKategorienSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteKategorienSingle ByKey(this DataServiceQuery<UnterrichteKategorien> _source, int iD)
@@ -60,12 +60,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UnterrichteKategorienSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteKategorienSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteKlassenbuchSingle ByKey(this DataServiceQuery<UnterrichteKlassenbuch> _source, IDictionary<string, object> _keys)
         {
-            return new UnterrichteKlassenbuchSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteKlassenbuchSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteKlassenbuchSingle ByKey(this DataServiceQuery<UnterrichteKlassenbuch> _source, int iD)
@@ -74,12 +74,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UnterrichteKlassenbuchSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteKlassenbuchSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteKlassenbuchAnwesenheitenSingle ByKey(this DataServiceQuery<UnterrichteKlassenbuchAnwesenheiten> _source, IDictionary<string, object> _keys)
         {
-            return new UnterrichteKlassenbuchAnwesenheitenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteKlassenbuchAnwesenheitenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteKlassenbuchAnwesenheitenSingle ByKey(this DataServiceQuery<UnterrichteKlassenbuchAnwesenheiten> _source, int iD)
@@ -88,12 +88,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UnterrichteKlassenbuchAnwesenheitenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteKlassenbuchAnwesenheitenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteTnRegSingle ByKey(this DataServiceQuery<UnterrichteTnReg> _source, IDictionary<string, object> _keys)
         {
-            return new UnterrichteTnRegSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteTnRegSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichteTnRegSingle ByKey(this DataServiceQuery<UnterrichteTnReg> _source, int iD)
@@ -102,12 +102,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UnterrichteTnRegSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichteTnRegSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UnterrichtsdurchführungSingle ByKey(this DataServiceQuery<Unterrichtsdurchführung> _source, IDictionary<string, object> _keys)
         {
-            return new UnterrichtsdurchführungSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichtsdurchführungSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         /// <summary>
@@ -121,7 +121,7 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UnterrichtsdurchführungSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichtsdurchführungSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace Raldero.connect.core.Clients
 
         public static UnterrichtsplanungSingle ByKey(this DataServiceQuery<Unterrichtsplanung> _source, IDictionary<string, object> _keys)
         {
-            return new UnterrichtsplanungSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichtsplanungSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         /// <summary>
@@ -160,7 +160,7 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UnterrichtsplanungSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UnterrichtsplanungSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace Raldero.connect.core.Clients
 
         public static UrlaubSingle ByKey(this DataServiceQuery<Urlaub> _source, IDictionary<string, object> _keys)
         {
-            return new UrlaubSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UrlaubSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UrlaubSingle ByKey(this DataServiceQuery<Urlaub> _source, int iD)
@@ -193,12 +193,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UrlaubSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UrlaubSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UserSingle ByKey(this DataServiceQuery<User> _source, IDictionary<string, object> _keys)
         {
-            return new UserSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UserSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UserSingle ByKey(this DataServiceQuery<User> _source, int iD)
@@ -207,12 +207,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UserSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UserSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UserCodesSingle ByKey(this DataServiceQuery<UserCodes> _source, IDictionary<string, object> _keys)
         {
-            return new UserCodesSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UserCodesSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         /// <summary>
@@ -225,12 +225,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "Code", code }
             };
-            return new UserCodesSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UserCodesSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UserCodesStateChangesSingle ByKey(this DataServiceQuery<UserCodesStateChanges> _source, IDictionary<string, object> _keys)
         {
-            return new UserCodesStateChangesSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UserCodesStateChangesSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UserCodesStateChangesSingle ByKey(this DataServiceQuery<UserCodesStateChanges> _source, int iD)
@@ -239,12 +239,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UserCodesStateChangesSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UserCodesStateChangesSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UserMessageRegSingle ByKey(this DataServiceQuery<UserMessageReg> _source, IDictionary<string, object> _keys)
         {
-            return new UserMessageRegSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UserMessageRegSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static UserMessageRegSingle ByKey(this DataServiceQuery<UserMessageReg> _source, int iD)
@@ -253,12 +253,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new UserMessageRegSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new UserMessageRegSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerbleibsgruendeSingle ByKey(this DataServiceQuery<Verbleibsgruende> _source, IDictionary<string, object> _keys)
         {
-            return new VerbleibsgruendeSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerbleibsgruendeSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerbleibsgruendeSingle ByKey(this DataServiceQuery<Verbleibsgruende> _source, int iD)
@@ -267,12 +267,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VerbleibsgruendeSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerbleibsgruendeSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VereinsdatenSingle ByKey(this DataServiceQuery<Vereinsdaten> _source, IDictionary<string, object> _keys)
         {
-            return new VereinsdatenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VereinsdatenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VereinsdatenSingle ByKey(this DataServiceQuery<Vereinsdaten> _source, int iD)
@@ -281,12 +281,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VereinsdatenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VereinsdatenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VereinsdatenSportartenSingle ByKey(this DataServiceQuery<VereinsdatenSportarten> _source, IDictionary<string, object> _keys)
         {
-            return new VereinsdatenSportartenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VereinsdatenSportartenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VereinsdatenSportartenSingle ByKey(this DataServiceQuery<VereinsdatenSportarten> _source, int iD)
@@ -295,12 +295,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VereinsdatenSportartenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VereinsdatenSportartenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerfahrenszweigeSingle ByKey(this DataServiceQuery<Verfahrenszweige> _source, IDictionary<string, object> _keys)
         {
-            return new VerfahrenszweigeSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerfahrenszweigeSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         /// <summary>
@@ -314,12 +314,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "Nummer", nummer }
             };
-            return new VerfahrenszweigeSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerfahrenszweigeSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerträgeSingle ByKey(this DataServiceQuery<Verträge> _source, IDictionary<string, object> _keys)
         {
-            return new VerträgeSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgeSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         /// <summary>
@@ -333,12 +333,12 @@ namespace Raldero.connect.core.Clients
                 { "Version", version },
                 { "VertragsNr", vertragsNr }
             };
-            return new VerträgeSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgeSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerträgeBedingungenSingle ByKey(this DataServiceQuery<VerträgeBedingungen> _source, IDictionary<string, object> _keys)
         {
-            return new VerträgeBedingungenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgeBedingungenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerträgeBedingungenSingle ByKey(this DataServiceQuery<VerträgeBedingungen> _source, int iD)
@@ -347,12 +347,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VerträgeBedingungenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgeBedingungenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerträgePersonenSingle ByKey(this DataServiceQuery<VerträgePersonen> _source, IDictionary<string, object> _keys)
         {
-            return new VerträgePersonenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgePersonenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerträgePersonenSingle ByKey(this DataServiceQuery<VerträgePersonen> _source, int iD)
@@ -361,12 +361,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VerträgePersonenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgePersonenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerträgeStandorteSingle ByKey(this DataServiceQuery<VerträgeStandorte> _source, IDictionary<string, object> _keys)
         {
-            return new VerträgeStandorteSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgeStandorteSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerträgeStandorteSingle ByKey(this DataServiceQuery<VerträgeStandorte> _source, int iD)
@@ -375,12 +375,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VerträgeStandorteSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgeStandorteSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerträgeZuständigkeitenSingle ByKey(this DataServiceQuery<VerträgeZuständigkeiten> _source, IDictionary<string, object> _keys)
         {
-            return new VerträgeZuständigkeitenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgeZuständigkeitenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VerträgeZuständigkeitenSingle ByKey(this DataServiceQuery<VerträgeZuständigkeiten> _source, int iD)
@@ -389,7 +389,7 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VerträgeZuständigkeitenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VerträgeZuständigkeitenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace Raldero.connect.core.Clients
         
         public static VertragsartenSingle ByKey(this DataServiceQuery<Vertragsarten> _source, IDictionary<string, object> _keys)
         {
-            return new VertragsartenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VertragsartenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VertragsartenSingle ByKey(this DataServiceQuery<Vertragsarten> _source, int iD)
@@ -421,12 +421,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VertragsartenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VertragsartenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
 
         public static VitaCheckTnSingle ByKey(this DataServiceQuery<VitaCheckTn> _source, IDictionary<string, object> _keys)
         {
-            return new VitaCheckTnSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckTnSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         /// <summary>
@@ -440,7 +440,7 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VitaCheckTnSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckTnSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
 
         /// <summary>
@@ -463,7 +463,7 @@ namespace Raldero.connect.core.Clients
 
         public static VitaCheckTnAktionenSingle ByKey(this DataServiceQuery<VitaCheckTnAktionen> _source, IDictionary<string, object> _keys)
         {
-            return new VitaCheckTnAktionenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckTnAktionenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         /// <summary>
@@ -476,7 +476,7 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VitaCheckTnAktionenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckTnAktionenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
 
         /// <summary>
@@ -499,7 +499,7 @@ namespace Raldero.connect.core.Clients
         
         public static VitaCheckTnKategorienSingle ByKey(this DataServiceQuery<VitaCheckTnKategorien> _source, IDictionary<string, object> _keys)
         {
-            return new VitaCheckTnKategorienSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckTnKategorienSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VitaCheckTnKategorienSingle ByKey(this DataServiceQuery<VitaCheckTnKategorien> _source, int iD)
@@ -508,12 +508,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VitaCheckTnKategorienSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckTnKategorienSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VitaCheckVorlagenSingle ByKey(this DataServiceQuery<VitaCheckVorlagen> _source, IDictionary<string, object> _keys)
         {
-            return new VitaCheckVorlagenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckVorlagenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VitaCheckVorlagenSingle ByKey(this DataServiceQuery<VitaCheckVorlagen> _source, int iD)
@@ -522,12 +522,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VitaCheckVorlagenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckVorlagenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VitaCheckVorlagenAktionenSingle ByKey(this DataServiceQuery<VitaCheckVorlagenAktionen> _source, IDictionary<string, object> _keys)
         {
-            return new VitaCheckVorlagenAktionenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckVorlagenAktionenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VitaCheckVorlagenAktionenSingle ByKey(this DataServiceQuery<VitaCheckVorlagenAktionen> _source, int iD)
@@ -536,12 +536,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VitaCheckVorlagenAktionenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckVorlagenAktionenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VitaCheckVorlagenKategorienSingle ByKey(this DataServiceQuery<VitaCheckVorlagenKategorien> _source, IDictionary<string, object> _keys)
         {
-            return new VitaCheckVorlagenKategorienSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckVorlagenKategorienSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VitaCheckVorlagenKategorienSingle ByKey(this DataServiceQuery<VitaCheckVorlagenKategorien> _source, int iD)
@@ -550,12 +550,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VitaCheckVorlagenKategorienSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckVorlagenKategorienSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VitaCheckVorlagenStatusSingle ByKey(this DataServiceQuery<VitaCheckVorlagenStatus> _source, IDictionary<string, object> _keys)
         {
-            return new VitaCheckVorlagenStatusSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckVorlagenStatusSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VitaCheckVorlagenStatusSingle ByKey(this DataServiceQuery<VitaCheckVorlagenStatus> _source, int iD)
@@ -564,12 +564,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VitaCheckVorlagenStatusSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VitaCheckVorlagenStatusSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeSingle ByKey(this DataServiceQuery<Vorgänge> _source, IDictionary<string, object> _keys)
         {
-            return new VorgängeSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeSingle ByKey(this DataServiceQuery<Vorgänge> _source, int iD)
@@ -578,12 +578,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VorgängeSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeArbeitsschritteSingle ByKey(this DataServiceQuery<VorgängeArbeitsschritte> _source, IDictionary<string, object> _keys)
         {
-            return new VorgängeArbeitsschritteSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeArbeitsschritteSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeArbeitsschritteSingle ByKey(this DataServiceQuery<VorgängeArbeitsschritte> _source, int iD)
@@ -592,12 +592,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VorgängeArbeitsschritteSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeArbeitsschritteSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeArbeitsschritteStatusSingle ByKey(this DataServiceQuery<VorgängeArbeitsschritteStatus> _source, IDictionary<string, object> _keys)
         {
-            return new VorgängeArbeitsschritteStatusSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeArbeitsschritteStatusSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeArbeitsschritteStatusSingle ByKey(this DataServiceQuery<VorgängeArbeitsschritteStatus> _source, int iD)
@@ -606,12 +606,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VorgängeArbeitsschritteStatusSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeArbeitsschritteStatusSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeKontaktartenSingle ByKey(this DataServiceQuery<VorgängeKontaktarten> _source, IDictionary<string, object> _keys)
         {
-            return new VorgängeKontaktartenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeKontaktartenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeKontaktartenSingle ByKey(this DataServiceQuery<VorgängeKontaktarten> _source, int iD)
@@ -620,12 +620,12 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VorgängeKontaktartenSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeKontaktartenSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeOutlookConversationsSingle ByKey(this DataServiceQuery<VorgängeOutlookConversations> _source, IDictionary<string, object> _keys)
         {
-            return new VorgängeOutlookConversationsSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeOutlookConversationsSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
         
         public static VorgängeOutlookConversationsSingle ByKey(this DataServiceQuery<VorgängeOutlookConversations> _source, int iD)
@@ -634,7 +634,7 @@ namespace Raldero.connect.core.Clients
             {
                 { "ID", iD }
             };
-            return new VorgängeOutlookConversationsSingle(_source.Context, _source.GetKeyPath((string)Serializer.GetKeyString(_source.Context, _keys)));
+            return new VorgängeOutlookConversationsSingle(_source.Context, _source.GetKeyPath(Serializer.GetKeyString(_source.Context, _keys)));
         }
     }
 }
