@@ -119,7 +119,7 @@ internal class BulkCopyProvider : BulkExecutor
 
     public void DelayBetweenBatches2(BulkContext context, BulkOperation bulkOperation)
     {
-        Thread.Sleep(bulkOperation.BatchSize3);
+        Thread.Sleep(bulkOperation.BatchDelayIntervalValue);
     }
 
     #endregion
@@ -243,16 +243,16 @@ internal class BulkCopyProvider : BulkExecutor
         // values are kept when the separator is enabled.
         var options = bulkOperation.CommandTimeout ??
                       (bulkOperation.IsCheckConstraintOnInsertDisabled
-                          ? (bulkOperation.IsSeparatorEnabled
+                          ? (bulkOperation.InsertKeepIdentityValue
                                 ? (int)(SqlBulkCopyOptions.FireTriggers | SqlBulkCopyOptions.KeepIdentity)
                                 : (int)SqlBulkCopyOptions.FireTriggers)
-                          : (bulkOperation.IsSeparatorEnabled
+                          : (bulkOperation.InsertKeepIdentityValue
                                 ? (int)(SqlBulkCopyOptions.FireTriggers | SqlBulkCopyOptions.CheckConstraints | SqlBulkCopyOptions.KeepIdentity)
                                 : (int)(SqlBulkCopyOptions.FireTriggers | SqlBulkCopyOptions.CheckConstraints)));
 
         // With the separator enabled and transaction information on the destination, schema
         // creation is turned off for this context.
-        if (bulkOperation.IsSeparatorEnabled)
+        if (bulkOperation.InsertKeepIdentityValue)
         {
             if (bulkOperation.Context.DestinationInfo.TransactionInformation != null)
             {
@@ -271,7 +271,7 @@ internal class BulkCopyProvider : BulkExecutor
             // The separator column list is used with the separator flag, otherwise the insertable
             // columns; mapping is by ordinal, so the reader must return columns in this same
             // order.
-            var columns = context.BulkOperation.IsSeparatorEnabled
+            var columns = context.BulkOperation.InsertKeepIdentityValue
                 ? bulkOperation.Context.SeparatorColumns
                 : bulkOperation.Context.InsertableColumns;
 
@@ -283,7 +283,7 @@ internal class BulkCopyProvider : BulkExecutor
                 sqlBulkCopy.ColumnMappings.Add(i, t.SchemaColumn.Name);
             }
 
-            if (bulkOperation.BatchSize3 > 0)
+            if (bulkOperation.BatchDelayIntervalValue > 0)
             {
                 sqlBulkCopy.NotifyAfter = bulkOperation.Context.BatchSize;
             }
@@ -345,8 +345,7 @@ internal class BulkCopyProvider : BulkExecutor
             {
                 // The retry calls the virtual LoadDataTable, so an override also applies to
                 // retried attempts.
-                var dt = SqlServerSchemaProvider.RetryOnTransientError(bulkOperation, retryCount, ex, retry => LoadDataTable(command, bulkOperation, retry));
-                return dt;
+                return SqlServerSchemaProvider.RetryOnTransientError(bulkOperation, retryCount, ex, retry => LoadDataTable(command, bulkOperation, retry));
             }
 
             if (bulkOperation.ShouldTrackSqlTime()) bulkOperation.LogFailedCommand(ex);
@@ -484,8 +483,7 @@ internal class BulkCopyProvider : BulkExecutor
             // through the shared retry helper.
             if (DbExceptionExtensions.IsTransient(ex) && bulkOperation.RetryCount > 0)
             {
-                var dt = SqlServerSchemaProvider.RetryOnTransientError(bulkOperation, retryCount, ex, retry => ExecuteCountedCommand(command, bulkOperation, retry));
-                return dt;
+                return SqlServerSchemaProvider.RetryOnTransientError(bulkOperation, retryCount, ex, retry => ExecuteCountedCommand(command, bulkOperation, retry));
             }
 
             if (bulkOperation.ShouldTrackSqlTime()) bulkOperation.LogFailedCommand(ex);
@@ -811,9 +809,9 @@ internal class BulkCopyProvider : BulkExecutor
             {
                 using (var command = context.ConnectionInfo.Connection.CreateCommand())
                 {
-                    // These commands use Transaction2, not the context transaction used elsewhere
+                    // These commands use TransactionValue, not the context transaction used elsewhere
                     // in this class.
-                    command.Transaction = bulkOperation.Transaction2;
+                    command.Transaction = bulkOperation.TransactionValue;
                     command.CommandTimeout = bulkOperation.Context.BulkCopyTimeout;
                     sqlBuilder.BuildSynchronizeDeleteCommand(context, command);
                     // The index range parameters are reset so the statement covers every staged
@@ -832,7 +830,7 @@ internal class BulkCopyProvider : BulkExecutor
 
         using (var command = context.ConnectionInfo.Connection.CreateCommand())
         {
-            command.Transaction = bulkOperation.Transaction2;
+            command.Transaction = bulkOperation.TransactionValue;
             command.CommandTimeout = bulkOperation.Context.BulkCopyTimeout;
             sqlBuilder.BuildSoftDeleteCommand(context, command);
             sqlBuilder.ResetIndexRangeParameters(context, command);

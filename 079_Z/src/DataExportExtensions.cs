@@ -22,32 +22,27 @@ internal static class DataExportExtensions
     {
         // Each call returns a new factory bound to this context, so nothing is shared between bulk
         // operations started from the same context.
-        DefaultConnectionFactory factory = new DefaultConnectionFactory(context);
-        return factory;
+        return new DefaultConnectionFactory(context);
     }
 
     public static SecondaryConnectionFactory AsBulkDelete(this System.Data.Entity.DbContext context)
     {
-        SecondaryConnectionFactory factory = new SecondaryConnectionFactory(context);
-        return factory;
+        return new SecondaryConnectionFactory(context);
     }
 
     public static QuaternaryConnectionFactory AsBulkUpdate(this System.Data.Entity.DbContext context)
     {
-        QuaternaryConnectionFactory factory = new QuaternaryConnectionFactory(context);
-        return factory;
+        return new QuaternaryConnectionFactory(context);
     }
 
     public static SqlConnectionFactory AsBulkMerge(this System.Data.Entity.DbContext context)
     {
-        SqlConnectionFactory factory = new SqlConnectionFactory(context);
-        return factory;
+        return new SqlConnectionFactory(context);
     }
 
     public static FallbackConnectionFactory AsBulkSync(this System.Data.Entity.DbContext context)
     {
-        FallbackConnectionFactory factory = new FallbackConnectionFactory(context);
-        return factory;
+        return new FallbackConnectionFactory(context);
     }
 
     /// <summary>
@@ -138,7 +133,7 @@ internal static class DataExportExtensions
 
         // The items are copied into a list once, so the count, index access and later row reads
         // all see the same snapshot of the input.
-        state.Items = EnumerableHelper.cgg<T0>(items, 0);
+        state.Items = EnumerableHelper.ToList<T0>(items, 0);
         // Object as the type means the type is inferred from the first item. For an empty input an
         // empty reader is returned, because there is no item to infer from.
         if (state.EntityType == typeof (object))
@@ -225,7 +220,7 @@ internal static class DataExportExtensions
         if (state.EntityName == null)
             throw new System.Exception("Type cannot be null");
 
-        state.Items = EnumerableHelper.cgg<T0>(items, 0);
+        state.Items = EnumerableHelper.ToList<T0>(items, 0);
         // The name "Object" plays the same role as typeof(object) in the type-based overload: it
         // means infer the entity from the first item.
         if (state.EntityName == typeof (object).Name)
@@ -364,7 +359,7 @@ internal static class DataExportExtensions
             return dataSet;
         }
 
-        System.Collections.Generic.List<T0> list = EnumerableHelper.cgg<T0>(items, 0);
+        System.Collections.Generic.List<T0> list = EnumerableHelper.ToList<T0>(items, 0);
         if (filterState.EntityClrType == typeof (object))
         {
             // An empty input with object as the type returns a data set with no tables.
@@ -495,7 +490,7 @@ internal static class DataExportExtensions
         if (state.ClrType == null)
             throw new System.Exception("Type cannot be null");
 
-        System.Collections.Generic.List<T0> list = EnumerableHelper.cgg<T0>(items, 0);
+        System.Collections.Generic.List<T0> list = EnumerableHelper.ToList<T0>(items, 0);
         if (state.ClrType == typeof (object))
         {
             // An empty input with object as the type returns an empty table with no columns,
@@ -536,13 +531,13 @@ internal static class DataExportExtensions
         // The table is named after the conceptual entity, not the CLR type. For proxies, the two
         // names differ.
         table.TableName = conceptualType.Name;
-        TableBuilder.eao(table, conceptualType, includeNulls);
+        TableBuilder.AddScalarColumns(table, conceptualType, includeNulls);
         if (includeEntityColumn)
             table.Columns.Add("zzz_entity", typeof (object));
 
         // Rows are filled before the spatial conversion, which reads the values back from each
         // row.
-        TableBuilder.eaq<T0>(context, list, table, conceptualType, extraValues, includeNulls);
+        TableBuilder.WriteEntityRows<T0>(context, list, table, conceptualType, extraValues, includeNulls);
         ConvertSpatialColumns(table);
         return table;
     }
@@ -566,7 +561,7 @@ internal static class DataExportExtensions
         if (state.EntityName == null)
             throw new System.Exception("Type cannot be null");
 
-        System.Collections.Generic.List<T0> list = EnumerableHelper.cgg<T0>(items, 0);
+        System.Collections.Generic.List<T0> list = EnumerableHelper.ToList<T0>(items, 0);
         if (state.EntityName == typeof (object).Name)
         {
             if (list.Count == 0)
@@ -597,11 +592,11 @@ internal static class DataExportExtensions
 
         System.Data.DataTable table = new System.Data.DataTable();
         table.TableName = conceptualType.Name;
-        TableBuilder.eao(table, conceptualType, includeNulls);
+        TableBuilder.AddScalarColumns(table, conceptualType, includeNulls);
         if (includeEntityColumn)
             table.Columns.Add("zzz_entity", typeof (object));
 
-        TableBuilder.eaq<T0>(context, list, table, conceptualType, extraValues, includeNulls);
+        TableBuilder.WriteEntityRows<T0>(context, list, table, conceptualType, extraValues, includeNulls);
         ConvertSpatialColumns(table);
         return table;
     }
@@ -821,8 +816,7 @@ internal static class DataExportExtensions
             DbCommandInterceptionContext interceptionContext =
                 new DbCommandInterceptionContext(EfQueryExtensions.GetInterceptionContext(GetObjectContext(context)));
 
-            int result = await DbInterception.Dispatch.Command.NonQueryAsync(command, interceptionContext, cancellationToken).ConfigureAwait(false);
-            return result;
+            return await DbInterception.Dispatch.Command.NonQueryAsync(command, interceptionContext, cancellationToken).ConfigureAwait(false);
         }
         finally
         {
@@ -848,8 +842,7 @@ internal static class DataExportExtensions
             }
 
             DbCommandInterceptionContext interceptionContext = new DbCommandInterceptionContext(EfQueryExtensions.GetInterceptionContext(GetObjectContext(context)));
-            int result = DbInterception.Dispatch.Command.NonQuery(command, interceptionContext);
-            return result;
+            return DbInterception.Dispatch.Command.NonQuery(command, interceptionContext);
         }
         finally
         {
@@ -877,14 +870,12 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == EntityType.Name;
-            return matches;
+            return schemaType.Name == EntityType.Name;
         }
 
         internal bool IsProxyType(T0 item)
         {
-            bool isProxy = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != EntityType;
-            return isProxy;
+            return System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != EntityType;
         }
 
         internal RowValues BuildRows(MappedDataReader3 reader)
@@ -922,8 +913,7 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == EntityName;
-            return matches;
+            return schemaType.Name == EntityName;
         }
 
         internal RowValues BuildRows(MappedDataReader3 reader)
@@ -949,8 +939,7 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == EntityClrType.Name;
-            return matches;
+            return schemaType.Name == EntityClrType.Name;
         }
     }
 
@@ -964,8 +953,7 @@ internal static class DataExportExtensions
 
         internal bool IsOfType(T0 item)
         {
-            bool matches = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) == ClrType;
-            return matches;
+            return System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) == ClrType;
         }
     }
 
@@ -992,14 +980,12 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == ClrType.Name;
-            return matches;
+            return schemaType.Name == ClrType.Name;
         }
 
         internal bool IsProxyType(T0 item)
         {
-            bool isProxy = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != ClrType;
-            return isProxy;
+            return System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(item.GetType()) != ClrType;
         }
     }
 
@@ -1009,8 +995,7 @@ internal static class DataExportExtensions
 
         internal bool MatchesEntityName(SchemaEntityType schemaType)
         {
-            bool matches = schemaType.Name == EntityName;
-            return matches;
+            return schemaType.Name == EntityName;
         }
     }
 }

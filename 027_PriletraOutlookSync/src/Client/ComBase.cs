@@ -243,8 +243,7 @@ namespace Priletra.OutlookSync.Client {
                 var utf8 =new UTF8Encoding(false);
                 var objBytes= await RecieveBuffer(token);
                 var objType= Type.GetType(t,false,true)??typeof(ComBase).Assembly.GetTypes().FirstOrDefault((x)=> x.FullName!.ToLower() == t);
-                var obj=objType is not null ? JsonSerializer.Deserialize(utf8.GetString(objBytes!),objType,options) :null;
-                return obj;
+                return objType is not null ? JsonSerializer.Deserialize(utf8.GetString(objBytes!),objType,options) :null;
             }
             return null;
         }
@@ -323,7 +322,7 @@ namespace Priletra.OutlookSync.Client {
             var buffer=new byte[1];
             if(!await ReadBytes(buffer,1,token)) return null;
             while(buffer[0]<128 && shift<56) {
-                value|= (ulong)((ulong)buffer[0]) <<shift;
+                value|= ((ulong)buffer[0]) <<shift;
                 shift+=7;
                 if(!await ReadBytes(buffer,1,token)) return null;                
             }

@@ -186,8 +186,8 @@ public partial class TeilnahmeManager : ITnManager
 						{
 							EntitiyType = EntitiyType.BaseType;
 						}
-						AdditionalOperation?.Invoke((CommonEntityBase)newEntry);
-						db.Add((CommonEntityBase)newEntry);
+						AdditionalOperation?.Invoke(newEntry);
+						db.Add(newEntry);
 					}
 					catch (Exception ex)
 					{
@@ -396,8 +396,7 @@ public partial class TeilnahmeManager : ITnManager
 	{
 		using (var db = ConnectionManager.NewDataContext(nameof(GetAuftrag)))
 		{
-			var test = db.Auftraege.Include(nameof(Auftraege.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AuftragId);
-			return test;
+			return db.Auftraege.Include(nameof(Auftraege.Referenznummern)).AsNoTracking().SingleOrDefault(x => x.ID == AuftragId);
 		}
 	}
 

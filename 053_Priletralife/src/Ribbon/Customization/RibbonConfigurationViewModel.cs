@@ -168,7 +168,7 @@ namespace Priletra.life.Ribbon.Customization
         /// </summary>
         public override bool SaveData(SaveEventMessage Data)
         {
-            App.Dispatcher.Invoke((Action)this.UpdateSelectedProfile);
+            App.Dispatcher.Invoke(this.UpdateSelectedProfile);
             return true;
         }
 
@@ -1138,7 +1138,7 @@ namespace Priletra.life.Ribbon.Customization
         private void AddItemCommandExecuted(object Parameter)
         {
             var Dialog = this.GetDialogService("RibbonSelectViewDialog");
-            var DestinationGroup = this.SelectedRibbonItem as RibbonGroup ?? (ICommandHolder)this.FindParentRibbonItem<ICommandHolder>(this.SelectedRibbonItem);
+            var DestinationGroup = this.SelectedRibbonItem as RibbonGroup ?? this.FindParentRibbonItem<ICommandHolder>(this.SelectedRibbonItem);
 
             var VM = new RibbonItemSelectViewModel(this.Manager.AvailableRibbonCommands.Select(x => x.Value).ToList());
             this.OkRibbonItemDialogCommand.Command = VM.SelectCommand;
@@ -1410,8 +1410,7 @@ namespace Priletra.life.Ribbon.Customization
             {
                 // Single throws when the group is not in any custom category or is held by more
                 // than one, so callers must pass a group from the custom tree.
-                var Result = this.CustomRibbonGroup.Categories.Where(x => x.Groups.Contains((RibbonGroup)RibbonItem)).OfType<T>().Single();
-                return Result;
+                return this.CustomRibbonGroup.Categories.Where(x => x.Groups.Contains((RibbonGroup)RibbonItem)).OfType<T>().Single();
             }
             if (RibbonItem is RibbonCategory)
             {

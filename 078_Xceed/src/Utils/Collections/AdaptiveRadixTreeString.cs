@@ -966,8 +966,7 @@ namespace Xceed.Utils.Collections
 
     art_leaf make_leaf( string key, ValueType value )
     {
-      art_leaf l = new art_leaf { value = value, key = key };
-      return l;
+      return new art_leaf { value = value, key = key };
     }
 
     /// <summary>
@@ -1259,7 +1258,7 @@ namespace Xceed.Utils.Collections
         this.replace( ref parentItem, parentChildIndex, node );
 
         // Add the leafs to the new node4
-        // #204630   : Added use of temp byte value to cater for this behaviour : variable byte c was being set by the first method call 
+        // Added use of temp byte value to cater for this behaviour : variable byte c was being set by the first method call 
         // before being passed into the second method and the ultimate value was the same for both parameter values.
 
         byte c = GetKeyByte( leaf.key, depth + longest_prefix );
@@ -1619,8 +1618,7 @@ namespace Xceed.Utils.Collections
       {
         checked { this.size--; }
 
-        ValueType value = l.value;
-        return value;
+        return l.value;
       }
 
       return default(ValueType);

@@ -24,7 +24,7 @@ namespace Z.BulkOperations
 		{
 			// The list is stored as the data source and the parameterless operation then reads it
 			// from there. The data source stays set on this instance after the call returns.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkDelete();
 		}
 
@@ -48,7 +48,7 @@ namespace Z.BulkOperations
 		{
 			// The list reference is stored without a copy. Entities added to the list while the
 			// insert runs may or may not be included.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkInsert();
 		}
 
@@ -66,7 +66,7 @@ namespace Z.BulkOperations
 		{
 			// The list reference is stored without a copy. Changing the list before the merge
 			// reads it changes what is merged.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkMerge();
 		}
 
@@ -84,7 +84,7 @@ namespace Z.BulkOperations
 		{
 			// The list is assigned as the data source, replacing any source set earlier on this
 			// instance.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkSynchronize();
 		}
 
@@ -102,7 +102,7 @@ namespace Z.BulkOperations
 		{
 			// The list is assigned as the data source, replacing any source set earlier on this
 			// instance.
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkUpdate();
 		}
 
@@ -175,7 +175,7 @@ namespace Z.BulkOperations
 			ObjectMappings = _internalColumnMapping;
 
 			// The hook runs before the connection is assigned, so it sees no connection from this
-			// constructor. An assignment it makes to Connection2 is overwritten by the argument
+			// constructor. An assignment it makes to ConnectionValue is overwritten by the argument
 			// below.
 			if (BulkOperationManager.BulkOperationBuilder != null)
 			{
@@ -184,7 +184,7 @@ namespace Z.BulkOperations
 
 			// The connection is set last, so the argument given here wins over anything the
 			// builder hook set.
-			Connection2 = connection;
+			ConnectionValue = connection;
 		}
 
 		/// <summary>
@@ -205,8 +205,8 @@ namespace Z.BulkOperations
 		{
 			// The untyped value is cast on read, with no other check. Null reads back as null, and
 			// a stored expression of another delegate type throws InvalidCastException here.
-			get { return (Expression<Func<TEntity, object>>)ColumnInputExpression3; }
-			set { ColumnInputExpression3 = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnInputLambda; }
+			set { ColumnInputLambda = value; }
 		}
 
 		/// <summary>
@@ -214,8 +214,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnInputOutputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)ColumnInputOutputExpression2; }
-			set { ColumnInputOutputExpression2 = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnInputOutputLambda; }
+			set { ColumnInputOutputLambda = value; }
 		}
 
 		/// <summary>
@@ -223,8 +223,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnOutputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)ColumnOutputExpression2; }
-			set { ColumnOutputExpression2 = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnOutputLambda; }
+			set { ColumnOutputLambda = value; }
 		}
 
 		/// <summary>
@@ -254,8 +254,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnPrimaryKeyExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)ColumnPrimaryKeyExpression2; }
-			set { ColumnPrimaryKeyExpression2 = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnPrimaryKeyLambda; }
+			set { ColumnPrimaryKeyLambda = value; }
 		}
 
 		/// <summary>
@@ -263,10 +263,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnSynchronizeDeleteKeySubsetExpression
 		{
-			// The synchronize delete key subset is stored in the DeleteConditionExpression slot.
+			// The synchronize delete key subset is stored in the ColumnSynchronizeDeleteKeySubsetLambda slot.
 			// Both names refer to the same value.
-			get { return (Expression<Func<TEntity, object>>)DeleteConditionExpression; }
-			set { DeleteConditionExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)ColumnSynchronizeDeleteKeySubsetLambda; }
+			set { ColumnSynchronizeDeleteKeySubsetLambda = value; }
 		}
 
 		/// <summary>
@@ -274,10 +274,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnInsertExpression
 		{
-			// The ignore-on-insert selection is stored in ColumnIgnoreExpression. Setting either
+			// The ignore-on-insert selection is stored in IgnoreOnInsertLambda. Setting either
 			// name affects the other.
-			get { return (Expression<Func<TEntity, object>>)ColumnIgnoreExpression; }
-			set { ColumnIgnoreExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnInsertLambda; }
+			set { IgnoreOnInsertLambda = value; }
 		}
 
 		/// <summary>
@@ -285,10 +285,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreColumnOutputExpression
 		{
-			// The ignored output columns are stored in ColumnRemoveExpression. Both names share
+			// The ignored output columns are stored in IgnoreColumnOutputLambda. Both names share
 			// one value.
-			get { return (Expression<Func<TEntity, object>>)ColumnRemoveExpression; }
-			set { ColumnRemoveExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreColumnOutputLambda; }
+			set { IgnoreColumnOutputLambda = value; }
 		}
 
 		/// <summary>
@@ -296,10 +296,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnUpdateExpression
 		{
-			// The ignore-on-update selection lives in the CheckExpression slot. Writes through
+			// The ignore-on-update selection lives in the IgnoreOnUpdateLambda slot. Writes through
 			// either name overwrite each other.
-			get { return (Expression<Func<TEntity, object>>)CheckExpression; }
-			set { CheckExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnUpdateLambda; }
+			set { IgnoreOnUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -307,10 +307,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnMergeInsertExpression
 		{
-			// The ignore-on-merge-insert selection lives in IdentityExpression. This is a
+			// The ignore-on-merge-insert selection lives in IgnoreOnMergeInsertLambda. This is a
 			// different slot from AutoMapIdentityExpression, which uses IdentityColumnExpression.
-			get { return (Expression<Func<TEntity, object>>)IdentityExpression; }
-			set { IdentityExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeInsertLambda; }
+			set { IgnoreOnMergeInsertLambda = value; }
 		}
 
 		/// <summary>
@@ -318,8 +318,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnMergeUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression08; }
-			set { MappingExpression08 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeUpdateLambda; }
+			set { IgnoreOnMergeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -327,8 +327,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnSynchronizeInsertExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)LoaFlagExpression; }
-			set { LoaFlagExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeInsertLambda; }
+			set { IgnoreOnSynchronizeInsertLambda = value; }
 		}
 
 		/// <summary>
@@ -336,8 +336,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnSynchronizeUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)ComputedExpression; }
-			set { ComputedExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeUpdateLambda; }
+			set { IgnoreOnSynchronizeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -346,10 +346,10 @@ namespace Z.BulkOperations
 		/// <value>The conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> MergeMatchedAndConditionExpression
 		{
-			// The merge matched condition lives in DefaultExpression. Writes through either name
+			// The merge matched condition lives in MergeMatchedAndConditionLambda. Writes through either name
 			// overwrite each other.
-			get { return (Expression<Func<TEntity, object>>)DefaultExpression; }
-			set { DefaultExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)MergeMatchedAndConditionLambda; }
+			set { MergeMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -358,8 +358,8 @@ namespace Z.BulkOperations
 		/// <value>The not conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> MergeMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression14; }
-			set { MappingExpression14 = value; }
+			get { return (Expression<Func<TEntity, object>>)MergeMatchedAndOneNotConditionLambda; }
+			set { MergeMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -368,8 +368,8 @@ namespace Z.BulkOperations
 		/// <value>The conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> UpdateMatchedAndConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression15; }
-			set { MappingExpression15 = value; }
+			get { return (Expression<Func<TEntity, object>>)UpdateMatchedAndConditionLambda; }
+			set { UpdateMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -378,8 +378,8 @@ namespace Z.BulkOperations
 		/// <value>The not conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> UpdateMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression16; }
-			set { MappingExpression16 = value; }
+			get { return (Expression<Func<TEntity, object>>)UpdateMatchedAndOneNotConditionLambda; }
+			set { UpdateMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -388,10 +388,10 @@ namespace Z.BulkOperations
 		/// <value>The conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> DeleteMatchedAndConditionExpression
 		{
-			// The delete matched condition is stored in ForeignKeyExpression. Both names share one
+			// The delete matched condition is stored in DeleteMatchedAndConditionLambda. Both names share one
 			// value.
-			get { return (Expression<Func<TEntity, object>>)ForeignKeyExpression; }
-			set { ForeignKeyExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)DeleteMatchedAndConditionLambda; }
+			set { DeleteMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -400,8 +400,8 @@ namespace Z.BulkOperations
 		/// <value>The not conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> DeleteMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression18; }
-			set { MappingExpression18 = value; }
+			get { return (Expression<Func<TEntity, object>>)DeleteMatchedAndOneNotConditionLambda; }
+			set { DeleteMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -410,10 +410,10 @@ namespace Z.BulkOperations
 		/// <value>The conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> SynchronizeMatchedAndConditionExpression
 		{
-			// The synchronize matched condition is stored in IndexExpression. Both names share one
+			// The synchronize matched condition is stored in SynchronizeMatchedAndConditionLambda. Both names share one
 			// value.
-			get { return (Expression<Func<TEntity, object>>)IndexExpression; }
-			set { IndexExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)SynchronizeMatchedAndConditionLambda; }
+			set { SynchronizeMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -422,10 +422,10 @@ namespace Z.BulkOperations
 		/// <value>The not conditional formula expression.</value>
 		public Expression<Func<TEntity, object>> SynchronizeMatchedAndOneNotConditionExpression
 		{
-			// The synchronize not-condition is stored in CollationExpression. This is separate
+			// The synchronize not-condition is stored in SynchronizeMatchedAndOneNotConditionLambda. This is separate
 			// from the Collation string that CopyConfigurationTo copies.
-			get { return (Expression<Func<TEntity, object>>)CollationExpression; }
-			set { CollationExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)SynchronizeMatchedAndOneNotConditionLambda; }
+			set { SynchronizeMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -433,8 +433,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnMergeMatchedAndConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression21; }
-			set { MappingExpression21 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeMatchedAndConditionLambda; }
+			set { IgnoreOnMergeMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -442,8 +442,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnMergeMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression22; }
-			set { MappingExpression22 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnMergeMatchedAndOneNotConditionLambda; }
+			set { IgnoreOnMergeMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -451,8 +451,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnDeleteMatchedAndConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression23; }
-			set { MappingExpression23 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnDeleteMatchedAndConditionLambda; }
+			set { IgnoreOnDeleteMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -460,8 +460,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnDeleteMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression24; }
-			set { MappingExpression24 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnDeleteMatchedAndOneNotConditionLambda; }
+			set { IgnoreOnDeleteMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -469,10 +469,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnUpdateMatchedAndConditionExpression
 		{
-			// The ignore-on-update matched condition is stored in IdentityInsertExpression. Both
+			// The ignore-on-update matched condition is stored in IgnoreOnUpdateMatchedAndConditionLambda. Both
 			// names share one value.
-			get { return (Expression<Func<TEntity, object>>)IdentityInsertExpression; }
-			set { IdentityInsertExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnUpdateMatchedAndConditionLambda; }
+			set { IgnoreOnUpdateMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -480,8 +480,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnUpdateMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression26; }
-			set { MappingExpression26 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnUpdateMatchedAndOneNotConditionLambda; }
+			set { IgnoreOnUpdateMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -489,10 +489,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnSynchronizeMatchedAndConditionExpression
 		{
-			// The ignore-on-synchronize matched condition is stored in ColumnAliasExpression. Both
+			// The ignore-on-synchronize matched condition is stored in IgnoreOnSynchronizeMatchedAndConditionLambda. Both
 			// names share one value.
-			get { return (Expression<Func<TEntity, object>>)ColumnAliasExpression; }
-			set { ColumnAliasExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeMatchedAndConditionLambda; }
+			set { IgnoreOnSynchronizeMatchedAndConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -500,8 +500,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> IgnoreOnSynchronizeMatchedAndOneNotConditionExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression28; }
-			set { MappingExpression28 = value; }
+			get { return (Expression<Func<TEntity, object>>)IgnoreOnSynchronizeMatchedAndOneNotConditionLambda; }
+			set { IgnoreOnSynchronizeMatchedAndOneNotConditionLambda = value; }
 		}
 
 		/// <summary>
@@ -509,9 +509,9 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceOnMergeUpdateExpression
 		{
-			// Coalesce on merge update is stored in LengthExpression. Both names share one value.
-			get { return (Expression<Func<TEntity, object>>)LengthExpression; }
-			set { LengthExpression = value; }
+			// Coalesce on merge update is stored in CoalesceOnMergeUpdateLambda. Both names share one value.
+			get { return (Expression<Func<TEntity, object>>)CoalesceOnMergeUpdateLambda; }
+			set { CoalesceOnMergeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -519,10 +519,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceDestinationOnMergeUpdateExpression
 		{
-			// The coalesce destination on merge update is stored in LogFlagExpression. Both names
+			// The coalesce destination on merge update is stored in CoalesceDestinationOnMergeUpdateLambda. Both names
 			// share one value.
-			get { return (Expression<Func<TEntity, object>>)LogFlagExpression; }
-			set { LogFlagExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceDestinationOnMergeUpdateLambda; }
+			set { CoalesceDestinationOnMergeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -530,8 +530,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceOnSynchronizeUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression31; }
-			set { MappingExpression31 = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceOnSynchronizeUpdateLambda; }
+			set { CoalesceOnSynchronizeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -539,8 +539,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceDestinationOnSynchronizeUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression32; }
-			set { MappingExpression32 = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceDestinationOnSynchronizeUpdateLambda; }
+			set { CoalesceDestinationOnSynchronizeUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -548,8 +548,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceOnUpdateExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression33; }
-			set { MappingExpression33 = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceOnUpdateLambda; }
+			set { CoalesceOnUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -557,10 +557,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> CoalesceDestinationOnUpdateExpression
 		{
-			// The coalesce destination on update is stored in InsertOnlyExpression. Both names
+			// The coalesce destination on update is stored in CoalesceDestinationOnUpdateLambda. Both names
 			// share one value.
-			get { return (Expression<Func<TEntity, object>>)InsertOnlyExpression; }
-			set { InsertOnlyExpression = value; }
+			get { return (Expression<Func<TEntity, object>>)CoalesceDestinationOnUpdateLambda; }
+			set { CoalesceDestinationOnUpdateLambda = value; }
 		}
 
 		/// <summary>
@@ -569,8 +569,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> OnMergeUpdateInputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression35; }
-			set { MappingExpression35 = value; }
+			get { return (Expression<Func<TEntity, object>>)OnMergeUpdateInputLambda; }
+			set { OnMergeUpdateInputLambda = value; }
 		}
 
 		/// <summary>
@@ -579,8 +579,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> OnMergeInsertInputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression36; }
-			set { MappingExpression36 = value; }
+			get { return (Expression<Func<TEntity, object>>)OnMergeInsertInputLambda; }
+			set { OnMergeInsertInputLambda = value; }
 		}
 
 		/// <summary>
@@ -589,8 +589,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> OnSynchronizeUpdateInputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression37; }
-			set { MappingExpression37 = value; }
+			get { return (Expression<Func<TEntity, object>>)OnSynchronizeUpdateInputLambda; }
+			set { OnSynchronizeUpdateInputLambda = value; }
 		}
 
 		/// <summary>
@@ -599,8 +599,8 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> OnSynchronizeInsertInputExpression
 		{
-			get { return (Expression<Func<TEntity, object>>)MappingExpression38; }
-			set { MappingExpression38 = value; }
+			get { return (Expression<Func<TEntity, object>>)OnSynchronizeInsertInputLambda; }
+			set { OnSynchronizeInsertInputLambda = value; }
 		}
 
 		/// <summary>
@@ -608,10 +608,10 @@ namespace Z.BulkOperations
 		/// </summary>
 		public Expression<Func<TEntity, object>> ColumnStagingTableFormulaExpression
 		{
-			// The staging formula uses ColumnInputExpression2. This is separate from
-			// ColumnInputExpression, which reads ColumnInputExpression3.
-			get { return (Expression<Func<TEntity, object>>)ColumnInputExpression2; }
-			set { ColumnInputExpression2 = value; }
+			// The staging formula uses ColumnStagingTableFormulaLambda. This is separate from
+			// ColumnInputExpression, which reads ColumnInputLambda.
+			get { return (Expression<Func<TEntity, object>>)ColumnStagingTableFormulaLambda; }
+			set { ColumnStagingTableFormulaLambda = value; }
 		}
 
 		/// <summary>
@@ -640,26 +640,26 @@ namespace Z.BulkOperations
 
 			// A child created from an operation that is already finalized is forced into
 			// repeatable-read mode, even when the source did not ask for it.
-			newOperation.IsRepeatableRead = IsRepeatableRead || IsFinalized;
+			newOperation.IsRepeatableRead = IsRepeatableRead || IncludeGraphValue;
 
 			// The child always starts unfinalized, whatever state the source is in. This lets it
 			// run its own configuration pass.
-			newOperation.IsFinalized = false;
+			newOperation.IncludeGraphValue = false;
 			newOperation.IsCancelRequested = IsCancelRequested;
 			newOperation.IsRetryOnFailure = IsRetryOnFailure;
-			newOperation.IsTemporaryTable = IsTemporaryTable;
+			newOperation.AllowDuplicateKeysValue = AllowDuplicateKeysValue;
 			newOperation.IsPartitioned = IsPartitioned;
 			newOperation.AuditEntries2 = AuditEntries2;
 			newOperation.IsAuditAppendOnly = IsAuditAppendOnly;
-			newOperation.AuditMode2 = AuditMode2;
-			newOperation.AutoMapMode = AutoMapMode;
+			newOperation.AuditModeValue = AuditModeValue;
+			newOperation.AutoMapValue = AutoMapValue;
 			newOperation.IsAutoMapped = IsAutoMapped;
 			newOperation.AutoMapOutputDirectionEnabled = AutoMapOutputDirectionEnabled;
-			newOperation.IsNullableKey = IsNullableKey;
+			newOperation.AutoTruncateValue = AutoTruncateValue;
 			// Both batch size settings are copied, so the child batches the same way as the
 			// source.
-			newOperation.BatchSize3 = BatchSize3;
-			newOperation.BatchSize2 = BatchSize2;
+			newOperation.BatchDelayIntervalValue = BatchDelayIntervalValue;
+			newOperation.BatchSizeValue = BatchSizeValue;
 			newOperation.ConnectionTimeoutSeconds = ConnectionTimeoutSeconds;
 			newOperation.HasNoTimeoutOverride = HasNoTimeoutOverride;
 			// The cancellation token is copied, so cancelling the source token also reaches the
@@ -667,67 +667,67 @@ namespace Z.BulkOperations
 			newOperation.OperationCancelToken = OperationCancelToken;
 			newOperation.UseInternalTransaction2 = UseInternalTransaction2;
 			newOperation.EnableBatchLogging = EnableBatchLogging;
-			newOperation.CaseSensitivity = CaseSensitivity;
-			newOperation.IsLockTable = IsLockTable;
-			newOperation.ConnectionString2 = ConnectionString2;
-			newOperation.ProviderName = ProviderName;
+			newOperation.CaseSensitiveValue = CaseSensitiveValue;
+			newOperation.CommandParameterAddRowIndexValue = CommandParameterAddRowIndexValue;
+			newOperation.CommandParameterPrefixValue = CommandParameterPrefixValue;
+			newOperation.CommandParameterSuffixValue = CommandParameterSuffixValue;
 			// Connection, transaction, data source and result holders are copied by reference. The
 			// child therefore runs on the same connection and transaction as the source. It also
 			// works against the same objects, so whatever it records in the error and audit
 			// holders is written into them.
-			newOperation.Connection2 = Connection2;
-			newOperation.ConnectionFactory2 = ConnectionFactory2;
-			newOperation.ConnectionName2 = ConnectionName2;
+			newOperation.ConnectionValue = ConnectionValue;
+			newOperation.ConnectionFactoryValue = ConnectionFactoryValue;
+			newOperation.ConnectionNameValue = ConnectionNameValue;
 			newOperation.Collation = Collation;
 			newOperation.CustomProviderSettings = CustomProviderSettings;
-			newOperation.DataSource7 = DataSource7;
-			newOperation.IsIgnoreErrors = IsIgnoreErrors;
-			newOperation.DefaultValueResolutionSetting = DefaultValueResolutionSetting;
-			newOperation.ErrorMode2 = ErrorMode2;
-			newOperation.Errors2 = Errors2;
-			newOperation.IsTypeResolved = IsTypeResolved;
+			newOperation.DataSourceValue = DataSourceValue;
+			newOperation.Debug1Value = Debug1Value;
+			newOperation.DefaultValueResolutionValue = DefaultValueResolutionValue;
+			newOperation.ErrorModeValue = ErrorModeValue;
+			newOperation.ErrorsValue = ErrorsValue;
+			newOperation.ForceSelectOutputValue = ForceSelectOutputValue;
 			newOperation.IsCaseMatched = IsCaseMatched;
-			newOperation.IsHeaderIncluded = IsHeaderIncluded;
-			newOperation.IsSharded = IsSharded;
-			newOperation.IsSeparatorEnabled = IsSeparatorEnabled;
-			newOperation.TransactionMode = TransactionMode;
-			newOperation.IsTrimEnabled = IsTrimEnabled;
+			newOperation.HasColumnEncryptedValue = HasColumnEncryptedValue;
+			newOperation.InsertIfNotExistsValue = InsertIfNotExistsValue;
+			newOperation.InsertKeepIdentityValue = InsertKeepIdentityValue;
+			newOperation.InternalTransactionValue = InternalTransactionValue;
+			newOperation.IsReadOnlyValue = IsReadOnlyValue;
 			newOperation._isDapperPlus = _isDapperPlus;
-			newOperation.AppendValueCallback = AppendValueCallback;
-			newOperation.DebugCallback = DebugCallback;
+			newOperation.AddLogExecutingValue = AddLogExecutingValue;
+			newOperation.LogValue = LogValue;
 			newOperation.SqlBuilder = SqlBuilder;
-			newOperation.IsQuoteEnabled = IsQuoteEnabled;
-			newOperation.IsRowCountEnabled = IsRowCountEnabled;
-			newOperation.IsPreserveOrder = IsPreserveOrder;
-			newOperation.IsValidateData = IsValidateData;
-			newOperation.IsTruncateFirst = IsTruncateFirst;
-			newOperation.IsSkipDuplicates = IsSkipDuplicates;
-			newOperation.IsLogOperations = IsLogOperations;
-			newOperation.ParallelTaskCount = ParallelTaskCount;
-			newOperation.RetryCount2 = RetryCount2;
+			newOperation.MergeKeepIdentityValue = MergeKeepIdentityValue;
+			newOperation.OnMergeUpdateUseCoalesceValue = OnMergeUpdateUseCoalesceValue;
+			newOperation.OnMergeUpdateUseCoalesceDestinationValue = OnMergeUpdateUseCoalesceDestinationValue;
+			newOperation.OnSynchronizeUpdateUseCoalesceValue = OnSynchronizeUpdateUseCoalesceValue;
+			newOperation.OnSynchronizeUpdateUseCoalesceDestinationValue = OnSynchronizeUpdateUseCoalesceDestinationValue;
+			newOperation.OnUpdateUseCoalesceValue = OnUpdateUseCoalesceValue;
+			newOperation.OnUpdateUseCoalesceDestinationValue = OnUpdateUseCoalesceDestinationValue;
+			newOperation.ParallelBatchByTaskValue = ParallelBatchByTaskValue;
+			newOperation.ParallelMinBatchValue = ParallelMinBatchValue;
 			newOperation.RetryDelay = RetryDelay;
-			newOperation.Provider2 = Provider2;
+			newOperation.ProviderValue = ProviderValue;
 			newOperation.ResolutionMode = ResolutionMode;
-			newOperation.TransactionTimeout = TransactionTimeout;
+			newOperation.RetryCountValue = RetryCountValue;
 			// The elapsed-time value is copied, so the child's timing starts from the source's
 			// current figure rather than from zero.
-			newOperation.ElapsedTime = ElapsedTime;
+			newOperation.RetryIntervalValue = RetryIntervalValue;
 			newOperation.CommandTimeout = CommandTimeout;
-			newOperation.IsEscapeEnabled = IsEscapeEnabled;
-			newOperation.IsLowerCase = IsLowerCase;
-			newOperation.MaxDegreeOfParallelism = MaxDegreeOfParallelism;
-			newOperation.MaxRetryAttempts = MaxRetryAttempts;
-			newOperation.IsExternalTransaction = IsExternalTransaction;
-			newOperation.TemporaryTableThreshold = TemporaryTableThreshold;
-			newOperation.IsNestedTransaction = IsNestedTransaction;
+			newOperation.SynchronizeKeepidentityValue = SynchronizeKeepidentityValue;
+			newOperation.SynchronizeOnlyDeleteValue = SynchronizeOnlyDeleteValue;
+			newOperation.TemporaryTableBatchByTableValue = TemporaryTableBatchByTableValue;
+			newOperation.TemporaryTableInsertBatchSizeValue = TemporaryTableInsertBatchSizeValue;
+			newOperation.TemporaryTableIsMemoryValue = TemporaryTableIsMemoryValue;
+			newOperation.TemporaryTableMinRecordValue = TemporaryTableMinRecordValue;
+			newOperation.TemporaryTablePersistValue = TemporaryTablePersistValue;
 			newOperation.TemporaryTableOption = TemporaryTableOption;
-			newOperation.IsRollbackOnError = IsRollbackOnError;
-			newOperation.Transaction2 = Transaction2;
-			newOperation.IsDryRun = IsDryRun;
+			newOperation.UseTableLockValue = UseTableLockValue;
+			newOperation.TransactionValue = TransactionValue;
+			newOperation.UnsafeModeValue = UnsafeModeValue;
 			newOperation.IsAuditDisabled = IsAuditDisabled;
 			newOperation.IsAuditAppendOnly = IsAuditAppendOnly;
-			newOperation.IsSchemaQualified = IsSchemaQualified;
-			newOperation.ResultDetails = ResultDetails;
+			newOperation.UseRowsAffectedValue = UseRowsAffectedValue;
+			newOperation.ResultInfoValue = ResultInfoValue;
 
 			// This repeats the earlier AuditEntries2 assignment when append-only audit is on. The
 			// child's audit entries end up as the same reference as the source's.
@@ -736,58 +736,58 @@ namespace Z.BulkOperations
 				newOperation.AuditEntries2 = AuditEntries2;
 			}
 
-			newOperation.IsConnectionOpened = IsConnectionOpened;
-			newOperation.InternalTransactionEnabled = InternalTransactionEnabled;
-			newOperation.CaptureSql = CaptureSql;
-			newOperation.IsSchemaLoaded = IsSchemaLoaded;
+			newOperation.UseCompileValue = UseCompileValue;
+			newOperation.UseInternalTransactionValue = UseInternalTransactionValue;
+			newOperation.UseLogDumpValue = UseLogDumpValue;
+			newOperation.UseOracleGlobalSequenceIndexTableValue = UseOracleGlobalSequenceIndexTableValue;
 			newOperation.IsCancelled = IsCancelled;
-			newOperation.IsCommitOnSuccess = IsCommitOnSuccess;
-			newOperation.IsFailed = IsFailed;
+			newOperation.UsePermanentTableValue = UsePermanentTableValue;
+			newOperation.ValidateAllDestinationMappedValue = ValidateAllDestinationMappedValue;
 			newOperation.IsCompleted = IsCompleted;
-			newOperation.SqlTemplate20 = SqlTemplate20;
-			newOperation.IsBracketed = IsBracketed;
-			newOperation.IsCreateTemporary = IsCreateTemporary;
-			newOperation.IsDropTemporary = IsDropTemporary;
-			newOperation.IsTransactionOwned = IsTransactionOwned;
+			newOperation.SynchronizeSoftDeleteFormulaValue = SynchronizeSoftDeleteFormulaValue;
+			newOperation.DisableSqlBulkCopyDirectValue = DisableSqlBulkCopyDirectValue;
+			newOperation.MatchNamesWithUnderscoresValue = MatchNamesWithUnderscoresValue;
+			newOperation.UseSmartMatchNamesValue = UseSmartMatchNamesValue;
+			newOperation.TemporaryTableCreateValue = TemporaryTableCreateValue;
 			newOperation._StreamSize = _StreamSize;
-			newOperation.IsEnableCache = IsEnableCache;
-			newOperation.IsCheckProvider = IsCheckProvider;
-			newOperation.IsVerbose = IsVerbose;
+			newOperation.ForceUpdateUnmodifiedValuesValue = ForceUpdateUnmodifiedValuesValue;
+			newOperation.IncludeJunctionTableValue = IncludeJunctionTableValue;
+			newOperation.SkipPropagationAndAcceptChangesValue = SkipPropagationAndAcceptChangesValue;
 			// The include-graph flag is carried over, so the child is also treated as part of the
 			// graph.
-			newOperation.IsIncludeGraph = IsIncludeGraph;
+			newOperation.DisableStoredProcedureValue = DisableStoredProcedureValue;
 			newOperation._isLinqToSql = _isLinqToSql;
 			newOperation.IsolationLevel = IsolationLevel;
-			newOperation.DbContextFactory = DbContextFactory;
+			newOperation.ContextFactoryValue = ContextFactoryValue;
 			newOperation.AllowConcurrencyEnabled = AllowConcurrencyEnabled;
-			newOperation.IsFireTriggers = IsFireTriggers;
+			newOperation.TestExecuteAsyncValue = TestExecuteAsyncValue;
 			newOperation.IsSchemaCached = IsSchemaCached;
 			newOperation.IsUpperCase = IsUpperCase;
-			newOperation.IsHintAllowed = IsHintAllowed;
+			newOperation.ForceOutputFromUnmodifiedRowValue = ForceOutputFromUnmodifiedRowValue;
 			// Internal options are copied by reference, so changing them on the child also affects
 			// the source.
 			newOperation.InternalOptions = InternalOptions;
-			newOperation.IsLogSilent = IsLogSilent;
-			newOperation.LogFormat = LogFormat;
-			newOperation.IsSavepointUsed = IsSavepointUsed;
-			newOperation.IsFooterIncluded = IsFooterIncluded;
-			newOperation.IsWarmedUp = IsWarmedUp;
-			newOperation.SqlStopwatch = SqlStopwatch;
-			newOperation.IsReplicated = IsReplicated;
-			newOperation.IsLogToConsole = IsLogToConsole;
-			newOperation.IsEnableStreaming = IsEnableStreaming;
-			newOperation.IsNameQuoted = IsNameQuoted;
-			newOperation.DefaultBatchSize = DefaultBatchSize;
-			newOperation.TargetTableAlias = TargetTableAlias;
-			newOperation.ConnectionAlias = ConnectionAlias;
+			newOperation.DisableTemporaryTableClusteredIndexValue = DisableTemporaryTableClusteredIndexValue;
+			newOperation.DestinationSchemaNameValue = DestinationSchemaNameValue;
+			newOperation.TemporaryTableUseSameNameValue = TemporaryTableUseSameNameValue;
+			newOperation.UseTempDbForColumnEncryptedValue = UseTempDbForColumnEncryptedValue;
+			newOperation.UseStopwatchForSqlExecutingTimeValue = UseStopwatchForSqlExecutingTimeValue;
+			newOperation.StopwatchForSqlExecutingTimeValue = StopwatchForSqlExecutingTimeValue;
+			newOperation.DisablePrimaryKeyNullCheckValue = DisablePrimaryKeyNullCheckValue;
+			newOperation.DisableDotCheckForEscapeTableNameValue = DisableDotCheckForEscapeTableNameValue;
+			newOperation.UsePostgreSqlGetInformationSchema2Value = UsePostgreSqlGetInformationSchema2Value;
+			newOperation.DisableInformationSchemaCacheValue = DisableInformationSchemaCacheValue;
+			newOperation.CombineMaxCommandValue = CombineMaxCommandValue;
+			newOperation.TableHintSqlValue = TableHintSqlValue;
+			newOperation.QueryHintValue = QueryHintValue;
 			// Per-operation hooks are cleared rather than shared, so they do not run again for
 			// every derived operation. PostConfiguration is one of them. Only AfterExecuteCallback
 			// carries over to the child.
 			newOperation._postConfiguration = null;
-			newOperation.BeforeExecute = null;
-			newOperation.BeforeUpdateCallback = null;
+			newOperation.BulkOperationExecutedValue = null;
+			newOperation.BulkOperationExecutingValue = null;
 			newOperation.AfterExecuteCallback = AfterExecuteCallback;
-			newOperation.IsIncludeOutput = IsIncludeOutput;
+			newOperation.UsePostgreSqlUnprepareValue = UsePostgreSqlUnprepareValue;
 		}
 
 		/// <summary>

@@ -68,11 +68,11 @@ namespace Z.BulkOperations
         /// <summary>
         /// Throws when any column in Context.TableInfo.Columns has no column mapping whose
         /// PropertyInfo equals it. All missing names are gathered before throwing. This check runs
-        /// only while IsFailed is true.
+        /// only while ValidateAllDestinationMappedValue is true.
         /// </summary>
         private void ValidateAllDestinationMapped2()
         {
-            if (IsFailed)
+            if (ValidateAllDestinationMappedValue)
             {
                 var notMappedNames = new List<string>();
                 bool result = true;
@@ -109,9 +109,9 @@ namespace Z.BulkOperations
             {
                 // The wrapper provider types (Glimpse, HibernatingRhinos appender, MiniProfiler)
                 // are accepted alongside plain SqlServer. Every other provider throws.
-                if (Provider2 != ProviderType.SqlServer)
+                if (ProviderValue != ProviderType.SqlServer)
                 {
-                    switch (Provider2)
+                    switch (ProviderValue)
                     {
                         case ProviderType.GlimpseSqlServer:
                         case ProviderType.HibernatingRhinosAppenderSqlServer:
@@ -133,23 +133,23 @@ namespace Z.BulkOperations
             {
                 // This allows SQL Server and its three wrapper types plus both PostgreSQL provider
                 // types.
-                if (Provider2 != ProviderType.SqlServer
-                    && Provider2 != ProviderType.GlimpseSqlServer
-                    && Provider2 != ProviderType.HibernatingRhinosAppenderSqlServer
-                    && Provider2 != ProviderType.MiniProfilerSqlServer
-                    && Provider2 != ProviderType.PostgreSql
-                    && Provider2 != ProviderType.PostgreSqlDevArt)
+                if (ProviderValue != ProviderType.SqlServer
+                    && ProviderValue != ProviderType.GlimpseSqlServer
+                    && ProviderValue != ProviderType.HibernatingRhinosAppenderSqlServer
+                    && ProviderValue != ProviderType.MiniProfilerSqlServer
+                    && ProviderValue != ProviderType.PostgreSql
+                    && ProviderValue != ProviderType.PostgreSqlDevArt)
                 {
                     throw new Exception("Oops! The `SkipInsertForInternalFeatures` option is only available for SQL Server, and PostgreSQL.");
                 }
             }
 
             // This rule covers all three MySQL provider types, and only when ActionType is
-            // Synchronize. Any one of the listed options rejects the job. SqlTemplate05 is tested
+            // Synchronize. Any one of the listed options rejects the job. SynchronizeMatchedAndFormulaValue is tested
             // only for being null or empty.
-            if (Provider2 == ProviderType.MySql
-                || Provider2 == ProviderType.MySqlDevArt
-                || Provider2 == ProviderType.MySqlConnector
+            if (ProviderValue == ProviderType.MySql
+                || ProviderValue == ProviderType.MySqlDevArt
+                || ProviderValue == ProviderType.MySqlConnector
                 )
             {
                 if (ActionType == BulkOperationActionType.Synchronize)
@@ -157,7 +157,7 @@ namespace Z.BulkOperations
                     if (Context.AllowConcurrency
                         || Context.ColumnSynchronizeMatchedAndNames.Count > 0
                         || Context.ColumnSynchronizeMatchedAndOneNotNames.Count > 0
-                        || !string.IsNullOrEmpty(SqlTemplate05))
+                        || !string.IsNullOrEmpty(SynchronizeMatchedAndFormulaValue))
                     {
                         throw new Exception(
                             "Oops! You are currently MySQL provider and using `BulkSynchronize` method with an unsupported options (AllowConcurrency, ColumnSynchronizeMatchedAnd, ColumnSynchronizeMatchedAndOneNot, SynchronizeMatchedAndFormula).");
@@ -169,18 +169,18 @@ namespace Z.BulkOperations
             {
                 // The allowed list includes SQL Server with its wrappers, three SQLite types,
                 // three MySQL types and two PostgreSQL types. Any other provider throws.
-                if (Provider2 != ProviderType.SqlServer
-                    && Provider2 != ProviderType.GlimpseSqlServer
-                    && Provider2 != ProviderType.HibernatingRhinosAppenderSqlServer
-                    && Provider2 != ProviderType.MiniProfilerSqlServer
-                    && Provider2 != ProviderType.SQLite
-                    && Provider2 != ProviderType.SQLiteMicrosoft
-                    && Provider2 != ProviderType.SQLiteDevArt
-                    && Provider2 != ProviderType.MySql
-                    && Provider2 != ProviderType.MySqlDevArt
-                    && Provider2 != ProviderType.MySqlConnector
-                    && Provider2 != ProviderType.PostgreSql
-                    && Provider2 != ProviderType.PostgreSqlDevArt)
+                if (ProviderValue != ProviderType.SqlServer
+                    && ProviderValue != ProviderType.GlimpseSqlServer
+                    && ProviderValue != ProviderType.HibernatingRhinosAppenderSqlServer
+                    && ProviderValue != ProviderType.MiniProfilerSqlServer
+                    && ProviderValue != ProviderType.SQLite
+                    && ProviderValue != ProviderType.SQLiteMicrosoft
+                    && ProviderValue != ProviderType.SQLiteDevArt
+                    && ProviderValue != ProviderType.MySql
+                    && ProviderValue != ProviderType.MySqlDevArt
+                    && ProviderValue != ProviderType.MySqlConnector
+                    && ProviderValue != ProviderType.PostgreSql
+                    && ProviderValue != ProviderType.PostgreSqlDevArt)
                 {
                     throw new Exception("Oops! The `SynchronizeDeleteDestinationTableFilterFormula` option is only available for SQL Server, SQLite, and MySQL.");
                 }
@@ -190,12 +190,12 @@ namespace Z.BulkOperations
             {
                 // Only SQL Server, its wrappers and the two PostgreSQL provider types are allowed
                 // here.
-                if (Provider2 != ProviderType.SqlServer
-                    && Provider2 != ProviderType.GlimpseSqlServer
-                    && Provider2 != ProviderType.HibernatingRhinosAppenderSqlServer
-                    && Provider2 != ProviderType.MiniProfilerSqlServer
-                    && Provider2 != ProviderType.PostgreSql
-                    && Provider2 != ProviderType.PostgreSqlDevArt
+                if (ProviderValue != ProviderType.SqlServer
+                    && ProviderValue != ProviderType.GlimpseSqlServer
+                    && ProviderValue != ProviderType.HibernatingRhinosAppenderSqlServer
+                    && ProviderValue != ProviderType.MiniProfilerSqlServer
+                    && ProviderValue != ProviderType.PostgreSql
+                    && ProviderValue != ProviderType.PostgreSqlDevArt
                     )
                 {
                     throw new Exception("Oops! The `DisableTemporaryTableClusteredIndex` option is only available for SQL Server, and PostgreSQL.");
@@ -209,10 +209,10 @@ namespace Z.BulkOperations
             {
                 if (ActionType == BulkOperationActionType.Insert)
                 {
-                    if (!IsSharded)
+                    if (!InsertIfNotExistsValue)
                     {
                         var any = ColumnPrimaryKeyNames != null && ColumnPrimaryKeyNames.Count > 0;
-                        if (ColumnPrimaryKeyExpression2 != null || any)
+                        if (ColumnPrimaryKeyLambda != null || any)
                         {
                             LogMessage("WARNING: Specifying a custom primary key with `BulkInsert` is only useful when used with the `InsertIfNotExists` options.");
                         }
@@ -222,13 +222,13 @@ namespace Z.BulkOperations
 
             if (UsePostgreSqlInsertOnConflictDoNothing)
             {
-                // Both conditions must hold: the provider is PostgreSQL, and IsSharded is true
-                // with an Insert action. The message ties IsSharded to the InsertIfNotExists
+                // Both conditions must hold: the provider is PostgreSQL, and InsertIfNotExistsValue is true
+                // with an Insert action. The message ties InsertIfNotExistsValue to the InsertIfNotExists
                 // option.
-                if (Provider2 != ProviderType.PostgreSql && Provider2 != ProviderType.PostgreSqlDevArt)
+                if (ProviderValue != ProviderType.PostgreSql && ProviderValue != ProviderType.PostgreSqlDevArt)
                     throw new Exception("Oops! The `UsePostgreSqlInsertOnConflictDoNothing` option is only availabblee for PostgreSQL.");
 
-                if (!IsSharded || ActionType != BulkOperationActionType.Insert)
+                if (!InsertIfNotExistsValue || ActionType != BulkOperationActionType.Insert)
                     throw new Exception("Oops! The `UsePostgreSqlInsertOnConflictDoNothing` option require to enable the option `InsertIfNotExists = true;`.");
             }
 
@@ -236,12 +236,12 @@ namespace Z.BulkOperations
             {
                 // The soft-delete formula is limited to SQL Server with its wrappers and the two
                 // PostgreSQL types. It is checked only when the formula is non-empty.
-                if (Provider2 != ProviderType.SqlServer
-                    && Provider2 != ProviderType.GlimpseSqlServer
-                    && Provider2 != ProviderType.HibernatingRhinosAppenderSqlServer
-                    && Provider2 != ProviderType.MiniProfilerSqlServer
-                    && Provider2 != ProviderType.PostgreSql
-                    && Provider2 != ProviderType.PostgreSqlDevArt
+                if (ProviderValue != ProviderType.SqlServer
+                    && ProviderValue != ProviderType.GlimpseSqlServer
+                    && ProviderValue != ProviderType.HibernatingRhinosAppenderSqlServer
+                    && ProviderValue != ProviderType.MiniProfilerSqlServer
+                    && ProviderValue != ProviderType.PostgreSql
+                    && ProviderValue != ProviderType.PostgreSqlDevArt
                 )
                     throw new Exception("Oops! The `SynchronizeSoftDeleteFormula` option is not yet available for this provider.");
 
@@ -256,13 +256,13 @@ namespace Z.BulkOperations
 
             // A staging-table filter formula on a sharded Insert is rejected only for the
             // PostgreSQL providers. Other providers pass this check.
-            if (IsSharded)
+            if (InsertIfNotExistsValue)
             {
                 if (ActionType == BulkOperationActionType.Insert)
                 {
                     if (!string.IsNullOrEmpty(InsertStagingTableFilterFormula))
                     {
-                        if (Provider2 == ProviderType.PostgreSql || Provider2 == ProviderType.PostgreSqlDevArt)
+                        if (ProviderValue == ProviderType.PostgreSql || ProviderValue == ProviderType.PostgreSqlDevArt)
                             throw new Exception("Oops! The `InsertStagingTableFilterFormula` option is not yet compatible with the `InsertIfNotExists` option for this provider.");
                     }
                 }
@@ -295,9 +295,9 @@ namespace Z.BulkOperations
         {
             get
             {
-                // Returns true whenever IsAuditDisabled or IsSchemaQualified is set. Only when
+                // Returns true whenever IsAuditDisabled or UseRowsAffectedValue is set. Only when
                 // both are false does ForceRowsAffectedValidation decide the result.
-                if (!IsAuditDisabled && !IsSchemaQualified)
+                if (!IsAuditDisabled && !UseRowsAffectedValue)
                 {
                     return ForceRowsAffectedValidation;
                 }
@@ -322,8 +322,8 @@ namespace Z.BulkOperations
 
         public AuditModeType AuditMode
         {
-            get { return AuditMode2; }
-            set { AuditMode2 = value; }
+            get { return AuditModeValue; }
+            set { AuditModeValue = value; }
         }
 
         public bool UseAudit
@@ -336,8 +336,8 @@ namespace Z.BulkOperations
 
         public bool TestExecuteAsync
         {
-            get { return IsFireTriggers; }
-            set { IsFireTriggers = value; }
+            get { return TestExecuteAsyncValue; }
+            set { TestExecuteAsyncValue = value; }
         }
 
         internal bool EnableCommandCombining
@@ -349,7 +349,7 @@ namespace Z.BulkOperations
         public bool ForceRowsAffectedValidation
         {
             // Stored in IsKeepNulls. Setting it affects RequiresRowsAffectedValidation only when
-            // both IsAuditDisabled and IsSchemaQualified are false.
+            // both IsAuditDisabled and UseRowsAffectedValue are false.
             get { return IsKeepNulls; }
             set { IsKeepNulls = value; }
         }
@@ -366,27 +366,27 @@ namespace Z.BulkOperations
         public bool UsePostgreSqlInsertOnConflictDoNothing
         {
             // This is backed by IsOutputIdentity. ValidateOptions rejects it outside PostgreSQL,
-            // and also unless IsSharded is true with an Insert action.
+            // and also unless InsertIfNotExistsValue is true with an Insert action.
             get { return IsOutputIdentity; }
             set { IsOutputIdentity = value; }
         }
 
         public bool UsePostgreSqlTimeZone
         {
-            get { return IsDisableParallel; }
-            set { IsDisableParallel = value; }
+            get { return UsePostgreSqlTimeZoneValue; }
+            set { UsePostgreSqlTimeZoneValue = value; }
         }
 
         public bool UsePostgreSqlGetInformationSchema2
         {
-            get { return IsEnableStreaming; }
-            set { IsEnableStreaming = value; }
+            get { return UsePostgreSqlGetInformationSchema2Value; }
+            set { UsePostgreSqlGetInformationSchema2Value = value; }
         }
 
         public bool UsePostgreSqlUnprepare
         {
-            get { return IsIncludeOutput; }
-            set { IsIncludeOutput = value; }
+            get { return UsePostgreSqlUnprepareValue; }
+            set { UsePostgreSqlUnprepareValue = value; }
         }
 
         #endregion
@@ -399,22 +399,22 @@ namespace Z.BulkOperations
 
         public AutoMapType AutoMap
         {
-            get { return AutoMapMode; }
-            set { AutoMapMode = value; }
+            get { return AutoMapValue; }
+            set { AutoMapValue = value; }
         }
 
         #region AutoMap
 
         public string AutoMapKeyName
         {
-            get { return MatchColumnNames; }
-            set { MatchColumnNames = value; }
+            get { return AutoMapKeyNameValue; }
+            set { AutoMapKeyNameValue = value; }
         }
 
         public string AutoMapIdentityName
         {
-            get { return IdentityColumnNames; }
-            set { IdentityColumnNames = value; }
+            get { return AutoMapIdentityNameValue; }
+            set { AutoMapIdentityNameValue = value; }
         }
 
         /// <summary>
@@ -445,14 +445,14 @@ namespace Z.BulkOperations
 
         public Func<string, object, object> AutoMapValueFactory
         {
-            get { return ValueConverter; }
-            set { ValueConverter = value; }
+            get { return AutoMapValueFactoryValue; }
+            set { AutoMapValueFactoryValue = value; }
         }
 
         public Action<string, Z.EntityFramework.Extensions.Core.Mapping.ColumnMapping> AutoMapColumnBuilder
         {
-            get { return ColumnMappingCallback; }
-            set { ColumnMappingCallback = value; }
+            get { return AutoMapColumnBuilderValue; }
+            set { AutoMapColumnBuilderValue = value; }
         }
 
         #endregion
@@ -465,8 +465,8 @@ namespace Z.BulkOperations
         /// </summary>
         public int BatchDelayInterval
         {
-            get { return BatchSize3; }
-            set { BatchSize3 = value; }
+            get { return BatchDelayIntervalValue; }
+            set { BatchDelayIntervalValue = value; }
         }
         #endregion
 
@@ -474,22 +474,22 @@ namespace Z.BulkOperations
 
         /// <summary>
         /// Negative values are not rejected here. Any limits are up to the code that reads
-        /// BatchSize2.
+        /// BatchSizeValue.
         /// </summary>
         public int BatchSize
         {
-            get { return BatchSize2; }
-            set { BatchSize2 = value; }
+            get { return BatchSizeValue; }
+            set { BatchSizeValue = value; }
         }
         #endregion
 
         /// <summary>
-        /// This is stored in DefaultBatchSize with no range check.
+        /// This is stored in CombineMaxCommandValue with no range check.
         /// </summary>
         public int CombineMaxCommand
         {
-            get { return DefaultBatchSize; }
-            set { DefaultBatchSize = value; }
+            get { return CombineMaxCommandValue; }
+            set { CombineMaxCommandValue = value; }
         }
 
         #region BatchTimeout
@@ -520,8 +520,8 @@ namespace Z.BulkOperations
 
         public CaseSensitiveType CaseSensitive
         {
-            get { return CaseSensitivity; }
-            set { CaseSensitivity = value; }
+            get { return CaseSensitiveValue; }
+            set { CaseSensitiveValue = value; }
         }
         #endregion
 
@@ -542,8 +542,8 @@ namespace Z.BulkOperations
 
         public List<string> ColumnInputOutputNames
         {
-            get { return IdentityColumns; }
-            set { IdentityColumns = value; }
+            get { return ColumnInputOutputNamesValue; }
+            set { ColumnInputOutputNamesValue = value; }
         }
         #endregion
 
@@ -551,8 +551,8 @@ namespace Z.BulkOperations
 
         public List<string> ColumnOutputNames
         {
-            get { return ComputedColumns; }
-            set { ComputedColumns = value; }
+            get { return ColumnOutputNamesValue; }
+            set { ColumnOutputNamesValue = value; }
         }
         #endregion
 
@@ -573,8 +573,8 @@ namespace Z.BulkOperations
 
         public List<string> ColumnSynchronizeDeleteKeySubsetNames
         {
-            get { return IgnoredColumns; }
-            set { IgnoredColumns = value; }
+            get { return ColumnSynchronizeDeleteKeySubsetNamesValue; }
+            set { ColumnSynchronizeDeleteKeySubsetNamesValue = value; }
         }
         #endregion
 
@@ -618,8 +618,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnInsertNames
         {
-            get { return SourceColumns; }
-            set { SourceColumns = value; }
+            get { return IgnoreOnInsertNamesValue; }
+            set { IgnoreOnInsertNamesValue = value; }
         }
         #endregion
 
@@ -627,8 +627,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnUpdateNames
         {
-            get { return TargetColumns; }
-            set { TargetColumns = value; }
+            get { return IgnoreOnUpdateNamesValue; }
+            set { IgnoreOnUpdateNamesValue = value; }
         }
         #endregion
 
@@ -636,8 +636,8 @@ namespace Z.BulkOperations
 
         public List<string> MergeMatchedAndConditionNames
         {
-            get { return SourceKeyColumns; }
-            set { SourceKeyColumns = value; }
+            get { return MergeMatchedAndConditionNamesValue; }
+            set { MergeMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -645,8 +645,8 @@ namespace Z.BulkOperations
 
         public List<string> MergeMatchedAndOneNotConditionNames
         {
-            get { return TargetKeyColumns; }
-            set { TargetKeyColumns = value; }
+            get { return MergeMatchedAndOneNotConditionNamesValue; }
+            set { MergeMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -654,8 +654,8 @@ namespace Z.BulkOperations
 
         public List<string> UpdateMatchedAndConditionNames
         {
-            get { return ExcludedColumns; }
-            set { ExcludedColumns = value; }
+            get { return UpdateMatchedAndConditionNamesValue; }
+            set { UpdateMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -663,8 +663,8 @@ namespace Z.BulkOperations
 
         public List<string> UpdateMatchedAndOneNotConditionNames
         {
-            get { return ReadOnlyColumns; }
-            set { ReadOnlyColumns = value; }
+            get { return UpdateMatchedAndOneNotConditionNamesValue; }
+            set { UpdateMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -672,8 +672,8 @@ namespace Z.BulkOperations
 
         public List<string> DeleteMatchedAndConditionNames
         {
-            get { return WriteOnlyColumns; }
-            set { WriteOnlyColumns = value; }
+            get { return DeleteMatchedAndConditionNamesValue; }
+            set { DeleteMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -681,8 +681,8 @@ namespace Z.BulkOperations
 
         public List<string> DeleteMatchedAndOneNotConditionNames
         {
-            get { return DefaultColumns; }
-            set { DefaultColumns = value; }
+            get { return DeleteMatchedAndOneNotConditionNamesValue; }
+            set { DeleteMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -690,8 +690,8 @@ namespace Z.BulkOperations
 
         public List<string> SynchronizeMatchedAndConditionNames
         {
-            get { return NullableColumns; }
-            set { NullableColumns = value; }
+            get { return SynchronizeMatchedAndConditionNamesValue; }
+            set { SynchronizeMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -699,8 +699,8 @@ namespace Z.BulkOperations
 
         public List<string> SynchronizeMatchedAndOneNotConditionNames
         {
-            get { return UniqueColumns; }
-            set { UniqueColumns = value; }
+            get { return SynchronizeMatchedAndOneNotConditionNamesValue; }
+            set { SynchronizeMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -708,8 +708,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnMergeMatchedAndConditionNames
         {
-            get { return IndexedColumns; }
-            set { IndexedColumns = value; }
+            get { return IgnoreOnMergeMatchedAndConditionNamesValue; }
+            set { IgnoreOnMergeMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -717,8 +717,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnMergeMatchedAndOneNotConditionNames
         {
-            get { return ForeignKeyColumns; }
-            set { ForeignKeyColumns = value; }
+            get { return IgnoreOnMergeMatchedAndOneNotConditionNamesValue; }
+            set { IgnoreOnMergeMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -726,8 +726,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnDeleteMatchedAndConditionNames
         {
-            get { return SortColumns; }
-            set { SortColumns = value; }
+            get { return IgnoreOnDeleteMatchedAndConditionNamesValue; }
+            set { IgnoreOnDeleteMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -735,8 +735,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnDeleteMatchedAndOneNotConditionNames
         {
-            get { return FilterColumns; }
-            set { FilterColumns = value; }
+            get { return IgnoreOnDeleteMatchedAndOneNotConditionNamesValue; }
+            set { IgnoreOnDeleteMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -744,8 +744,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnUpdateMatchedAndConditionNames
         {
-            get { return GroupColumns; }
-            set { GroupColumns = value; }
+            get { return IgnoreOnUpdateMatchedAndConditionNamesValue; }
+            set { IgnoreOnUpdateMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -762,8 +762,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnSynchronizeMatchedAndConditionNames
         {
-            get { return CalculatedColumns; }
-            set { CalculatedColumns = value; }
+            get { return IgnoreOnSynchronizeMatchedAndConditionNamesValue; }
+            set { IgnoreOnSynchronizeMatchedAndConditionNamesValue = value; }
         }
         #endregion
 
@@ -771,8 +771,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreOnSynchronizeMatchedAndOneNotConditionNames
         {
-            get { return TimestampColumns; }
-            set { TimestampColumns = value; }
+            get { return IgnoreOnSynchronizeMatchedAndOneNotConditionNamesValue; }
+            set { IgnoreOnSynchronizeMatchedAndOneNotConditionNamesValue = value; }
         }
         #endregion
 
@@ -780,8 +780,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceOnMergeUpdateNames
         {
-            get { return RowVersionColumns; }
-            set { RowVersionColumns = value; }
+            get { return CoalesceOnMergeUpdateNamesValue; }
+            set { CoalesceOnMergeUpdateNamesValue = value; }
         }
         #endregion
 
@@ -789,8 +789,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceDestinationOnMergeUpdateNames
         {
-            get { return SpatialColumns; }
-            set { SpatialColumns = value; }
+            get { return CoalesceDestinationOnMergeUpdateNamesValue; }
+            set { CoalesceDestinationOnMergeUpdateNamesValue = value; }
         }
         #endregion
 
@@ -798,8 +798,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceOnSynchronizeUpdateNames
         {
-            get { return XmlColumns; }
-            set { XmlColumns = value; }
+            get { return CoalesceOnSynchronizeUpdateNamesValue; }
+            set { CoalesceOnSynchronizeUpdateNamesValue = value; }
         }
         #endregion
 
@@ -807,8 +807,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceDestinationOnSynchronizeUpdateNames
         {
-            get { return JsonColumns; }
-            set { JsonColumns = value; }
+            get { return CoalesceDestinationOnSynchronizeUpdateNamesValue; }
+            set { CoalesceDestinationOnSynchronizeUpdateNamesValue = value; }
         }
         #endregion
 
@@ -816,8 +816,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceOnUpdateNames
         {
-            get { return BinaryColumns; }
-            set { BinaryColumns = value; }
+            get { return CoalesceOnUpdateNamesValue; }
+            set { CoalesceOnUpdateNamesValue = value; }
         }
         #endregion
 
@@ -825,8 +825,8 @@ namespace Z.BulkOperations
 
         public List<string> CoalesceDestinationOnUpdateNames
         {
-            get { return TextColumns; }
-            set { TextColumns = value; }
+            get { return CoalesceDestinationOnUpdateNamesValue; }
+            set { CoalesceDestinationOnUpdateNamesValue = value; }
         }
         #endregion
 
@@ -834,8 +834,8 @@ namespace Z.BulkOperations
 
         public List<string> OnMergeUpdateInputNames
         {
-            get { return DateColumns; }
-            set { DateColumns = value; }
+            get { return OnMergeUpdateInputNamesValue; }
+            set { OnMergeUpdateInputNamesValue = value; }
         }
         #endregion
 
@@ -843,8 +843,8 @@ namespace Z.BulkOperations
 
         public List<string> OnMergeInsertInputNames
         {
-            get { return NumericColumns; }
-            set { NumericColumns = value; }
+            get { return OnMergeInsertInputNamesValue; }
+            set { OnMergeInsertInputNamesValue = value; }
         }
         #endregion
 
@@ -852,8 +852,8 @@ namespace Z.BulkOperations
 
         public List<string> OnSynchronizeUpdateInputNames
         {
-            get { return GuidColumns; }
-            set { GuidColumns = value; }
+            get { return OnSynchronizeUpdateInputNamesValue; }
+            set { OnSynchronizeUpdateInputNamesValue = value; }
         }
         #endregion
 
@@ -861,8 +861,8 @@ namespace Z.BulkOperations
 
         public List<string> OnSynchronizeInsertInputNames
         {
-            get { return EnumColumns; }
-            set { EnumColumns = value; }
+            get { return OnSynchronizeInsertInputNamesValue; }
+            set { OnSynchronizeInsertInputNamesValue = value; }
         }
         #endregion
 
@@ -870,8 +870,8 @@ namespace Z.BulkOperations
 
         public List<string> ColumnStagingTableFormulaNames
         {
-            get { return BooleanColumns; }
-            set { BooleanColumns = value; }
+            get { return ColumnStagingTableFormulaNamesValue; }
+            set { ColumnStagingTableFormulaNamesValue = value; }
         }
 
         #endregion
@@ -880,8 +880,8 @@ namespace Z.BulkOperations
 
         public List<string> IgnoreColumnOutputNames
         {
-            get { return CustomColumns; }
-            set { CustomColumns = value; }
+            get { return IgnoreColumnOutputNamesValue; }
+            set { IgnoreColumnOutputNamesValue = value; }
         }
         #endregion
 
@@ -889,8 +889,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaInputExpression
         {
-            get { return ColumnInputExpression3; }
-            set { ColumnInputExpression3 = value; }
+            get { return ColumnInputLambda; }
+            set { ColumnInputLambda = value; }
         }
         #endregion
 
@@ -898,8 +898,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaInputOutputExpression
         {
-            get { return ColumnInputOutputExpression2; }
-            set { ColumnInputOutputExpression2 = value; }
+            get { return ColumnInputOutputLambda; }
+            set { ColumnInputOutputLambda = value; }
         }
         #endregion
 
@@ -907,21 +907,21 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOutputExpression
         {
-            get { return ColumnOutputExpression2; }
-            set { ColumnOutputExpression2 = value; }
+            get { return ColumnOutputLambda; }
+            set { ColumnOutputLambda = value; }
         }
         #endregion
 
         #region LambdaPrimaryKeyExpression
 
         /// <summary>
-        /// ValidateOptions reads this expression through ColumnPrimaryKeyExpression2. A non-null
+        /// ValidateOptions reads this expression through ColumnPrimaryKeyLambda. A non-null
         /// value triggers the Insert warning.
         /// </summary>
         public LambdaExpression LambdaPrimaryKeyExpression
         {
-            get { return ColumnPrimaryKeyExpression2; }
-            set { ColumnPrimaryKeyExpression2 = value; }
+            get { return ColumnPrimaryKeyLambda; }
+            set { ColumnPrimaryKeyLambda = value; }
         }
         #endregion
 
@@ -929,8 +929,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaSynchronizeDeleteKeySubsetExpression
         {
-            get { return DeleteConditionExpression; }
-            set { DeleteConditionExpression = value; }
+            get { return ColumnSynchronizeDeleteKeySubsetLambda; }
+            set { ColumnSynchronizeDeleteKeySubsetLambda = value; }
         }
         #endregion
 
@@ -938,16 +938,16 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreColumnOutputExpression
         {
-            get { return ColumnRemoveExpression; }
-            set { ColumnRemoveExpression = value; }
+            get { return IgnoreColumnOutputLambda; }
+            set { IgnoreColumnOutputLambda = value; }
         }
         #endregion
         #region LambdaIgnoreOnInsertExpression
 
         public LambdaExpression LambdaIgnoreOnInsertExpression
         {
-            get { return ColumnIgnoreExpression; }
-            set { ColumnIgnoreExpression = value; }
+            get { return IgnoreOnInsertLambda; }
+            set { IgnoreOnInsertLambda = value; }
         }
         #endregion
 
@@ -955,8 +955,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnUpdateExpression
         {
-            get { return CheckExpression; }
-            set { CheckExpression = value; }
+            get { return IgnoreOnUpdateLambda; }
+            set { IgnoreOnUpdateLambda = value; }
         }
         #endregion
 
@@ -964,8 +964,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnMergeInsertExpression
         {
-            get { return IdentityExpression; }
-            set { IdentityExpression = value; }
+            get { return IgnoreOnMergeInsertLambda; }
+            set { IgnoreOnMergeInsertLambda = value; }
         }
         #endregion
 
@@ -973,8 +973,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnMergeUpdateExpression
         {
-            get { return MappingExpression08; }
-            set { MappingExpression08 = value; }
+            get { return IgnoreOnMergeUpdateLambda; }
+            set { IgnoreOnMergeUpdateLambda = value; }
         }
         #endregion
 
@@ -982,8 +982,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnSynchronizeInsertExpression
         {
-            get { return LoaFlagExpression; }
-            set { LoaFlagExpression = value; }
+            get { return IgnoreOnSynchronizeInsertLambda; }
+            set { IgnoreOnSynchronizeInsertLambda = value; }
         }
         #endregion
 
@@ -991,8 +991,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnSynchronizeUpdateExpression
         {
-            get { return ComputedExpression; }
-            set { ComputedExpression = value; }
+            get { return IgnoreOnSynchronizeUpdateLambda; }
+            set { IgnoreOnSynchronizeUpdateLambda = value; }
         }
         #endregion
 
@@ -1000,8 +1000,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaMergeMatchedAndConditionExpression
         {
-            get { return DefaultExpression; }
-            set { DefaultExpression = value; }
+            get { return MergeMatchedAndConditionLambda; }
+            set { MergeMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1009,8 +1009,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaMergeMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression14; }
-            set { MappingExpression14 = value; }
+            get { return MergeMatchedAndOneNotConditionLambda; }
+            set { MergeMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1018,8 +1018,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaUpdateMatchedAndConditionExpression
         {
-            get { return MappingExpression15; }
-            set { MappingExpression15 = value; }
+            get { return UpdateMatchedAndConditionLambda; }
+            set { UpdateMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1027,8 +1027,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaUpdateMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression16; }
-            set { MappingExpression16 = value; }
+            get { return UpdateMatchedAndOneNotConditionLambda; }
+            set { UpdateMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1036,8 +1036,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaDeleteMatchedAndConditionExpression
         {
-            get { return ForeignKeyExpression; }
-            set { ForeignKeyExpression = value; }
+            get { return DeleteMatchedAndConditionLambda; }
+            set { DeleteMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1045,8 +1045,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaDeleteMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression18; }
-            set { MappingExpression18 = value; }
+            get { return DeleteMatchedAndOneNotConditionLambda; }
+            set { DeleteMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1054,8 +1054,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaSynchronizeMatchedAndConditionExpression
         {
-            get { return IndexExpression; }
-            set { IndexExpression = value; }
+            get { return SynchronizeMatchedAndConditionLambda; }
+            set { SynchronizeMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1063,8 +1063,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaSynchronizeMatchedAndOneNotConditionExpression
         {
-            get { return CollationExpression; }
-            set { CollationExpression = value; }
+            get { return SynchronizeMatchedAndOneNotConditionLambda; }
+            set { SynchronizeMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1072,8 +1072,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnMergeMatchedAndConditionExpression
         {
-            get { return MappingExpression21; }
-            set { MappingExpression21 = value; }
+            get { return IgnoreOnMergeMatchedAndConditionLambda; }
+            set { IgnoreOnMergeMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1081,8 +1081,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnMergeMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression22; }
-            set { MappingExpression22 = value; }
+            get { return IgnoreOnMergeMatchedAndOneNotConditionLambda; }
+            set { IgnoreOnMergeMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1090,8 +1090,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnDeleteMatchedAndConditionExpression
         {
-            get { return MappingExpression23; }
-            set { MappingExpression23 = value; }
+            get { return IgnoreOnDeleteMatchedAndConditionLambda; }
+            set { IgnoreOnDeleteMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1099,8 +1099,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnDeleteMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression24; }
-            set { MappingExpression24 = value; }
+            get { return IgnoreOnDeleteMatchedAndOneNotConditionLambda; }
+            set { IgnoreOnDeleteMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1108,8 +1108,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnSynchronizeMatchedAndConditionExpression
         {
-            get { return ColumnAliasExpression; }
-            set { ColumnAliasExpression = value; }
+            get { return IgnoreOnSynchronizeMatchedAndConditionLambda; }
+            set { IgnoreOnSynchronizeMatchedAndConditionLambda = value; }
         }
         #endregion
 
@@ -1117,8 +1117,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaIgnoreOnSynchronizeMatchedAndOneNotConditionExpression
         {
-            get { return MappingExpression28; }
-            set { MappingExpression28 = value; }
+            get { return IgnoreOnSynchronizeMatchedAndOneNotConditionLambda; }
+            set { IgnoreOnSynchronizeMatchedAndOneNotConditionLambda = value; }
         }
         #endregion
 
@@ -1126,8 +1126,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceOnMergeUpdateExpression
         {
-            get { return LengthExpression; }
-            set { LengthExpression = value; }
+            get { return CoalesceOnMergeUpdateLambda; }
+            set { CoalesceOnMergeUpdateLambda = value; }
         }
         #endregion
 
@@ -1135,8 +1135,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceDestinationOnMergeUpdateExpression
         {
-            get { return LogFlagExpression; }
-            set { LogFlagExpression = value; }
+            get { return CoalesceDestinationOnMergeUpdateLambda; }
+            set { CoalesceDestinationOnMergeUpdateLambda = value; }
         }
         #endregion
 
@@ -1144,8 +1144,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceOnSynchronizeUpdateExpression
         {
-            get { return MappingExpression31; }
-            set { MappingExpression31 = value; }
+            get { return CoalesceOnSynchronizeUpdateLambda; }
+            set { CoalesceOnSynchronizeUpdateLambda = value; }
         }
         #endregion
 
@@ -1153,8 +1153,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceDestinationOnSynchronizeUpdateExpression
         {
-            get { return MappingExpression32; }
-            set { MappingExpression32 = value; }
+            get { return CoalesceDestinationOnSynchronizeUpdateLambda; }
+            set { CoalesceDestinationOnSynchronizeUpdateLambda = value; }
         }
         #endregion
 
@@ -1162,8 +1162,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceOnUpdateExpression
         {
-            get { return MappingExpression33; }
-            set { MappingExpression33 = value; }
+            get { return CoalesceOnUpdateLambda; }
+            set { CoalesceOnUpdateLambda = value; }
         }
         #endregion
 
@@ -1171,8 +1171,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaCoalesceDestinationOnUpdateExpression
         {
-            get { return InsertOnlyExpression; }
-            set { InsertOnlyExpression = value; }
+            get { return CoalesceDestinationOnUpdateLambda; }
+            set { CoalesceDestinationOnUpdateLambda = value; }
         }
         #endregion
 
@@ -1180,8 +1180,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOnMergeUpdateInputExpression
         {
-            get { return MappingExpression35; }
-            set { MappingExpression35 = value; }
+            get { return OnMergeUpdateInputLambda; }
+            set { OnMergeUpdateInputLambda = value; }
         }
         #endregion
 
@@ -1189,21 +1189,21 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOnMergeInsertInputExpression
         {
-            get { return MappingExpression36; }
-            set { MappingExpression36 = value; }
+            get { return OnMergeInsertInputLambda; }
+            set { OnMergeInsertInputLambda = value; }
         }
         #endregion
 
         #region LambdaColumnStagingTableFormulaExpression
 
         /// <summary>
-        /// This is stored in ColumnInputExpression2. That field is separate from the one behind
-        /// LambdaInputExpression, which is ColumnInputExpression3.
+        /// This is stored in ColumnStagingTableFormulaLambda. That field is separate from the one behind
+        /// LambdaInputExpression, which is ColumnInputLambda.
         /// </summary>
         public LambdaExpression LambdaColumnStagingTableFormulaExpression
         {
-            get { return ColumnInputExpression2; }
-            set { ColumnInputExpression2 = value; }
+            get { return ColumnStagingTableFormulaLambda; }
+            set { ColumnStagingTableFormulaLambda = value; }
         }
 
         #endregion
@@ -1212,8 +1212,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOnSynchronizeUpdateInputExpression
         {
-            get { return MappingExpression37; }
-            set { MappingExpression37 = value; }
+            get { return OnSynchronizeUpdateInputLambda; }
+            set { OnSynchronizeUpdateInputLambda = value; }
         }
         #endregion
 
@@ -1221,8 +1221,8 @@ namespace Z.BulkOperations
 
         public LambdaExpression LambdaOnSynchronizeInsertInputExpression
         {
-            get { return MappingExpression38; }
-            set { MappingExpression38 = value; }
+            get { return OnSynchronizeInsertInputLambda; }
+            set { OnSynchronizeInsertInputLambda = value; }
         }
         #endregion
 

@@ -24,13 +24,13 @@ namespace Z.BulkOperations
 
 		internal List<AuditEntry> AuditEntries2;
 
-		internal AuditModeType AuditMode2;
+		internal AuditModeType AuditModeValue;
 
 		internal bool IsAuditDisabled;
 
 		internal bool IsAuditAppendOnly;
 
-		internal bool IsFireTriggers;
+		internal bool TestExecuteAsyncValue;
 
 		internal bool IsKeepNulls = false;
 
@@ -38,31 +38,31 @@ namespace Z.BulkOperations
 
 		internal bool IsOutputIdentity;
 
-		internal bool IsDisableParallel;
+		internal bool UsePostgreSqlTimeZoneValue;
 
-		internal bool IsEnableStreaming;
+		internal bool UsePostgreSqlGetInformationSchema2Value;
 
-		internal bool IsIncludeOutput;
+		internal bool UsePostgreSqlUnprepareValue;
 
 		private bool suppressEvents;
 
-		internal AutoMapType AutoMapMode = AutoMapType.EmptyOnly;
+		internal AutoMapType AutoMapValue = AutoMapType.EmptyOnly;
 
-		internal string MatchColumnNames;
+		internal string AutoMapKeyNameValue;
 
-		internal string IdentityColumnNames;
+		internal string AutoMapIdentityNameValue;
 
 		internal LambdaExpression MatchColumnExpression;
 
 		internal LambdaExpression IdentityColumnExpression;
 
-		internal Func<string, object, object> ValueConverter;
+		internal Func<string, object, object> AutoMapValueFactoryValue;
 
-		internal Action<string, ColumnMapping> ColumnMappingCallback;
+		internal Action<string, ColumnMapping> AutoMapColumnBuilderValue;
 
-		internal int BatchSize3 = 100;
+		internal int BatchDelayIntervalValue = 100;
 
-		internal int BatchSize2 = 60;
+		internal int BatchSizeValue = 60;
 
 		internal int ConnectionTimeoutSeconds = -1;
 
@@ -72,19 +72,19 @@ namespace Z.BulkOperations
 
 		internal List<BulkContext> ColumnList = new List<BulkContext>();
 
-		internal CaseSensitiveType CaseSensitivity;
+		internal CaseSensitiveType CaseSensitiveValue;
 
 		internal bool IgnoreCase;
 
 		internal List<string> PrimaryKeyColumns = new List<string>();
 
-		internal List<string> IdentityColumns = new List<string>();
+		internal List<string> ColumnInputOutputNamesValue = new List<string>();
 
-		internal List<string> ComputedColumns = new List<string>();
+		internal List<string> ColumnOutputNamesValue = new List<string>();
 
 		internal List<string> OutputColumns = new List<string>();
 
-		internal List<string> IgnoredColumns = new List<string>();
+		internal List<string> ColumnSynchronizeDeleteKeySubsetNamesValue = new List<string>();
 
 		internal List<string> UpdateColumns = new List<string>();
 
@@ -94,147 +94,147 @@ namespace Z.BulkOperations
 
 		internal List<string> MergeColumns = new List<string>();
 
-		internal List<string> SourceColumns = new List<string>();
+		internal List<string> IgnoreOnInsertNamesValue = new List<string>();
 
-		internal List<string> TargetColumns = new List<string>();
+		internal List<string> IgnoreOnUpdateNamesValue = new List<string>();
 
-		internal List<string> SourceKeyColumns = new List<string>();
+		internal List<string> MergeMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> TargetKeyColumns = new List<string>();
+		internal List<string> MergeMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> ExcludedColumns = new List<string>();
+		internal List<string> UpdateMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> ReadOnlyColumns = new List<string>();
+		internal List<string> UpdateMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> WriteOnlyColumns = new List<string>();
+		internal List<string> DeleteMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> DefaultColumns = new List<string>();
+		internal List<string> DeleteMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> NullableColumns = new List<string>();
+		internal List<string> SynchronizeMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> UniqueColumns = new List<string>();
+		internal List<string> SynchronizeMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> IndexedColumns = new List<string>();
+		internal List<string> IgnoreOnMergeMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> ForeignKeyColumns = new List<string>();
+		internal List<string> IgnoreOnMergeMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> SortColumns = new List<string>();
+		internal List<string> IgnoreOnDeleteMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> FilterColumns = new List<string>();
+		internal List<string> IgnoreOnDeleteMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> GroupColumns = new List<string>();
+		internal List<string> IgnoreOnUpdateMatchedAndConditionNamesValue = new List<string>();
 
 		internal List<string> SelectColumns = new List<string>();
 
-		internal List<string> CalculatedColumns = new List<string>();
+		internal List<string> IgnoreOnSynchronizeMatchedAndConditionNamesValue = new List<string>();
 
-		internal List<string> TimestampColumns = new List<string>();
+		internal List<string> IgnoreOnSynchronizeMatchedAndOneNotConditionNamesValue = new List<string>();
 
-		internal List<string> RowVersionColumns = new List<string>();
+		internal List<string> CoalesceOnMergeUpdateNamesValue = new List<string>();
 
-		internal List<string> SpatialColumns = new List<string>();
+		internal List<string> CoalesceDestinationOnMergeUpdateNamesValue = new List<string>();
 
-		internal List<string> XmlColumns = new List<string>();
+		internal List<string> CoalesceOnSynchronizeUpdateNamesValue = new List<string>();
 
-		internal List<string> JsonColumns = new List<string>();
+		internal List<string> CoalesceDestinationOnSynchronizeUpdateNamesValue = new List<string>();
 
-		internal List<string> BinaryColumns = new List<string>();
+		internal List<string> CoalesceOnUpdateNamesValue = new List<string>();
 
-		internal List<string> TextColumns = new List<string>();
+		internal List<string> CoalesceDestinationOnUpdateNamesValue = new List<string>();
 
-		internal List<string> DateColumns = new List<string>();
+		internal List<string> OnMergeUpdateInputNamesValue = new List<string>();
 
-		internal List<string> NumericColumns = new List<string>();
+		internal List<string> OnMergeInsertInputNamesValue = new List<string>();
 
-		internal List<string> GuidColumns = new List<string>();
+		internal List<string> OnSynchronizeUpdateInputNamesValue = new List<string>();
 
-		internal List<string> EnumColumns = new List<string>();
+		internal List<string> OnSynchronizeInsertInputNamesValue = new List<string>();
 
-		internal List<string> BooleanColumns = new List<string>();
+		internal List<string> ColumnStagingTableFormulaNamesValue = new List<string>();
 
-		internal List<string> CustomColumns = new List<string>();
+		internal List<string> IgnoreColumnOutputNamesValue = new List<string>();
 
 		internal List<string> ExtraColumns = new List<string>();
 
 		internal bool EscapeNames;
 
-		internal LambdaExpression ColumnInputExpression3;
+		internal LambdaExpression ColumnInputLambda;
 
-		internal LambdaExpression ColumnInputOutputExpression2;
+		internal LambdaExpression ColumnInputOutputLambda;
 
-		internal LambdaExpression ColumnOutputExpression2;
+		internal LambdaExpression ColumnOutputLambda;
 
-		internal LambdaExpression ColumnPrimaryKeyExpression2;
+		internal LambdaExpression ColumnPrimaryKeyLambda;
 
-		internal LambdaExpression DeleteConditionExpression;
+		internal LambdaExpression ColumnSynchronizeDeleteKeySubsetLambda;
 
-		internal LambdaExpression ColumnRemoveExpression;
+		internal LambdaExpression IgnoreColumnOutputLambda;
 
-		internal LambdaExpression IdentityExpression;
+		internal LambdaExpression IgnoreOnMergeInsertLambda;
 
-		internal LambdaExpression MappingExpression08;
+		internal LambdaExpression IgnoreOnMergeUpdateLambda;
 
-		internal LambdaExpression LoaFlagExpression;
+		internal LambdaExpression IgnoreOnSynchronizeInsertLambda;
 
-		internal LambdaExpression ComputedExpression;
+		internal LambdaExpression IgnoreOnSynchronizeUpdateLambda;
 
-		internal LambdaExpression ColumnIgnoreExpression;
+		internal LambdaExpression IgnoreOnInsertLambda;
 
-		internal LambdaExpression CheckExpression;
+		internal LambdaExpression IgnoreOnUpdateLambda;
 
-		internal LambdaExpression DefaultExpression;
+		internal LambdaExpression MergeMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression14;
+		internal LambdaExpression MergeMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression MappingExpression15;
+		internal LambdaExpression UpdateMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression16;
+		internal LambdaExpression UpdateMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression ForeignKeyExpression;
+		internal LambdaExpression DeleteMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression18;
+		internal LambdaExpression DeleteMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression IndexExpression;
+		internal LambdaExpression SynchronizeMatchedAndConditionLambda;
 
-		internal LambdaExpression CollationExpression;
+		internal LambdaExpression SynchronizeMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression MappingExpression21;
+		internal LambdaExpression IgnoreOnMergeMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression22;
+		internal LambdaExpression IgnoreOnMergeMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression MappingExpression23;
+		internal LambdaExpression IgnoreOnDeleteMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression24;
+		internal LambdaExpression IgnoreOnDeleteMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression IdentityInsertExpression;
+		internal LambdaExpression IgnoreOnUpdateMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression26;
+		internal LambdaExpression IgnoreOnUpdateMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression ColumnAliasExpression;
+		internal LambdaExpression IgnoreOnSynchronizeMatchedAndConditionLambda;
 
-		internal LambdaExpression MappingExpression28;
+		internal LambdaExpression IgnoreOnSynchronizeMatchedAndOneNotConditionLambda;
 
-		internal LambdaExpression LengthExpression;
+		internal LambdaExpression CoalesceOnMergeUpdateLambda;
 
-		internal LambdaExpression LogFlagExpression;
+		internal LambdaExpression CoalesceDestinationOnMergeUpdateLambda;
 
-		internal LambdaExpression MappingExpression31;
+		internal LambdaExpression CoalesceOnSynchronizeUpdateLambda;
 
-		internal LambdaExpression MappingExpression32;
+		internal LambdaExpression CoalesceDestinationOnSynchronizeUpdateLambda;
 
-		internal LambdaExpression MappingExpression33;
+		internal LambdaExpression CoalesceOnUpdateLambda;
 
-		internal LambdaExpression InsertOnlyExpression;
+		internal LambdaExpression CoalesceDestinationOnUpdateLambda;
 
-		internal LambdaExpression MappingExpression35;
+		internal LambdaExpression OnMergeUpdateInputLambda;
 
-		internal LambdaExpression MappingExpression36;
+		internal LambdaExpression OnMergeInsertInputLambda;
 
-		internal LambdaExpression MappingExpression37;
+		internal LambdaExpression OnSynchronizeUpdateInputLambda;
 
-		internal LambdaExpression MappingExpression38;
+		internal LambdaExpression OnSynchronizeInsertInputLambda;
 
-		internal LambdaExpression ColumnInputExpression2;
+		internal LambdaExpression ColumnStagingTableFormulaLambda;
 
 		internal List<BasicColumnMapping> BasicMappings;
 
@@ -242,53 +242,53 @@ namespace Z.BulkOperations
 
 		internal IEnumerable<object> ObjectMappings = new List<object>();
 
-		internal bool IsRowCountEnabled;
+		internal bool OnMergeUpdateUseCoalesceValue;
 
-		internal bool IsPreserveOrder = true;
+		internal bool OnMergeUpdateUseCoalesceDestinationValue = true;
 
-		internal bool IsSkipDuplicates;
+		internal bool OnUpdateUseCoalesceValue;
 
-		internal bool IsLogOperations;
+		internal bool OnUpdateUseCoalesceDestinationValue;
 
-		internal bool IsValidateData;
+		internal bool OnSynchronizeUpdateUseCoalesceValue;
 
-		internal bool IsTruncateFirst;
+		internal bool OnSynchronizeUpdateUseCoalesceDestinationValue;
 
-		internal bool IsCreateTemporary;
+		internal bool MatchNamesWithUnderscoresValue;
 
-		internal bool IsDropTemporary = true;
+		internal bool UseSmartMatchNamesValue = true;
 
-		internal bool IsLockTable = true;
+		internal bool CommandParameterAddRowIndexValue = true;
 
-		internal string ConnectionString2;
+		internal string CommandParameterPrefixValue;
 
-		internal string ProviderName;
+		internal string CommandParameterSuffixValue;
 
 		internal bool IsCompiled;
 
-		internal bool IsConnectionOpened;
+		internal bool UseCompileValue;
 
-		internal DbConnection Connection2;
+		internal DbConnection ConnectionValue;
 
-		internal Func<DbConnection> ConnectionFactory2;
+		internal Func<DbConnection> ConnectionFactoryValue;
 
-		internal string ConnectionName2;
+		internal string ConnectionNameValue;
 
 		internal string Collation;
 
 		internal CustomProvider CustomProviderSettings = new CustomProvider();
 
-		internal object DataSource7;
+		internal object DataSourceValue;
 
-		internal bool IsIgnoreErrors;
+		internal bool Debug1Value;
 
 		internal bool IsRetryOnFailure;
 
-		internal bool IsLogToConsole;
+		internal bool DisableDotCheckForEscapeTableNameValue;
 
 		internal string DestinationName;
 
-		internal string LogFormat;
+		internal string DestinationSchemaNameValue;
 
 		internal bool IsTrimStrings = true;
 
@@ -320,13 +320,13 @@ namespace Z.BulkOperations
 
 		internal bool IsRepeatableRead = false;
 
-		internal bool IsCheckProvider;
+		internal bool IncludeJunctionTableValue;
 
-		private bool hasChanges;
+		private bool InternalIsEntityFrameworkPlusValue;
 
-		internal bool IsFinalized;
+		internal bool IncludeGraphValue;
 
-		internal Action<BulkOperation> BeforeExecuteCallback;
+		internal Action<BulkOperation> IncludeGraphOperationBuilderValue;
 
 		private bool isPrepared;
 
@@ -336,203 +336,203 @@ namespace Z.BulkOperations
 
 		internal bool IsBatchMode;
 
-		internal Action<BatchDelete> BatchDeleteCallback;
+		internal Action<BatchDelete> BatchDeleteBuilderValue;
 
-		internal Action<BatchUpdate> BatchUpdateCallback;
+		internal Action<BatchUpdate> BatchUpdateBuilderValue;
 
-		internal Func<System.Data.Entity.DbContext, System.Data.Entity.DbContext> DbContextFactory;
+		internal Func<System.Data.Entity.DbContext, System.Data.Entity.DbContext> ContextFactoryValue;
 
 		public object _postConfiguration;
 
-		internal bool IsIncludeGraph;
+		internal bool DisableStoredProcedureValue;
 
-		internal bool? IsEnableCache;
+		internal bool? ForceUpdateUnmodifiedValuesValue;
 
 		public int _StreamSize = 4096;
 
 		private Type entityType;
 
-		internal bool IsVerbose;
+		internal bool SkipPropagationAndAcceptChangesValue;
 
-		internal ErrorModeType ErrorMode2 = ErrorModeType.Throw;
+		internal ErrorModeType ErrorModeValue = ErrorModeType.Throw;
 
-		internal List<BulkOperationError> Errors2 = new List<BulkOperationError>();
+		internal List<BulkOperationError> ErrorsValue = new List<BulkOperationError>();
 
-		internal Action<BulkOperation> BeforeExecute;
+		internal Action<BulkOperation> BulkOperationExecutedValue;
 
-		internal Action<BulkOperation> BeforeUpdateCallback;
+		internal Action<BulkOperation> BulkOperationExecutingValue;
 
-		internal Action<BulkOperation> BeforeDeleteCallback;
+		internal Action<BulkOperation> DeleteFromQueryExecutedValue;
 
 		internal Action<BulkOperation> AfterExecuteCallback;
 
-		internal string SqlTemplate01;
+		internal string InsertNotMatchedAndFormulaValue;
 
-		internal string SqlTemplate02;
+		internal string MergeNotMatchedAndFormulaValue;
 
-		internal string SqlTemplate03;
+		internal string SynchronizeNotMatchedAndFormulaValue;
 
-		internal string SqlTemplate04;
+		internal string MergeMatchedAndFormulaValue;
 
-		internal string SqlTemplate05;
+		internal string SynchronizeMatchedAndFormulaValue;
 
-		internal string SqlTemplate06;
+		internal string UpdateMatchedAndFormulaValue;
 
-		internal string SqlTemplate07;
+		internal string DeleteMatchedAndFormulaValue;
 
-		internal string SqlTemplate08;
+		internal string UpdatePrimaryKeyAndFormulaValue;
 
-		internal string SqlTemplate09;
+		internal string MergePrimaryKeyAndFormulaValue;
 
-		internal string SqlTemplate10;
+		internal string InsertPrimaryKeyAndFormulaValue;
 
-		internal string SqlTemplate11;
+		internal string DeletePrimaryKeyAndFormulaValue;
 
-		internal string SqlTemplate12;
+		internal string SynchronizePrimaryKeyAndFormulaDeleteValue;
 
-		internal string SqlTemplate13;
+		internal string SynchronizePrimaryKeyAndFormulaMergeValue;
 
-		internal string SqlTemplate14;
+		internal string ColumnSynchronizeDeleteKeySubsetFormulaValue;
 
-		internal string SqlTemplate15;
+		internal string MergeStagingTableFilterFormulaValue;
 
-		internal string SqlTemplate16;
+		internal string InsertStagingTableFilterFormulaValue;
 
-		internal string SqlTemplate17;
+		internal string UpdateStagingTableFilterFormulaValue;
 
-		internal string SqlTemplate18;
+		internal string DeleteStagingTableFilterFormulaValue;
 
-		internal string SqlTemplate19;
+		internal string SynchronizeDeleteDestinationTableFilterFormulaValue;
 
-		internal string SqlTemplate20;
+		internal string SynchronizeSoftDeleteFormulaValue;
 
 		internal Type EntityClrType;
 
 		internal Action<string> LogCallback;
 
-		internal Action<string> DebugCallback;
+		internal Action<string> LogValue;
 
 		internal StringBuilder SqlBuilder;
 
-		internal bool CaptureSql = false;
+		internal bool UseLogDumpValue = false;
 
-		internal Stopwatch SqlStopwatch;
+		internal Stopwatch StopwatchForSqlExecutingTimeValue;
 
-		internal Action<object, StringBuilder> AppendValueCallback;
+		internal Action<object, StringBuilder> AddLogExecutingValue;
 
-		internal bool IsWarmedUp = true;
+		internal bool UseStopwatchForSqlExecutingTimeValue = true;
 
-		internal bool IsCacheHit = false;
+		internal bool IgnoreOnMergeUpdateValue = false;
 
-		internal bool IsMetadataLoaded;
+		internal bool IgnoreOnMergeInsertValue;
 
-		internal bool IsSchemaLoaded;
+		internal bool UseOracleGlobalSequenceIndexTableValue;
 
-		internal bool IsTypeResolved;
+		internal bool ForceSelectOutputValue;
 
-		internal int RetryCount2;
+		internal int ParallelMinBatchValue;
 
 		internal int RetryDelay;
 
 		internal bool IsCancelled;
 
-		internal bool IsTemporaryTable;
+		internal bool AllowDuplicateKeysValue;
 
 		internal bool IsPartitioned;
 
-		internal bool IsSharded;
+		internal bool InsertIfNotExistsValue;
 
-		internal bool IsReplicated;
+		internal bool DisablePrimaryKeyNullCheckValue;
 
-		internal ProviderType Provider2 = ProviderType.SqlServer;
+		internal ProviderType ProviderValue = ProviderType.SqlServer;
 
-		internal Assembly ProviderAssembly2;
+		internal Assembly ProviderAssemblyValue;
 
 		internal ResolutionType ResolutionMode = ResolutionType.AtRuntime;
 
 		internal bool? IsCaseMatched;
 
-		internal bool IsNameQuoted;
+		internal bool DisableInformationSchemaCacheValue;
 
-		internal bool IsSchemaQualified = true;
+		internal bool UseRowsAffectedValue = true;
 
-		internal bool? IsNullableKey = false;
+		internal bool? AutoTruncateValue = false;
 
-		internal bool IsHeaderIncluded;
+		internal bool HasColumnEncryptedValue;
 
-		internal bool IsFooterIncluded;
+		internal bool UseTempDbForColumnEncryptedValue;
 
-		internal bool IsSeparatorEnabled;
+		internal bool InsertKeepIdentityValue;
 
-		internal bool IsQuoteEnabled;
+		internal bool MergeKeepIdentityValue;
 
-		internal bool IsEscapeEnabled;
+		internal bool SynchronizeKeepidentityValue;
 
-		internal bool IsTrimEnabled;
+		internal bool IsReadOnlyValue;
 
 		internal bool IsUpperCase;
 
-		internal bool IsLowerCase;
+		internal bool SynchronizeOnlyDeleteValue;
 
-		internal bool IsSpaceAllowed;
+		internal bool SynchronizeIgnoreUpdateValue;
 
-		internal bool IsNewlineAllowed;
+		internal bool SynchronizeIgnoreInsertValue;
 
-		internal bool IsCommentAllowed;
+		internal bool IsCheckConstraintOnInsertDisabledValue;
 
-		internal bool IsHintAllowed;
+		internal bool ForceOutputFromUnmodifiedRowValue;
 
-		internal bool IsBracketed;
+		internal bool DisableSqlBulkCopyDirectValue;
 
-		internal bool IsEmptyAsNull = false;
+		internal bool ValidateNoDuplicateKeyValue = false;
 
-		internal bool IsLogSilent = true;
+		internal bool DisableTemporaryTableClusteredIndexValue = true;
 
-		internal string ConnectionAlias;
+		internal string QueryHintValue;
 
 		internal int? CommandTimeout = null;
 
 		internal bool? IsAsyncEnabled = false;
 
-		internal int MaxDegreeOfParallelism;
+		internal int TemporaryTableBatchByTableValue;
 
-		internal int MaxRetryAttempts;
+		internal int TemporaryTableInsertBatchSizeValue;
 
-		internal string SourceTableAlias;
+		internal string TemporaryTableSchemaNameValue;
 
-		internal string TargetTableAlias;
+		internal string TableHintSqlValue;
 
-		internal bool IsRollbackOnError;
+		internal bool UseTableLockValue;
 
-		internal bool IsCommitOnSuccess;
+		internal bool UsePermanentTableValue;
 
-		internal bool IsSavepointUsed;
+		internal bool TemporaryTableUseSameNameValue;
 
-		internal string TransactionName;
+		internal string TemporaryTableNameValue;
 
-		internal bool IsNestedTransaction = false;
+		internal bool TemporaryTablePersistValue = false;
 
-		internal bool IsExternalTransaction = false;
+		internal bool TemporaryTableIsMemoryValue = false;
 
-		internal bool IsTransactionOwned = true;
+		internal bool TemporaryTableCreateValue = true;
 
-		internal InternalTransactionType TransactionMode = InternalTransactionType.SystemTransaction;
+		internal InternalTransactionType InternalTransactionValue = InternalTransactionType.SystemTransaction;
 
-		internal DbTransaction Transaction2;
+		internal DbTransaction TransactionValue;
 
 		internal System.Data.IsolationLevel? IsolationLevel;
 
-		internal int TransactionTimeout;
+		internal int RetryCountValue;
 
-		internal TimeSpan ElapsedTime = TimeSpan.Zero;
+		internal TimeSpan RetryIntervalValue = TimeSpan.Zero;
 
-		internal bool IsDryRun = true;
+		internal bool UnsafeModeValue = true;
 
 		internal bool IsCancelRequested;
 
 		internal bool IsCompleted;
 
-		internal bool IsFailed;
+		internal bool ValidateAllDestinationMappedValue;
 
 		internal BulkOperationActionType ActionType;
 
@@ -634,7 +634,7 @@ namespace Z.BulkOperations
 		/// </summary>
 		public virtual void BulkDelete(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkDelete();
 		}
 
@@ -644,7 +644,7 @@ namespace Z.BulkOperations
 		/// </summary>
 		public virtual void BulkDelete(DataTable datasource, DataRowState dataRowState)
 		{
-			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			DataSourceValue = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
 			BulkDelete();
 		}
 
@@ -694,13 +694,13 @@ namespace Z.BulkOperations
 
 		public virtual void BulkInsert(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkInsert();
 		}
 
 		public virtual void BulkInsert(DataTable datasource, DataRowState dataRowState)
 		{
-			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			DataSourceValue = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
 			BulkInsert();
 		}
 
@@ -737,13 +737,13 @@ namespace Z.BulkOperations
 
 		public virtual void BulkMerge(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkMerge();
 		}
 
 		public virtual void BulkMerge(DataTable datasource, DataRowState dataRowState)
 		{
-			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			DataSourceValue = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
 			BulkMerge();
 		}
 
@@ -821,7 +821,7 @@ namespace Z.BulkOperations
 
 		public virtual void BulkSynchronize(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkSynchronize();
 		}
 
@@ -848,13 +848,13 @@ namespace Z.BulkOperations
 
 		public virtual void BulkUpdate(object datasource)
 		{
-			DataSource7 = datasource;
+			DataSourceValue = datasource;
 			BulkUpdate();
 		}
 
 		public virtual void BulkUpdate(DataTable datasource, DataRowState dataRowState)
 		{
-			DataSource7 = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
+			DataSourceValue = DataRowConverter.GetRowsByState(datasource, dataRowState).ToList();
 			BulkUpdate();
 		}
 
