@@ -114,13 +114,13 @@ public partial class PrintManager : IDisposable
     // Auftrag, so the "Personenfilter.Auftrag" variables always exist.
     int filteredAuftragId = TeilnehmerFilter.GetFilteredAuftragID(true);
     if (filteredAuftragId != 0)
-      auftrag = AufträgeManager.LoadAuftragData(new int?(filteredAuftragId), (o =>
+      auftrag = AufträgeManager.LoadAuftragData(new int?(filteredAuftragId), o =>
       {
         o.IncludeMerkmale = true;
         o.IncludeReferenznummern = true;
         o.IncludeReferenznummerArten = true;
         o.IncludeProdukt = true;
-      }));
+      });
     Teilnehmerfilter teilnehmerfilter = null;
     // An ID of 0 means no group is filtered. In that case GruppePrintModel receives null.
     int filteredGruppenId = TeilnehmerFilter.GetFilteredGruppenID(true);
@@ -252,11 +252,11 @@ public partial class PrintManager : IDisposable
       if (PrintManager.IsDesignMode || PrintManager.SetAllVariables || UsedIdentifiers == null || UsedIdentifiers.Any<string>(x => x.StartsWith("AKTAUFTRAG")))
       {
         if (aktivAuftrag != null)
-          PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "AktAuftrag", new AuftragPrintModel(AufträgeManager.LoadAuftragData(new int?(aktivAuftrag.ID), (o =>
+          PrintManager.LlVariablesAddEntity(LL, UsedIdentifiers, "AktAuftrag", new AuftragPrintModel(AufträgeManager.LoadAuftragData(new int?(aktivAuftrag.ID), o =>
           {
             o.IncludeEmawNr = true;
             o.IncludeMerkmale = true;
-          }))), "Der zurzeit aktive Auftrag.", true);
+          })), "Der zurzeit aktive Auftrag.", true);
       }
     }
     // This fallback covers documents that are neither person nor Auftrag reports, so "Untertitel"

@@ -23,7 +23,7 @@ namespace Priletra.life.Ziele
             // The exclusion is a correlated subquery inside the same expression, so it runs in the
             // database query and needs the same context instance.
             var liste = db.ZielvereinbarungenFoerderbedarf.AsNoTracking().Where(f => f.Inhaltstyp == 2 && f.ZielvereinbarungID == this.ID && !db.ZielvereinbarungenInhalte.Where(x => (int)x.ZielvereinbarungID == (int)f.ZielvereinbarungID && (bool)(bool?)(x.TechDaten.Geloescht == false) && (int)x.Art == 16 && x.Wert != (string)null && !string.IsNullOrEmpty(x.Wert.Trim()))!.Any())!.Select(f => f.Inhalt)!.ToArray()!;
-            string text = liste.Aggregate(new StringBuilder(), ((sb, s) =>
+            string text = liste.Aggregate(new StringBuilder(), (sb, s) =>
             {
                 if (!string.IsNullOrWhiteSpace(s))
                 {
@@ -33,7 +33,7 @@ namespace Priletra.life.Ziele
                     sb.Append(s);
                 }
                 return sb;
-            }), sb => sb.ToString());
+            }, sb => sb.ToString());
             return text;
         }
         /// <summary>
@@ -43,7 +43,7 @@ namespace Priletra.life.Ziele
         {
             using var db = ConnectionManager.NewDataContext("ConfigureAndBuildAufgaben");
             var liste = db.ZielvereinbarungenFoerderbedarf.AsNoTracking().Where(Foerderbedarf => Foerderbedarf.Inhaltstyp == 2 && Foerderbedarf.ZielvereinbarungID == this.ID && !db.ZielvereinbarungenInhalte.Where(x => (int)x.ZielvereinbarungID == (int)Foerderbedarf.ZielvereinbarungID && (bool)(bool?)(x.TechDaten.Geloescht == false) && (int)x.Art == 12 && x.Wert != (string)null && !string.IsNullOrEmpty(x.Wert.Trim()))!.Any())!.Select(Foerderbedarf => Foerderbedarf.Inhalt)!.ToArray()!;
-            string text = liste.Aggregate(new StringBuilder(), ((sb, s) =>
+            string text = liste.Aggregate(new StringBuilder(), (sb, s) =>
             {
                 if (!string.IsNullOrWhiteSpace(s))
                 {
@@ -51,7 +51,7 @@ namespace Priletra.life.Ziele
                     sb.Append(s);
                 }
                 return sb;
-            }), sb => sb.ToString());
+            }, sb => sb.ToString());
             return text;
         }
     }

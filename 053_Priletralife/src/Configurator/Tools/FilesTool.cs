@@ -664,14 +664,14 @@ public class FilesTool : ToolBase, IColorable, DevExpress.Xpf.Editors.Validation
     // contain by ID.
     foreach (OnlineDirectoryEntryFile LibFile in this.FieldFolder.GetFileList(true).OfType<OnlineDirectoryEntryFile>())
     {
-      if (!this.FileList.Any<FileToolEntry>((f =>
+      if (!this.FileList.Any<FileToolEntry>(f =>
       {
         int id = f.ID;
         int? nullable = LibFile.ID;
         int valueOrDefault = nullable.GetValueOrDefault();
         // A library file without an ID never matches, so it is added every time this runs.
         return id == valueOrDefault & nullable.HasValue;
-      })))
+      }))
         this.AddFileEntry(LibFile);
     }
     this.ValidateFileList();

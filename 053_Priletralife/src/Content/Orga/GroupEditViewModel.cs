@@ -78,10 +78,10 @@ namespace Priletra.life.Content.Orga
 
             // Raising the change at Background priority lets the newly shown view finish loading
             // before its bindings are refreshed.
-            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, (() =>
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, () =>
             {
                 RaisePropertyChanged(nameof(GruppeViewModel));
-            }));
+            });
         }
 
         internal void EvaluateResponsibilityMenuItemVisibility()

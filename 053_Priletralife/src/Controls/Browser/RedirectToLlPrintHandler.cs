@@ -106,14 +106,14 @@ namespace Priletra.life.Controls.Browser
 
                 job.PrintCompleted += (sender, args) =>
                 {
-                    App.Dispatcher.Invoke((() =>
+                    App.Dispatcher.Invoke(() =>
                     {
                         // Holding either Ctrl key when the PDF is ready opens the report in design
                         // mode instead of printing.
                         Settings.Design = System.Windows.Input.Keyboard.GetKeyStates(System.Windows.Input.Key.LeftCtrl) == System.Windows.Input.KeyStates.Down || System.Windows.Input.Keyboard.GetKeyStates(System.Windows.Input.Key.RightCtrl) == System.Windows.Input.KeyStates.Down; 
 
                         StartLlPrinting();
-                    }));
+                    });
                     printCompletedTcs.TrySetResult(url);
                 };
 

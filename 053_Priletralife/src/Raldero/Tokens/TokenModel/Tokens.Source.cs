@@ -255,7 +255,7 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
                 return;
             // The page model is shared through the tokenizer cache by page id, so SetReferences
             // below changes the instance every other token on that page also sees.
-            var cm = (Priletra.life.Configurator.CustomPageModel)this.Tokenizer.CustomPageCache.GetOrAdd(customPageId, (() =>
+            var cm = (Priletra.life.Configurator.CustomPageModel)this.Tokenizer.CustomPageCache.GetOrAdd(customPageId, () =>
             {
                 using (var db = Priletra.life.ConnectionManager.NewDataContext("InitializeDynamicTokenProperties"))
                 {
@@ -264,7 +264,7 @@ Einsatz: #Seite(Seitenname).Feldname oder #Seite(Seitenname).Containerelement.Fe
                     Log.Info("SEITE-TOKEN: Load Page Config");
                     return CustomPageModel.Load(pageConfig, null, false);
                 }
-            }));
+            });
             // The participant id is also passed as a one-element list; a missing id becomes 0
             // there but stays null in the second argument.
             cm.SetReferences(

@@ -330,11 +330,11 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
     // not count toward the "more than one" test, but they are still hidden by Skip(1) when they
     // come after the first entry.
     foreach (IEnumerable<TnViewModel> enumerable in 
-    (this.Tn.GroupBy<TnViewModel, int?>(x => x.TeilnahmeverlaufId)).Where<IGrouping<int?, TnViewModel>>((x =>
+    this.Tn.GroupBy<TnViewModel, int?>(x => x.TeilnahmeverlaufId).Where<IGrouping<int?, TnViewModel>>(x =>
     {
       int? key = x.Key;
       return key.HasValue && x.Count<TnViewModel>(y => !y.IsAdditionalSozPädEntry) > 1;
-    })))
+    }))
     {
       foreach (TnViewModel tnViewModel in enumerable.Skip<TnViewModel>(1))
         tnViewModel.ShowInReport = false;
@@ -386,7 +386,7 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
     {
       // A row matches only when its AbrechnungTnIds contain this billing entry and its
       // TeilnahmeverlaufId equals the entry's TnvId. Rows without an id never match.
-      TnViewModel[] array = this.Tn.Where<TnViewModel>((x =>
+      TnViewModel[] array = this.Tn.Where<TnViewModel>(x =>
       {
         int? teilnahmeverlaufId = x.TeilnahmeverlaufId;
         if (teilnahmeverlaufId.HasValue && x.AbrechnungTnIds != null && ((IEnumerable<Guid>) x.AbrechnungTnIds).Contains<Guid>(tn.Id))
@@ -398,7 +398,7 @@ public class MonthlyContingentViewModelV2 : SingleDataItemViewModel<MonthlyTotal
           return valueOrDefault1 == valueOrDefault2 && teilnahmeverlaufId.HasValue == tnvId.HasValue;
         }
         return false;
-      })).ToArray<TnViewModel>();
+      }).ToArray<TnViewModel>();
       // SingleOrDefault throws if two regular rows, or two additional SozPäd rows, match the same
       // billing entry.
       TnViewModel tnViewModel1 = array.SingleOrDefault<TnViewModel>(x => !x.IsAdditionalSozPädEntry);
