@@ -221,7 +221,7 @@ public class ArbeitsschrittViewModel : Raldero.Components.UI.ViewModelBase
 			// marked deleted. It is null if none exists.
 			Kundennummer=	await db.Referenznummern
 									.Where ( x => x.FirmaID == Parent.Vorgang.KundeID == true
-									&&	x.Art.EnumID == 10
+									&&	x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.DebitorNr
 									&&	x.TechDaten.Geloescht == false
 									)
 									.Select ( x => x.Wert )

@@ -409,7 +409,7 @@ public partial class DatenbankenPage : BasePage
                         x.Vertrag
                             .Kunde.Anzeigename,
                     Vertrag = x.Vertrag,
-                    KundenNr = db.Referenznummern.Where(r => r.FirmaID == x.Vertrag.KundeID && r.Art.EnumID == 10 && r.TechDaten.Geloescht==false).Select(r=>r.Wert).FirstOrDefault()
+                    KundenNr = db.Referenznummern.Where(r => r.FirmaID == x.Vertrag.KundeID && r.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.DebitorNr && r.TechDaten.Geloescht==false).Select(r=>r.Wert).FirstOrDefault()
                 })
                 .ToArray()
                 .Select(item => new DatabaseEntryViewModel(item.x, item.Vertrag, item.KundeAnzeigename, item.KundenNr));

@@ -302,21 +302,21 @@ namespace Priletra.life
             // this ID. FirmaID.Value also throws on a null FirmaID, so the list must contain only
             // entries with a FirmaID. Each EnumID picks one kind of reference number, and a
             // missing kind leaves the field null.
-            _Kundennummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 2)?.Wert;
-            _BamfKennung = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 4)?.Wert;
-            _Aktenzeichen = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 9)?.Wert;
-            _DebitorNr = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 10)?.Wert;
-            _KreditorNr = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 11)?.Wert;
-            _Betriebsnummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 17)?.Wert;
-            _GkvBetriebsnummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 18)?.Wert;
-            _Steuernummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 19)?.Wert;
-            _UmsatzsteuerIdentifikationsnummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 20)?.Wert;
-            _Arbeitsamtnummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 22)?.Wert;
-            _Registerinformationen = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 24)?.Wert;
-            _DUNSNummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 25)?.Wert;
-            _GLNNummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 26)?.Wert;
-            _SWIFT_BIC = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 27)?.Wert;
-            _Institutionskennzeichen = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == 28)?.Wert;
+            _Kundennummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr)?.Wert;
+            _BamfKennung = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.BamfKennung)?.Wert;
+            _Aktenzeichen = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Aktenzeichen)?.Wert;
+            _DebitorNr = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.DebitorNr)?.Wert;
+            _KreditorNr = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.KreditorNr)?.Wert;
+            _Betriebsnummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Betriebsnummer)?.Wert;
+            _GkvBetriebsnummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.GkvBetriebsnummer)?.Wert;
+            _Steuernummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.SteuerNr)?.Wert;
+            _UmsatzsteuerIdentifikationsnummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.UStIdNr)?.Wert;
+            _Arbeitsamtnummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.BANr)?.Wert;
+            _Registerinformationen = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Register)?.Wert;
+            _DUNSNummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.DUNS)?.Wert;
+            _GLNNummer = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.GLN)?.Wert;
+            _SWIFT_BIC = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.SWIFT)?.Wert;
+            _Institutionskennzeichen = ReferenceNumbers.SingleOrDefault(x => x.FirmaID.Value == ID && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Institutionskennzeichen)?.Wert;
         }
 
 

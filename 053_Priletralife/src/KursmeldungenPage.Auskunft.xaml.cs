@@ -247,7 +247,7 @@ namespace Priletra.life
 							// Only responsibilities with an assigned employee qualify; reference
 							// number type 3 holds the teacher's identifier that appears in the
 							// reply.
-							var zuständigkeit = ViewModel.Auftrag.Zustaendigkeiten.FirstOrDefault(x => x.MitarbeiterID.HasValue && x.Mitarbeiter.Referenznummern.Any(r => r.Art.EnumID == 3 && r.Wert == Value));
+							var zuständigkeit = ViewModel.Auftrag.Zustaendigkeiten.FirstOrDefault(x => x.MitarbeiterID.HasValue && x.Mitarbeiter.Referenznummern.Any(r => r.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.BamfAz && r.Wert == Value));
 							Tokenization = zuständigkeit == null ? "<span style=\"color: red;\">Die Lehrkraft mit der Kennung " + Value + " ist keine Zuständigkeit in diesem Kurs!</span>" : Value + " - " + zuständigkeit.Mitarbeiter.Name.ToString(NameType.NameFormat.NachnameVorname);
 							break;
 						case "Tn":

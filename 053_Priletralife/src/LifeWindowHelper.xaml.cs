@@ -218,7 +218,7 @@ namespace Priletra.life
 			bool Firma = DebitorHerkunft == Raldero.Types.Enums.RessourcenTrägerarten.Adr || DebitorHerkunft == Raldero.Types.Enums.RessourcenTrägerarten.Unknown;
 			string Nr;
 			using (var db = ConnectionManager.NewDataContext())
-				Nr = db.Referenznummern.Where(x => x.Art.EnumID == 10 && (Firma ? x.FirmaID == DebitorID : x.PersonID == DebitorID)).Select(x => x.Wert).FirstOrDefault();
+				Nr = db.Referenznummern.Where(x => x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.DebitorNr && (Firma ? x.FirmaID == DebitorID : x.PersonID == DebitorID)).Select(x => x.Wert).FirstOrDefault();
 
 			Application.Current.Dispatcher.BeginInvoke(new Action(() =>
 			{

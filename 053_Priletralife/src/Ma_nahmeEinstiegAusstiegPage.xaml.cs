@@ -367,7 +367,7 @@ namespace Priletra.life
             var layoutSettings = new Dictionary<string, object>();
 
             //Referenznummer
-            var refNr = Listings.ReferenzNrArten.Where(art => art.IstPerson == true && art.EnumID == 2).Select(art => new { art.Kurzname, art.Bezeichnung }).Single();
+            var refNr = Listings.ReferenzNrArten.Where(art => art.IstPerson == true && art.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr).Select(art => new { art.Kurzname, art.Bezeichnung }).Single();
             layoutSettings.Add("Referenznummer.Lang", refNr.Bezeichnung);
             layoutSettings.Add("Referenznummer.Kurz", refNr.Kurzname);
 

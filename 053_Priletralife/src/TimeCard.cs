@@ -62,7 +62,7 @@ namespace Priletra.life
         {
             // Picks the reference-number kind with EnumID 12 as the staff number; when none exists
             // the ID is 0 and RefNr is expected to stay null for everyone.
-            var PersNrID = (from x in Enumerations.Listings.ReferenzNrArten where x.EnumID == 12 select x.ID).FirstOrDefault();
+            var PersNrID = (from x in Enumerations.Listings.ReferenzNrArten where x.EnumID == (int)Raldero.Types.Enums.RefNrArten.Personalnummer select x.ID).FirstOrDefault();
 
             var list = new List<TimeCardEmployee>();
 

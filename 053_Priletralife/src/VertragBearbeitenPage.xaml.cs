@@ -955,7 +955,7 @@ namespace Priletra.life
                                         Merkmale = rv.Merkmale,
                                         Bezeichnung = rv.Kunde.Anzeigename,
                                         ProduktNr = rv.Produkt.ProduktNr,
-                                        Kundennummer = rv.Kunde.Referenznummern.FirstOrDefault(r => r.Art.EnumID == 10 && r.TechDaten.Geloescht == false).Wert,
+                                        Kundennummer = rv.Kunde.Referenznummern.FirstOrDefault(r => r.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.DebitorNr && r.TechDaten.Geloescht == false).Wert,
                                     });
                     var versionList = versions.ToArray().Select(y => new VertragViewModel()
                     {

@@ -528,7 +528,7 @@ namespace Priletra.life
 				{
 					RefNr = db.Referenznummern.Where(r => r.FirmaID == Vorgang.KundeID &&
 						r.TechDaten.Geloescht == false &&
-						   r.Art.EnumID == 10).Select(r => r.Wert).FirstOrDefault();
+						   r.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.DebitorNr).Select(r => r.Wert).FirstOrDefault();
 
 					KundeName = db.Kontakte.Where(x => x.ID == Vorgang.KundeID).Select(x => x.Anzeigename).FirstOrDefault() ?? string.Empty;
 				}

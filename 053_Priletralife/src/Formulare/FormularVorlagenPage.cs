@@ -499,7 +499,7 @@ namespace Priletra.life.Formulare
                     {
                         // The reference number type is picked from the listing by its EnumID.
                         // Single throws unless exactly one listing has that ID.
-                        var refNrArt = Enumerations.Listings.ReferenzNrArten.Single(x => x.EnumID == 7);
+                        var refNrArt = Enumerations.Listings.ReferenzNrArten.Single(x => x.EnumID == (int)Raldero.Types.Enums.RefNrArten.BamfKurskennung);
                         // Only a non-deleted number of that type for the registration's order is
                         // used. It is empty when none exists, and SingleOrDefault throws if there
                         // are several.

@@ -281,7 +281,7 @@ namespace Priletra.life.Import
 								// used when it is absent. Every non-empty value adds a new entry
 								// and never replaces an existing one, so importing twice gives
 								// duplicates.
-								var dbID = Listings.ReferenzNrArten.Where(r => r.EnumID == 10).Select(r => r.ID).FirstOrDefault();
+								var dbID = Listings.ReferenzNrArten.Where(r => r.EnumID == (int)Raldero.Types.Enums.RefNrArten.DebitorNr).Select(r => r.ID).FirstOrDefault();
 								ChangedValue = true;
 								k.Referenznummern.Add(new Referenznummern()
 								{

@@ -42,7 +42,7 @@ namespace Priletra.life.Import
                         .Include(q => q.Berufsdaten)
                         .Include(q => q.Infos)
                         .FirstOrDefault(t => t.TechDaten.Geloescht == false && t.MandantID == IdentityManager.ClientId && t.ID == elm.Id);
-                    var banr = Listings.ReferenzNrArten.Where(k=> k.EnumID == 1).Select(k=>k.ID).FirstOrDefault();
+                    var banr = Listings.ReferenzNrArten.Where(k=> k.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).Select(k=>k.ID).FirstOrDefault();
                     var refs = db.Referenznummern.FirstOrDefault(r => r.PersonID == elm.Id == true && r.ArtID == banr && r.TechDaten.Geloescht == false);
                     return mitarbeiter_;
 

@@ -57,7 +57,7 @@ namespace Priletra.life.Import
                         // so the query compares against a plain captured ID. If no kind with
                         // EnumID 1 exists, FirstOrDefault yields 0 and the lookup matches only
                         // rows whose ArtID is 0.
-                        var spezi = Listings.ReferenzNrArten.Where(k => k.EnumID == 1).Select(k => k.ID).FirstOrDefault();
+                        var spezi = Listings.ReferenzNrArten.Where(k => k.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).Select(k => k.ID).FirstOrDefault();
                         l = qlTeilnehmer.Select(
                             tn => new LikeObject
                             {
@@ -73,7 +73,7 @@ namespace Priletra.life.Import
                     {
                         // Same lookup as for KnrBA, but for the reference number kind with EnumID
                         // 2.
-                        var spezi = Listings.ReferenzNrArten.Where(k => k.EnumID == 2).Select(k => k.ID).FirstOrDefault();
+                        var spezi = Listings.ReferenzNrArten.Where(k => k.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr).Select(k => k.ID).FirstOrDefault();
                         l = qlTeilnehmer.Select(
                             tn => new LikeObject
                             {

@@ -480,7 +480,7 @@ namespace Priletra.life.Import
                             // Looks up the reference-number type with EnumID 1. If the listing has
                             // no such type, FirstOrDefault returns 0, and both the search and any
                             // new entry below use ArtID 0.
-                            int baAktuell = Listings.ReferenzNrArten.Where<Referenznummerarten>(k => k.EnumID == 1).Select<Referenznummerarten, int>(k => k.ID).FirstOrDefault<int>();
+                            int baAktuell = Listings.ReferenzNrArten.Where<Referenznummerarten>(k => k.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).Select<Referenznummerarten, int>(k => k.ID).FirstOrDefault<int>();
                             // Only the first existing number of this type is updated; any further
                             // numbers of the same type are left as they are.
                             Referenznummern referenznummern1 = entity.Referenznummern.Where<Referenznummern>(k => k.ArtID == baAktuell).FirstOrDefault<Referenznummern>();
@@ -505,7 +505,7 @@ namespace Priletra.life.Import
                         case TeilnehmerFeldObject.FeldZielTeilnehmer.Knr:
                             // Uses the same lookup as KnrBA, but for the reference-number type
                             // with EnumID 2.
-                            int knrAktuell = Listings.ReferenzNrArten.Where<Referenznummerarten>(k => k.EnumID == 2).Select<Referenznummerarten, int>(k => k.ID).FirstOrDefault<int>();
+                            int knrAktuell = Listings.ReferenzNrArten.Where<Referenznummerarten>(k => k.EnumID == (int)Raldero.Types.Enums.RefNrArten.KundenNr).Select<Referenznummerarten, int>(k => k.ID).FirstOrDefault<int>();
                             Referenznummern referenznummern2 = entity.Referenznummern.Where<Referenznummern>(k => k.ArtID == knrAktuell).FirstOrDefault<Referenznummern>();
                             if (referenznummern2 == null)
                             {

@@ -188,7 +188,7 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
 
                 var debitorenNummer = await context.Referenznummern
                                                    .Where(r => r.PersonID.HasValue && r.PersonID.Value == teilnahmeID
-                                                                                   && r.Art.EnumID == 11
+                                                                                   && r.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.KreditorNr
                                                                                    && r.TechDaten.Geloescht == false)
                                                    .Select(r => r.Wert)
                                                    .FirstOrDefaultAsync();

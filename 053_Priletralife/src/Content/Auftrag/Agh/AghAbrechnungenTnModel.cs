@@ -15,7 +15,7 @@ namespace Priletra.life.Content.Auftrag.Agh
         {
             var abrechnungId = Abrechnung?.ID ?? 0;
             // The customer number is the reference number of kind 1 (BA number), as when adding participants.
-            var baNrArtId = Priletra.life.Enumerations.Listings.ReferenzNrArten.Single(x => x.EnumID == 1).ID;
+            var baNrArtId = Priletra.life.Enumerations.Listings.ReferenzNrArten.Single(x => x.EnumID == (int)Raldero.Types.Enums.RefNrArten.BAKundenNr).ID;
 
             return (await (from x in db.AghAbrechnungenTn
                            where x.AbrechnungID == abrechnungId

@@ -1164,7 +1164,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
             // to the next sources.
             int ActAuftragId = LoadParameters.Tn.AuftragID ?? 0;
 
-            IQueryable<Referenznummern> BaseQuery = db.Referenznummern.Where(x => x.Art.EnumID == 28 /* ReferenzArtEnum.LBR_Instituionskennzeichen */ && x.TechDaten.Geloescht == false && x.Wert != null && x.Wert.Trim() != String.Empty);
+            IQueryable<Referenznummern> BaseQuery = db.Referenznummern.Where(x => x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Institutionskennzeichen /* ReferenzArtEnum.LBR_Instituionskennzeichen */ && x.TechDaten.Geloescht == false && x.Wert != null && x.Wert.Trim() != String.Empty);
             // Lookup order: the order first, then the site address of the order, then the current
             // client. Returns null if none of them holds a non-blank value.
             var ReturnValue = await BaseQuery.Where(x => x.AuftragID.HasValue && x.AuftragID.Value == ActAuftragId).Select(x => x.Wert).FirstOrDefaultAsync();

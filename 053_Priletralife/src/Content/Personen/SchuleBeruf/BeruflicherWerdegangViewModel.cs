@@ -1200,7 +1200,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
                 ApKommunikation = ausbildung.AnsprechpartnerBetrieb?.Adressen?.Where(a => a.IstKorrespondenzanschrift)?.Select(a => a.Kommunikation)?.FirstOrDefault(),
                 Betrieb = ausbildung.Ausbildungsbetrieb.Anzeigename,
                 IsBetriebNrOptional = !isV2 && !isWechselV2,
-                BetriebNr = ausbildung.Ausbildungsbetrieb?.Referenznummern?.Where(nr => nr.Art.EnumID == 17)?.Select(nr => nr.Wert)?.FirstOrDefault(),
+                BetriebNr = ausbildung.Ausbildungsbetrieb?.Referenznummern?.Where(nr => nr.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Betriebsnummer)?.Select(nr => nr.Wert)?.FirstOrDefault(),
                 BetriebAdresse = ausbildung.Ausbildungsbetrieb.Adressen?.Where(a => a.IstHauptanschrift)?.Select(a => a.Anschrift)?.FirstOrDefault(),
                 Zeitraum = ausbildung.Zeitraum,
                 KoopBetriebEreignis = ausbildung.KooperationBetriebEreignis,
@@ -1225,7 +1225,7 @@ namespace Priletra.life.Content.Personen.SchuleBeruf
                 ApKommunikation = ap?.Adressen?.Where(a => a.IstKorrespondenzanschrift)?.Select(a => a.Kommunikation)?.FirstOrDefault(),
                 Betrieb = b.Anzeigename,
                 IsBetriebNrOptional = isV2 is false,
-                BetriebNr = b.Referenznummern?.Where(nr => nr.Art.EnumID == 17)?.Select(nr => nr.Wert)?.FirstOrDefault(),
+                BetriebNr = b.Referenznummern?.Where(nr => nr.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Betriebsnummer)?.Select(nr => nr.Wert)?.FirstOrDefault(),
                 BetriebAdresse = (b as FirmenBase)?.Adressen?.Where(a => a.IstHauptanschrift)?.Select(a => a.Anschrift)?.FirstOrDefault(),
             };
 

@@ -51,7 +51,7 @@ namespace Priletra.life.Content.Auftrag.AsAflex.Kontingent
                     ((x.AdresseID.HasValue && x.AdresseID.Value == addressId) ||
                      (x.AuftragID.HasValue && x.AuftragID.Value == order.ID) ||
                      (x.FirmaID.HasValue && (x.FirmaID.Value == contactId || x.FirmaID.Value == IdentityManager.ClientId)))
-                    && x.Art.EnumID == 17
+                    && x.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.Betriebsnummer
                     && x.TechDaten.Geloescht == false
                     && x.TechDaten.Archiviert == false
                 )

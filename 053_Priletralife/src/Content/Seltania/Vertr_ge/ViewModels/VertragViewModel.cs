@@ -435,7 +435,7 @@ namespace Priletra.life.Content.Seltania.Verträge.ViewModels
 						VertragVersion = x.Version,
 						KundeAnzeigename = x.Kunde.Anzeigename,
 						ProduktNr = x.Produkt.ProduktNr,
-						Kundennummer = x.Kunde.Referenznummern.FirstOrDefault(y => y.Art.EnumID == 10 && y.TechDaten.Geloescht == false).Wert
+						Kundennummer = x.Kunde.Referenznummern.FirstOrDefault(y => y.Art.EnumID == (int)Raldero.Types.Enums.RefNrArten.DebitorNr && y.TechDaten.Geloescht == false).Wert
 					}).ToArrayAsync();
 				// Keeps one row per contract number, the one with the highest VertragVersion; e.g.
 				// versions 1, 2, 4 of contract 500 leave only version 4.
