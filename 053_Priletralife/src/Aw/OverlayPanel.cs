@@ -970,8 +970,8 @@ namespace Priletra.life.Aw
                   ? (AnwesenheitsschluesselMassnahmen)((MenuItem)sender).DataContext
                   : (((MenuItem)sender).DataContext is AnwesenheitsschluesselMandanten
                     ? (AnwesenheitsschluesselMandanten)((MenuItem)sender).DataContext
-                    : (Keys.Where(k => ((AnwesenheitsschluesselMassnahmen)k).AuftragID == ((TeilnehmerRow)Row).AuftragID
-                  && ((AnwesenheitsschluesselMassnahmen)k).AnwesenheitsschluesselID == ((Anwesenheitsschluessel)((MenuItem)sender).DataContext).ID).Single()));
+                    : Keys.Where(k => ((AnwesenheitsschluesselMassnahmen)k).AuftragID == ((TeilnehmerRow)Row).AuftragID
+                  && ((AnwesenheitsschluesselMassnahmen)k).AnwesenheitsschluesselID == ((Anwesenheitsschluessel)((MenuItem)sender).DataContext).ID).Single());
 
                 Log.Info($"AW: Setze {(popupData.Modus == AwPopupViewModel.PopupMode.LeftMenu ? " " : "sekundäre ")}{(del ? "Planung" : "Anwesenheit")} TVID,{((TeilnehmerRow)Row).TvID}, Datum: {string.Join(", ", doLog.Select(x => x.ToShortDateString()))} Schlüssel:{key.Symbol}({key.ID})");
               }

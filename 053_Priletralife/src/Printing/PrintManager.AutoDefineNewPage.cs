@@ -271,13 +271,13 @@ public partial class PrintManager : IDisposable
     {
       // A "TITEL" entry from the caller, matched case-insensitively, replaces the title derived
       // from the enum. Tuple wrappers are unpacked to their value. A null value keeps the default.
-      object titelVariable = ((PrintManager._PrintVariables).Where<KeyValuePair<string, object>>(x => x.Key.ToUpper() == "TITEL").Select<KeyValuePair<string, object>, object>(x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value)).FirstOrDefault<object>();
+      object titelVariable = PrintManager._PrintVariables.Where<KeyValuePair<string, object>>(x => x.Key.ToUpper() == "TITEL").Select<KeyValuePair<string, object>, object>(x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value).FirstOrDefault<object>();
       if (titelVariable != null)
         PrintManager.LlVariablesAdd<object>(LL, UsedIdentifiers, "Titel", titelVariable, null);
     }
     if (PrintManager.SetAllVariables || PrintManager.IsDesignMode || UsedIdentifiers == null || ((IEnumerable<string>) UsedIdentifiers).Contains<string>("UNTERTITEL"))
     {
-      object untertitelVariable = ((PrintManager._PrintVariables).Where<KeyValuePair<string, object>>(x => x.Key.ToUpper() == "UNTERTITEL").Select<KeyValuePair<string, object>, object>(x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value)).FirstOrDefault<object>();
+      object untertitelVariable = PrintManager._PrintVariables.Where<KeyValuePair<string, object>>(x => x.Key.ToUpper() == "UNTERTITEL").Select<KeyValuePair<string, object>, object>(x => x.Value is Tuple<object, LlFieldType> ? ((Tuple<object, LlFieldType>) x.Value).Item1 : x.Value).FirstOrDefault<object>();
       if (untertitelVariable != null)
         PrintManager.LlVariablesAdd<object>(LL, UsedIdentifiers, "Untertitel", untertitelVariable, null);
     }
