@@ -163,10 +163,9 @@ namespace Xceed.Ftp.Engine
             if( m_clientCertificate != null )
               clientCertificates = new X509CertificateCollection( new X509Certificate[] { m_clientCertificate } );
 
-            // The target host passed for validation is the cached server IP as text, not
-            // OriginalHostName. Certificate revocation checking is turned off by the last
-            // argument.
-            sslStream.AuthenticateAsClient( this.CachedServerAddress.Address.ToString(), clientCertificates, this.EnabledCommandChannelSecurityProtocols, false );
+            // The target host passed for validation is OriginalHostName, the name the caller
+            // connected to. Certificate revocation checking is turned on by the last argument.
+            sslStream.AuthenticateAsClient( this.OriginalHostName, clientCertificates, this.EnabledCommandChannelSecurityProtocols, true );
             stream = sslStream;
           }
           catch( Exception exception )
@@ -920,6 +919,10 @@ namespace Xceed.Ftp.Engine
         {
           status |= chainStatus.Status;
         }
+
+        // A host name mismatch has no chain status bit, so it is reported as NoCNMatch.
+        if( ( sslPolicyErrors & SslPolicyErrors.RemoteCertificateNameMismatch ) != 0 )
+          status |= ( X509ChainStatusFlags )VerificationStatus.NoCNMatch;
 
         CertificateReceivedEventArgs args = new CertificateReceivedEventArgs( m_serverCertificate, m_verificationFlags, ( VerificationStatus )status );
 
