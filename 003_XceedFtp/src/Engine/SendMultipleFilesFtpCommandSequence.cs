@@ -230,13 +230,14 @@ namespace Xceed.Ftp.Engine
 
           case MultipleFileTransferErrorAction.Retry:
             // The create-folder is replayed first so the retried change-folder has a folder to
-            // enter.
+            // enter. InsertCommand puts each command in front, so the change-folder goes in first.
+            this.InsertCommand( cfc.GetCopy() );
+
             if( lastFailedCDFC != null )
             {
               this.InsertCommand( lastFailedCDFC.GetCopy() );
             }
 
-            this.InsertCommand( cfc.GetCopy() );
             return false;
         }
       }
