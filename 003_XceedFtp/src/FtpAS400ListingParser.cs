@@ -194,10 +194,12 @@ namespace Xceed.Ftp
         // Else, complete the name and the type for previous item
         else
         {
+          FtpItemInfo nextEntry = null;
           try
           {
             // The follow-up line replaces the held name only when it begins with that name; either
-            // way the held item is returned and cleared.
+            // way the held item is returned. A line that does not begin with that name is an item
+            // of its own and is held in its place.
             if( nameGroup.Value.StartsWith( m_lastEntry.Name ) )
             {
               nameString = nameGroup.Value.TrimEnd( ' ' );
@@ -208,11 +210,18 @@ namespace Xceed.Ftp
               }
               m_lastEntry.Name = nameString;
             }
+            else
+            {
+              FtpItemInfo lastEntry = m_lastEntry;
+              m_lastEntry = null;
+              nextEntry = this.ParseLine( line );
+              return lastEntry;
+            }
             return m_lastEntry;
           }
           finally
           {
-            m_lastEntry = null;
+            m_lastEntry = nextEntry;
           }
         }
       }
