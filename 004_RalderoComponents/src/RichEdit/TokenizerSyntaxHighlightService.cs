@@ -34,7 +34,7 @@ namespace Raldero.Components.RichEdit
         /// Matches a whole parenthesised argument list; the conditional group requires a closing
         /// quote only when an opening quote was found.
         /// </summary>
-        private readonly Regex _quotedString = new Regex(@"(?=\A\()(?=.*\)\z)\A\((?:\s*(?<QS>(\p{Pi}|""|')?)(?<Value>(.*))(?(QS)(\p{Pf}|""){1}|)\s*[;]?\s*)+\)", RegexOptions.Compiled);
+        private readonly Regex _quotedString = new Regex(@"\((?:\s*(?<QS>(\p{Pi}|""|')?)(?<Value>([^)]*))(?(QS)(\p{Pf}|""){1}|)\s*[;]?\s*)+\)", RegexOptions.Compiled);
         private readonly Regex _shortTokens = new Regex(@"##\w+[^\W]", RegexOptions.Compiled);
 
         /// <summary>
