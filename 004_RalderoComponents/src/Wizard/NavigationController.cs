@@ -173,6 +173,13 @@ public class NavigationController
             NavigationStack.Push(new WeakReference<WizardPageBase>(selectionEventArgs.NewSelectedPage));
 
         SetSelectedPage(selectionEventArgs, parameter);
+        // A cancel from NavigatingFrom takes back the history entry pushed above.
+        if (selectionEventArgs.Cancel)
+        {
+            if(selectionFlags.HasFlag(WizardPageSelectionFlags.ForwardProgress))
+                NavigationStack.Pop();
+            return false;
+        }
         selectionEventArgs.SelectionFlags = selectionEventArgs.SelectionFlags & ~WizardPageSelectionFlags.OnSelecting | WizardPageSelectionFlags.OnSelected;
 
         Wizard.RaiseUnselectedPageChanged(selectionEventArgs);
