@@ -239,6 +239,8 @@ namespace Raldero.Update
                 var Answer = MessageBox.Show(Msg, "Unsichere Verbindung", MessageBoxButton.YesNoCancel, MessageBoxImage.Warning, MessageBoxResult.Cancel);
                 if (Answer == MessageBoxResult.Cancel)
                     break;
+                if (Answer == MessageBoxResult.No)
+                    return true;
                 if (Answer == MessageBoxResult.Yes)
                 {
                     var hwnd = new WindowInteropHelper(Application.Current.MainWindow).Handle;
