@@ -193,10 +193,10 @@ public abstract class MerkmalToken : TokenBase, IOptionalStringParameter2<TokenB
                     break;
                 case Raldero.Types.Enums.FilterfeldDatentyp.Dezimale_Zahl:
                     // Decimal values are stored with an en-US decimal point regardless of the
-                    // current culture. Only a decimal point is allowed, so a sign, thousands
-                    // separators or exponent make the parse fail and give an empty value. Output
-                    // uses two decimals, e.g. 3.5 prints as 3.50 in en-US.
-                    if( double.TryParse(SerializedValue, System.Globalization.NumberStyles.AllowDecimalPoint,
+                    // current culture. A sign, surrounding spaces and a decimal point are allowed, as
+                    // for whole numbers; thousands separators or exponent make the parse fail and
+                    // give an empty value. Output uses two decimals, e.g. 3.5 prints as 3.50 in en-US.
+                    if( double.TryParse(SerializedValue, System.Globalization.NumberStyles.Integer | System.Globalization.NumberStyles.AllowDecimalPoint,
                                         new System.Globalization.CultureInfo("en-US").NumberFormat,
                                         out double dblValue) )
                     {

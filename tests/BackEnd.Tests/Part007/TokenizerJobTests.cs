@@ -129,6 +129,23 @@ public class TokenizerJobTests
     }
 
     [Fact]
+    public void ANegativeDecimalCharacteristicKeepsItsValue()
+    {
+        var cache = Tokenizer.MerkmaleCache;
+        Tokenizer.MerkmaleCache = [new Filterfelder { ID = 1, Feldname = "Rabatt", Bezeichnung = "Rabatt", Datentyp = (int)Raldero.Types.Enums.FilterfeldDatentyp.Dezimale_Zahl, DatentypIsLink = false, Standardwert = "-2.5", IstPersonenfilter = true }];
+        try
+        {
+            var merkmal = new MerkmalToken<PersonenTokenBase>(new Tokenizer(), ReferenceType.Person).GetTokenProperty("Rabatt");
+
+            Assert.Equal(-2.5, Assert.IsType<ZahlToken<double>>(merkmal.GetValue()).Number);
+        }
+        finally
+        {
+            Tokenizer.MerkmaleCache = cache;
+        }
+    }
+
+    [Fact]
     public void ExportTokenDocsDescribesTheTokenTypes()
     {
         var doc = Tokenizer.ExportTokenDocs(typeof(Tokenizer).Assembly);
