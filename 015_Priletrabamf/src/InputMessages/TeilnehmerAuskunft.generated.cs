@@ -757,27 +757,25 @@ namespace Priletra.bamf.InputMessages
                                 code = x.code
                             }).ToArray();
                         }
-                        // This block fills wohnadresse from the fields of postadresse, including
-                        // staat.
-                        if (output.teilnehmerdaten.postadresse is not null)
+                        if (output.teilnehmerdaten.wohnadresse is not null)
                         {
                             teilnehmerAuskunft.teilnehmerdaten.wohnadresse = new Data.AdresseAuskunft
                             {
-                                adresszusatz = output.teilnehmerdaten.postadresse.adresszusatz,
-                                bundesland = output.teilnehmerdaten.postadresse.bundesland,
-                                careOf = output.teilnehmerdaten.postadresse.careOf,
-                                hausnummer = output.teilnehmerdaten.postadresse.hausnummer,
-                                ort = output.teilnehmerdaten.postadresse.ort,
-                                plz = output.teilnehmerdaten.postadresse.plz,
-                                postfach = output.teilnehmerdaten.postadresse.postfach,
-                                strasse = output.teilnehmerdaten.postadresse.strasse
+                                adresszusatz = output.teilnehmerdaten.wohnadresse.adresszusatz,
+                                bundesland = output.teilnehmerdaten.wohnadresse.bundesland,
+                                careOf = output.teilnehmerdaten.wohnadresse.careOf,
+                                hausnummer = output.teilnehmerdaten.wohnadresse.hausnummer,
+                                ort = output.teilnehmerdaten.wohnadresse.ort,
+                                plz = output.teilnehmerdaten.wohnadresse.plz,
+                                postfach = output.teilnehmerdaten.wohnadresse.postfach,
+                                strasse = output.teilnehmerdaten.wohnadresse.strasse
                             };
-                            if (output.teilnehmerdaten.postadresse.staat is not null)
+                            if (output.teilnehmerdaten.wohnadresse.staat is not null)
                             {
                                 teilnehmerAuskunft.teilnehmerdaten.wohnadresse.staat
                                         = new Data.Staat
                                         {
-                                            code = output.teilnehmerdaten.postadresse.staat.code
+                                            code = output.teilnehmerdaten.wohnadresse.staat.code
                                         };
                             }
                         }
