@@ -307,10 +307,12 @@ public abstract class DocumentProcessorBase : ProcessorBase, IDocumentProcessor
             isFirst = false;
         }
 
-        // Validation runs on a worker so it can be abandoned when it times out; an abandoned run
-        // keeps working on the same document in the background.
+        // Validation runs on a worker; a run that times out counts as failed, but is waited for,
+        // so the next check and the document's disposal never touch the document while it runs.
         var val = Task.Run(() => TryValidateTask(doc, format));
-        return val.Wait(TimeSpan.FromMilliseconds(timeout)) && val.Result && val.Result;
+        var inTime = val.Wait(TimeSpan.FromMilliseconds(timeout));
+        val.Wait();
+        return inTime && val.Result;
     }
 
     /// <summary>
