@@ -105,8 +105,9 @@ namespace Priletra.sdk.DataAccess
 
 		internal static async Task<SingleResponseModel<BuchungAccess>> GetBuchungAsync(PlatzAccess Platz, int ID)
 		{
-			// ID must be set before ReloadAsync, which reads ID.Value and fails when it is null.
-			var Buchung = new BuchungAccess() { PlatzAccess = Platz, ID = ID };
+			// ID must be set before ReloadAsync, which reads ID.Value and fails when it is null;
+			// PlatzID names the place asked, so a booking still on it is not taken as moved.
+			var Buchung = new BuchungAccess() { PlatzAccess = Platz, ID = ID, PlatzID = Platz.ID };
 
 			ResponseModel Response = await Buchung.ReloadAsync();
 			// The booking is returned even when loading failed; callers must check OK before using

@@ -109,6 +109,7 @@ class Service:
             "/Qualliterm/AddTextBauStein": self.add_text_block,
             "/Qualliterm/RemoveTextBauStein": self.remove_text_block,
             "/GetRessources": self.resources,
+            "/GetZuweisungen": self.tenant_bookings,
         }
         if rest in routes:
             return routes[rest](mandant, body if method == "POST" else query)
@@ -222,6 +223,10 @@ class Service:
     def bookings(self, ressource, body):
         status = body.get("Status")
         return many(x for x in ressource["_zuweisungen"] if not status or x.get("Status") in status)
+
+    def tenant_bookings(self, mandant, body):
+        ids = body.get("IDs")
+        return many(x for r in mandant["_ressourcen"] for x in r["_zuweisungen"] if not ids or x["ID"] in ids)
 
     def remove_booking(self, ressource, zid):
         entry = next((x for x in ressource["_zuweisungen"] if x["ID"] == zid), None)

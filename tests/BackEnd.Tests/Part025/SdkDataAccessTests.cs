@@ -66,6 +66,25 @@ public class SdkDataAccessTests(SdkServiceFixture service)
         Assert.Empty(raum.GetZuweisungen(new RessourceZuweisungenRequestModel()));
     }
 
+    [Fact]
+    public void A_booking_loaded_from_its_own_place_is_OK()
+    {
+        var mandant = LoggedIn().GetMandanten().Single(m => m.Name == "Werkstatt");
+        var halle = Assert.Single(mandant.GetRessources(new RessourcenRequestModel { RessourcenBezeichnung = "Halle 1" }));
+        var tag = new DateTime(2026, 3, 3);
+        var buchung = halle.AddZuweisung(new RessourceZuweisungsModel
+        {
+            Bezeichnung = "Training", Status = RessourcenZuweisungStatus.Gebucht,
+            Zeitraum = new Zeitraum { Von = tag.AddHours(18), Bis = tag.AddHours(20) }
+        });
+        Assert.True(buchung.OK);
+
+        var geladen = mandant.GetBRARIBEXAccess().GetPlatz(8).Result.GetBuchung(buchung.Result.ID.Value);
+        Assert.True(buchung.Result.Löschen().OK);
+        Assert.True(geladen.OK);
+        Assert.Equal((8, tag.AddHours(18)), (geladen.Result.PlatzID, geladen.Result.Zeitraum.Von));
+    }
+
     [Theory]
     [InlineData("wrong activation", ErrorCodes.PermissionRequired)]
     [InlineData("no token", ErrorCodes.AuthenticationRequired)]
