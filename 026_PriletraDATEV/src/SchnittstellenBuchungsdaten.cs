@@ -235,11 +235,6 @@ public class SchnittstellenBuchungsdaten : SchnittstellenDaten
     [DisplayName("Zeichnernummer")]
     public string Zeichnernummer { get; set; }
 
-    /// <summary>
-    /// StringLength is applied to a DateTime?, not a string; keep that in mind before relying on it
-    /// during validation.
-    /// </summary>
-    [StringLength(20)]
     [DisplayName("Postensperre bis")]
     public DateTime? PostensperreBis { get; set; }
 

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using System.Text;
 using Priletra.DATEV;
 
@@ -140,6 +141,14 @@ public class SchnittstelleTests
         var Fehler = Assert.Throws<NotImplementedException>(() => Laden(Inhalt, Provider));
 
         Assert.Equal(Meldung, Fehler.Message);
+    }
+
+    [Fact]
+    public void Booking_with_a_Postensperre_date_validates()
+    {
+        var Daten = new SchnittstellenBuchungsdaten { Umsatz = 119m, Konto = 10001, PostensperreBis = new DateTime(2025, 3, 31) };
+
+        Assert.True(Validator.TryValidateObject(Daten, new ValidationContext(Daten), null, true));
     }
 
     [Fact]
