@@ -11,6 +11,7 @@ using Priletra.OutlookSync.Client;
 using Priletra.OutlookSync.Client.Messages;
 using Priletra.OutlookSync.Synchronisierung;
 using Priletra.OutlookSync.Systems;
+using Priletra.OutlookSync.Systems.Com;
 using Raldero.connect.core;
 using QlIdentityClient = Raldero.connect.core.Clients.QlIdentityClient;
 using Raldero.OutlookSync;
@@ -131,7 +132,7 @@ public sealed class OutlookSyncTests
             var client = await Client.TryConnect(e => { });
             Assert.NotNull(client);
             client.TokenRequested += _ => Task.FromResult<string?>(token);
-            var runs = new List<TaskCompletionSource<SyncData>> { new(), new() };
+            var runs = new List<TaskCompletionSource<SyncData>> { new(), new(), new() };
             client.RecievedSync += d => { if (d.end != null || d.Exception != null) runs.First(r => !r.Task.IsCompleted).TrySetResult(d); };
 
             var listed = Assert.Single(await client.GetCalendarListAsync());
@@ -178,6 +179,20 @@ public sealed class OutlookSyncTests
                 Assert.True(gone.TechDaten.Geloescht);
                 Assert.Equal("DEL_" + dentist.EntryID, gone.OutlookCalendarId);
             }
+
+            // The account server and Priletra.life have ended the session: the token check reports that once and stops.
+            var pipe = ((List<ClientConnected>)typeof(ComSystem).GetField("Clients", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.GetValue(system)!)
+                .First(c => c.Status == ClientConnected.ComStatus.ConnectionEstablished);
+            var pair = (SyncPair)Activator.CreateInstance(typeof(SyncPair), nonPublic: true)!;
+            pair.Log = new LogSystem();
+            pair.Outlook = new OutlookKonto(pair, calendar.EntryID, 0);
+            var konto = await PriletraKonto.ConnectToPriletraKonto(pair, pipe, 13, token);
+            using (var http = new HttpClient())
+                (await http.GetAsync(identity.Url + "/connect/endsession")).EnsureSuccessStatusCode();
+            client.TokenRequested += _ => Task.FromResult<string?>("UnknownSession");
+            await konto.CheckToken().WaitAsync(TimeSpan.FromSeconds(30));
+            Assert.Equal("Session wurde abgebrochen ohne die automatische Synchronisation zu beenden.", (await runs[2].Task.WaitAsync(TimeSpan.FromSeconds(30))).Exception?.Message);
+            konto.Dispose();
             client.Dispose();
             Assert.True(await login.LogoutAsync());
         }

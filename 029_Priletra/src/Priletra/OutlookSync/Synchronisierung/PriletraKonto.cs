@@ -58,7 +58,7 @@ namespace Priletra.OutlookSync.Synchronisierung
         public async Task CheckToken()
         {
             // Repeats until the current token is valid or a new one passes GetUserInfoAsync. After
-            // a failure has been reported, the loop starts again with the timer already stopped.
+            // a failure has been reported, the timer is stopped and the loop ends.
             while(true)
             {
                 try
@@ -122,7 +122,7 @@ namespace Priletra.OutlookSync.Synchronisierung
                         if(!IsValid)
                             Raldero.OutlookSync.App.Log?.Error(e, "Fehler beim Aktualisieren des Tokens");
                     }
-                    
+                    break;
                 }
             }
         }
