@@ -12,12 +12,14 @@ public class test
 {
     public test()
     {
-        // Run is async void, so the constructor returns before sign-in or any request finishes,
-        // and an exception rethrown inside Run cannot be caught by whoever constructs this class.
-        Run();
+        // The constructor returns before sign-in or any request finishes; Running is the run's
+        // task, so whoever constructs this class can await it and catch what Run rethrows.
+        Running = Run();
     }
 
-    private async void Run()
+    public Task Running { get; }
+
+    private async Task Run()
     {
         HttpClient httpClient = new();
         TokenHelper helper = new();

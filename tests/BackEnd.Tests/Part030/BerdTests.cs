@@ -14,7 +14,7 @@ public class BerdTests(BerdServiceFixture berd)
     [Fact]
     public async Task Sample_flow_signs_in_submits_reports_adds_participants_and_posts_attendance()
     {
-        Assert.Null(RunSampleFlow());
+        Assert.Null(await RunSampleFlow());
 
         var http = await SignedInAsync();
         var first = Assert.Single((await new Client(http).GetMeldungenAsync("Beispiel 1", Kurs)).Meldungen);
@@ -27,8 +27,8 @@ public class BerdTests(BerdServiceFixture berd)
         Assert.Equal("""[{"datum":"2025-09-03","status":"ANWESEND"}]""", lehrkraft[0].GetProperty("anwesenheiten").GetRawText());
 
         // Later runs submit the open report and pass over the refusal (409) for the one already submitted.
-        Assert.Null(RunSampleFlow());
-        Assert.Null(RunSampleFlow());
+        Assert.Null(await RunSampleFlow());
+        Assert.Null(await RunSampleFlow());
         var meldungen = (await new Client(http).GetMeldungenAsync("Beispiel 1", Kurs)).Meldungen;
         Assert.Equal(["accepted", "accepted", "draft"], meldungen.Select(m => m.Status));
     }
@@ -39,7 +39,7 @@ public class BerdTests(BerdServiceFixture berd)
         Environment.SetEnvironmentVariable("BERD_TOKEN_URL", berd.Root + "oauth2/rest/unknown");
         try
         {
-            Assert.IsType<HttpRequestException>(RunSampleFlow());
+            Assert.IsType<HttpRequestException>(await RunSampleFlow());
         }
         finally
         {
@@ -114,48 +114,17 @@ public class BerdTests(BerdServiceFixture berd)
         return await (await http.SendAsync(request)).EnsureSuccessStatusCode().Content.ReadFromJsonAsync<JsonElement>();
     }
 
-    /// <summary>Runs test.cs's async void flow to its end and returns what it threw, if anything.</summary>
-    private static Exception RunSampleFlow()
+    /// <summary>Runs test.cs's flow to its end and returns what it threw, if anything.</summary>
+    private static async Task<Exception> RunSampleFlow()
     {
-        var context = new FlowContext();
-        var old = SynchronizationContext.Current;
-        SynchronizationContext.SetSynchronizationContext(context);
         try
         {
-            _ = new test();
+            await new test().Running.WaitAsync(TimeSpan.FromSeconds(30));
+            return null;
         }
-        finally
+        catch (Exception e) when (e is not TimeoutException)
         {
-            SynchronizationContext.SetSynchronizationContext(old);
-        }
-        Assert.True(context.Done.Wait(TimeSpan.FromSeconds(30)));
-        return context.Error;
-    }
-
-    private sealed class FlowContext : SynchronizationContext
-    {
-        private int pending;
-        public readonly ManualResetEventSlim Done = new();
-        public Exception Error;
-
-        public override void OperationStarted() => Interlocked.Increment(ref pending);
-
-        public override void OperationCompleted()
-        {
-            if (Interlocked.Decrement(ref pending) == 0)
-                Done.Set();
-        }
-
-        public override void Post(SendOrPostCallback d, object state)
-        {
-            OperationStarted();
-            ThreadPool.QueueUserWorkItem(_ =>
-            {
-                SetSynchronizationContext(this);
-                try { d(state); }
-                catch (Exception e) { Error = e; }
-                finally { OperationCompleted(); }
-            });
+            return e;
         }
     }
 }
