@@ -409,9 +409,14 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
   /// <returns>The list of tokens <see cref="IEnumerable<TokenInfo>"/>.</returns>
   private IEnumerable<TokenInfo> GetTokenList(string userSID, RequestOrigin? excludeOrigin = null)
   {
-    var result = new List<TokenInfo>(_tokenKeys.Count);
+    string[] keys;
+    lock (_tokenKeys)
+    {
+      keys = [.. _tokenKeys];
+    }
+    var result = new List<TokenInfo>(keys.Length);
 
-    foreach (var key in _tokenKeys)
+    foreach (var key in keys)
     {
       if (!_tokenCache.TryGetValue(key, out var obj))
       {
@@ -445,7 +450,10 @@ internal class AppService(ILogger<AppService> logger) : AppServiceBase
     {
       AbsoluteExpiration = token.ValidTo.ToDateTime()
     });
-    _tokenKeys.Add(key);
+    lock (_tokenKeys)
+    {
+      _tokenKeys.Add(key);
+    }
   }
 
   /// <summary>

@@ -39,6 +39,34 @@ public class CommunicationServiceTests
     }
 
     /// <summary>
+    /// Apps register tokens while others list them; every call answers and every token is listed.
+    /// </summary>
+    [Fact]
+    public async Task TokensRegisteredWhileOthersListThemAreAllListed()
+    {
+        using var Com = new ServiceCom();
+        const string Sid = "S-1-5-21-032-2";
+        var Anmelden = Enumerable.Range(0, 4).Select(_ => Task.Run(async () =>
+        {
+            for (var i = 0; i < 250; i++)
+                await Com.Client.RegisterTokenAsync(new TokenInfoRequest
+                {
+                    Origin = Herkunft("Priletra.text", TextPid),
+                    Token = new TokenInfo { Name = "Kurs", Token = "abc", WindowsUserSID = Sid, ValidTo = Google.Protobuf.WellKnownTypes.Timestamp.FromDateTime(DateTime.UtcNow.AddHours(1)) },
+                });
+        }));
+        var Auflisten = Enumerable.Range(0, 4).Select(_ => Task.Run(async () =>
+        {
+            for (var i = 0; i < 250; i++)
+                Assert.True((await Com.Client.RequestTokensAsync(new TokenListRequest { Origin = Herkunft("Priletra.shell", ShellPid), WindowsUserSID = Sid })).Success);
+        }));
+        await Task.WhenAll(Anmelden.Concat(Auflisten));
+
+        var Liste = await Com.Client.RequestTokensAsync(new TokenListRequest { Origin = Herkunft("Priletra.shell", ShellPid), WindowsUserSID = Sid });
+        Assert.Equal(1000, Liste.Tokens.Count);
+    }
+
+    /// <summary>
     /// The shell's Navigate request (receiver type left unset, name and process id given) reaches
     /// Priletra.life only; a subscriber that ends its stream is dropped.
     /// </summary>
