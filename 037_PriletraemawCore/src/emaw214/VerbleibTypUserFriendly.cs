@@ -184,10 +184,9 @@ namespace Priletra.emaw.Core.emaw214
         Bundesfreiwilligendienst,
         
         /// <summary>
-        /// This entry shares code 23 with the "sonstige andere Maßnahmen" entry above, and neither
-        /// entry has a validity period to separate them.
+        /// Code 34, its own; code 23 belongs to the "sonstige andere Maßnahmen" entry above.
         /// </summary>
-        [Display(Name = "Wechsel der Maßnahme aufgrund Vertragsende", ShortName = "23")]
+        [Display(Name = "Wechsel der Maßnahme aufgrund Vertragsende", ShortName = "34")]
         WechselderMassnahmeaufgrundVertragsende,
 
         [Display(Name = "Berufsvorbereitung EQ", ShortName = "37")]

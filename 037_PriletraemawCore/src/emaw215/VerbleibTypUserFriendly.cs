@@ -194,11 +194,10 @@ public enum VerbleibTypUserFriendly
     Bundesfreiwilligendienst,
 
     /// <summary>
-    /// ShortName "23" is shared with
-    /// erneuteTeilnahmeWechselinandereMassnahmesonstigeandereMassnahmen, and neither has a validity
-    /// period. Looking a member up by short code can therefore match both.
+    /// ShortName "34", its own; "23" belongs to
+    /// erneuteTeilnahmeWechselinandereMassnahmesonstigeandereMassnahmen.
     /// </summary>
-    [Display(Name = "Wechsel der Maßnahme aufgrund Vertragsende", ShortName = "23")]
+    [Display(Name = "Wechsel der Maßnahme aufgrund Vertragsende", ShortName = "34")]
     WechselderMassnahmeaufgrundVertragsende,
 
     [Display(Name = "Berufsvorbereitung EQ", ShortName = "37")]

@@ -157,8 +157,7 @@ public enum VerbleibTypUserFriendly
     BerufsvorbereitungEQJ,
 
     /// <summary>
-    /// Code 22, but the following entry and WechselderMassnahmeaufgrundVertragsende both carry
-    /// ShortName 23 with no date range, so looking a member up from code 23 finds two.
+    /// Code 22; the following entry carries 23 and WechselderMassnahmeaufgrundVertragsende 34.
     /// </summary>
     [Display(Name = "erneute Teilnahme/ Wechsel in andere Maßnahme - Maßnahmen nach SGB III", ShortName = "22")]
     erneuteTeilnahmeWechselinandereMassnahmeMassnahmennachSGBIII,
@@ -225,9 +224,9 @@ public enum VerbleibTypUserFriendly
     Bundesfreiwilligendienst,
 
     /// <summary>
-    /// Same code 23 as the "sonstige andere Maßnahmen" entry above.
+    /// Code 34, its own; 23 belongs to the "sonstige andere Maßnahmen" entry above.
     /// </summary>
-    [Display(Name = "Wechsel der Maßnahme aufgrund Vertragsende", ShortName = "23")]
+    [Display(Name = "Wechsel der Maßnahme aufgrund Vertragsende", ShortName = "34")]
     WechselderMassnahmeaufgrundVertragsende,
     
     /// <summary>

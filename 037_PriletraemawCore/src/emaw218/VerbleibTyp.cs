@@ -300,7 +300,7 @@ namespace Priletra.emaw.Core.emaw218
         [Display( Name="Bundesfreiwilligendienst", ShortName = "33" )]
         Bundesfreiwilligendienst,
 
-        [Display( Name="Wechsel der Maßnahme aufgrund Vertragsende", ShortName = "23" )]
+        [Display( Name="Wechsel der Maßnahme aufgrund Vertragsende", ShortName = "34" )]
         WechselderMassnahmeaufgrundVertragsende,
 
         [Display( Name="Berufsvorbereitung EQ", ShortName = "37" )]

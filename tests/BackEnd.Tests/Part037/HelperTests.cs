@@ -39,6 +39,14 @@ public class HelperTests
     }
 
     [Fact]
+    public void Verbleibsgrund_CodeFindsItsOwnReason()
+    {
+        var Model = new VerbleibsgrundModel(VerbleibTypUserFriendly.WechselderMassnahmeaufgrundVertragsende);
+
+        Assert.Equal(Model.Type, Raldero.Infrastructure.EnumHelper<VerbleibTypUserFriendly>.GetFromShortName(Model.Kürzel));
+    }
+
+    [Fact]
     public void ReasonModels_MapToTheSchemaReasonOfTheSameName()
     {
         Assert.All(Helper.GetBeendigungsgründe(), x => Assert.Equal(x.TypeText, x.OriginalType.ToString()));
