@@ -33,10 +33,9 @@ public class MyKeyGesture : KeyGesture
 
     /// <summary>
     /// The base still receives the original key, including A, while the inner gesture gets Key.None
-    /// in that case. Both always differ in their modifiers, since the base has none and the inner
-    /// one has Control.
+    /// in that case. Both get Control, since KeyGesture rejects a letter or digit without one.
     /// </summary>
-    public MyKeyGesture(Key key) : base(key)
+    public MyKeyGesture(Key key) : base(key, ModifierKeys.Control)
     {
         // Ctrl+A wird von den TextBoxen abgefangen und blockt somit unser CommandBinding
         if (key == Key.A)
