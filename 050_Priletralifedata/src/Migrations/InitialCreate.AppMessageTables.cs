@@ -18,6 +18,43 @@ namespace Priletra.life.data.Migrations
         /// </summary>
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            // id carries no identity annotation, so callers must supply each type id explicitly on
+            // insert.
+            migrationBuilder.CreateTable(
+                name: "app_mess_type",
+                columns: table => new
+                {
+                    id = table.Column<int>(type: "int", nullable: false),
+                    created_at = table.Column<DateTime>(type: "datetime2", nullable: false),
+                    edit_at = table.Column<DateTime>(type: "datetime2", nullable: false),
+                    type = table.Column<string>(type: "nvarchar(4)", maxLength: 4, nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_app_mess_type", x => x.id);
+                });
+
+            // The primary key is the 4-character source code itself, not a generated number; every
+            // prev_source column that points here uses the same length.
+            migrationBuilder.CreateTable(
+                name: "app_source",
+                columns: table => new
+                {
+                    source = table.Column<string>(type: "nvarchar(4)", maxLength: 4, nullable: false),
+                    name = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
+                    C_id = table.Column<int>(type: "int", nullable: false),
+                    C_d = table.Column<DateTime>(type: "datetime2", nullable: false),
+                    u_id = table.Column<int>(type: "int", nullable: true),
+                    U_d = table.Column<DateTime>(type: "datetime2", nullable: true),
+                    D_id = table.Column<int>(type: "int", nullable: true),
+                    D_d = table.Column<DateTime>(type: "datetime2", nullable: true),
+                    Is_deleted = table.Column<bool>(type: "bit", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_app_source", x => x.source);
+                });
+
             // Id is an identity column with seed 1 and increment 1: the first message gets Id 1,
             // the next 2, and inserts must not supply Id.
             migrationBuilder.CreateTable(
@@ -93,43 +130,6 @@ namespace Priletra.life.data.Migrations
                         column: x => x.UpdateTerminalID,
                         principalTable: "Terminal_list",
                         principalColumn: "TerminalID");
-                });
-
-            // id carries no identity annotation, so callers must supply each type id explicitly on
-            // insert.
-            migrationBuilder.CreateTable(
-                name: "app_mess_type",
-                columns: table => new
-                {
-                    id = table.Column<int>(type: "int", nullable: false),
-                    created_at = table.Column<DateTime>(type: "datetime2", nullable: false),
-                    edit_at = table.Column<DateTime>(type: "datetime2", nullable: false),
-                    type = table.Column<string>(type: "nvarchar(4)", maxLength: 4, nullable: false)
-                },
-                constraints: table =>
-                {
-                    table.PrimaryKey("PK_app_mess_type", x => x.id);
-                });
-
-            // The primary key is the 4-character source code itself, not a generated number; every
-            // prev_source column that points here uses the same length.
-            migrationBuilder.CreateTable(
-                name: "app_source",
-                columns: table => new
-                {
-                    source = table.Column<string>(type: "nvarchar(4)", maxLength: 4, nullable: false),
-                    name = table.Column<string>(type: "nvarchar(50)", maxLength: 50, nullable: false),
-                    C_id = table.Column<int>(type: "int", nullable: false),
-                    C_d = table.Column<DateTime>(type: "datetime2", nullable: false),
-                    u_id = table.Column<int>(type: "int", nullable: true),
-                    U_d = table.Column<DateTime>(type: "datetime2", nullable: true),
-                    D_id = table.Column<int>(type: "int", nullable: true),
-                    D_d = table.Column<DateTime>(type: "datetime2", nullable: true),
-                    Is_deleted = table.Column<bool>(type: "bit", nullable: false)
-                },
-                constraints: table =>
-                {
-                    table.PrimaryKey("PK_app_source", x => x.source);
                 });
 
             // Each token row gets its id from an identity column starting at 1.
