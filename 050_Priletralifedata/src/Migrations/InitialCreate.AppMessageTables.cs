@@ -282,6 +282,9 @@ namespace Priletra.life.data.Migrations
                 name: "app_mess_m");
 
             migrationBuilder.DropTable(
+                name: "app_user");
+
+            migrationBuilder.DropTable(
                 name: "app_mess_type");
 
             migrationBuilder.DropTable(
@@ -289,9 +292,6 @@ namespace Priletra.life.data.Migrations
 
             migrationBuilder.DropTable(
                 name: "app_token");
-
-            migrationBuilder.DropTable(
-                name: "app_user");
         }
     }
 }
