@@ -1210,6 +1210,7 @@ namespace Priletra.life.data
                                 {
                                     continue;
                                 }
+                                cha.prop = prop;
                                 tablename = cha.TableName;
                                 tablename2 = tablename2.Replace("[", "").Replace("]", "");
                                 fr = from.FirstOrDefault(x => string.IsNullOrWhiteSpace(x.As) ? x.Table.Replace("[", "").Replace("]", "").EndsWith(tablename2) : x.As == tablename2 || x.As == tablename);

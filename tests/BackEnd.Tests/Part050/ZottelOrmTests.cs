@@ -67,6 +67,16 @@ public class TnKundeZeile : LoadClassBase
     public TnKundeZeile Neu(QlDataContext db) => Reload<TnKundeZeile>(db);
 }
 
+[FROM(QBASE.AdressenBase, "Adr", AllowInsert = true)]
+public class AdrOrtZeile : LoadClassBase
+{
+    [CHANGEABLE("Adr", @"^(?<AnschriftPlz>\d*) ?(?<AnschriftOrt>.*)$")]
+    [COLUMN("ISNULL(Adr.AnschriftPlz, '') + ' ' + Adr.AnschriftOrt")]
+    public string PlzOrt { get; set; }
+
+    public void Anlegen(QlDataContext db) => Insert<AdrOrtZeile>(db);
+}
+
 public class ZottelOrmTests
 {
     /// <summary>
@@ -194,6 +204,28 @@ public class ZottelOrmTests
 
         Assert.Equal("Kiel (4)", zeile.Anzeige);
         Assert.EndsWith("WHERE (Teilnehmer.Kunde_ID = @ID_Teilnehmer_Kunde_ID)" + Environment.NewLine, server.Commands.Single().Sql);
+    }
+
+    [Fact]
+    public void InsertSplitsAChangeableComputedColumnIntoItsTableColumns()
+    {
+        var server = new ServerStandIn();
+        using var db = SqlServer(server);
+        server.Answer = Table(("Value", typeof(decimal)));
+        server.Answer.Rows.Add(1m);
+
+        try
+        {
+            new AdrOrtZeile { PlzOrt = "24103 Kiel" }.Anlegen(db);
+        }
+        // the insert ends by raising the changes on the WPF dispatcher, which this runtime lacks
+        catch (AggregateException e) when (e.InnerException is FileNotFoundException { FileName: var name } && name.StartsWith("WindowsBase"))
+        {
+        }
+
+        var insert = server.Commands.Single();
+        Assert.Contains("(AnschriftPlz" + Environment.NewLine + "       ,AnschriftOrt)", insert.Sql);
+        Assert.Equal(("24103", "Kiel"), (insert.Parameters["Adr_AnschriftPlz"], insert.Parameters["Adr_AnschriftOrt"]));
     }
 
     [Fact]

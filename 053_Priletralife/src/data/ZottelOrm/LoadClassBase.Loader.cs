@@ -1076,6 +1076,7 @@ namespace Priletra.life.data.ZottelOrm
 
                             if (string.IsNullOrWhiteSpace(tableas?.TableName))
                                 continue;
+                            tableas.prop = prop;
                             tablename = tableas.TableName;
                             tname = tname.Replace("[", "").Replace("]", "");
                             frm = FROMs.FirstOrDefault(x => string.IsNullOrWhiteSpace(x.As) ? x.Table.Replace("[", "").Replace("]", "").EndsWith(tname) : (x.As == tname) || (x.As == tablename));
