@@ -1212,7 +1212,7 @@ namespace Priletra.life.data
                                 }
                                 cha.prop = prop;
                                 tablename = cha.TableName;
-                                tablename2 = tablename2.Replace("[", "").Replace("]", "");
+                                tablename2 = tablename.Replace("[", "").Replace("]", "");
                                 fr = from.FirstOrDefault(x => string.IsNullOrWhiteSpace(x.As) ? x.Table.Replace("[", "").Replace("]", "").EndsWith(tablename2) : x.As == tablename2 || x.As == tablename);
                                 if (fr == null)
                                 {

@@ -77,6 +77,16 @@ public class AdrOrtZeile : LoadClassBase
     public void Anlegen(QlDataContext db) => Insert<AdrOrtZeile>(db);
 }
 
+[FROM(QBASE.AdressenBase, AllowInsert = true)]
+public class AdresseOrtZeile : LoadClassBase
+{
+    [CHANGEABLE(QBASE.AdressenBase, @"^(?<AnschriftPlz>\d*) ?(?<AnschriftOrt>.*)$")]
+    [COLUMN("ISNULL(AdressenBase.AnschriftPlz, '') + ' ' + AdressenBase.AnschriftOrt")]
+    public string PlzOrt { get; set; }
+
+    public void Anlegen(QlDataContext db) => Insert<AdresseOrtZeile>(db);
+}
+
 public class ZottelOrmTests
 {
     /// <summary>
@@ -226,6 +236,27 @@ public class ZottelOrmTests
         var insert = server.Commands.Single();
         Assert.Contains("(AnschriftPlz" + Environment.NewLine + "       ,AnschriftOrt)", insert.Sql);
         Assert.Equal(("24103", "Kiel"), (insert.Parameters["Adr_AnschriftPlz"], insert.Parameters["Adr_AnschriftOrt"]));
+    }
+
+    [Fact]
+    public void InsertFindsTheTableOfAChangeableColumnWithoutAlias()
+    {
+        var server = new ServerStandIn();
+        using var db = SqlServer(server);
+        server.Answer = Table(("Value", typeof(decimal)));
+        server.Answer.Rows.Add(1m);
+
+        try
+        {
+            new AdresseOrtZeile { PlzOrt = "24103 Kiel" }.Anlegen(db);
+        }
+        catch (AggregateException e) when (e.InnerException is FileNotFoundException { FileName: var name } && name.StartsWith("WindowsBase"))
+        {
+        }
+
+        var insert = Assert.Single(server.Commands);
+        Assert.StartsWith("INSERT INTO [QBASE].[AdressenBase]", insert.Sql);
+        Assert.Equal(("24103", "Kiel"), (insert.Parameters["AdressenBase_AnschriftPlz"], insert.Parameters["AdressenBase_AnschriftOrt"]));
     }
 
     [Fact]

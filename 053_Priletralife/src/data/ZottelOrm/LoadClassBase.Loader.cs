@@ -1078,7 +1078,7 @@ namespace Priletra.life.data.ZottelOrm
                                 continue;
                             tableas.prop = prop;
                             tablename = tableas.TableName;
-                            tname = tname.Replace("[", "").Replace("]", "");
+                            tname = tablename.Replace("[", "").Replace("]", "");
                             frm = FROMs.FirstOrDefault(x => string.IsNullOrWhiteSpace(x.As) ? x.Table.Replace("[", "").Replace("]", "").EndsWith(tname) : (x.As == tname) || (x.As == tablename));
                             if (frm == null)
                                 continue;
