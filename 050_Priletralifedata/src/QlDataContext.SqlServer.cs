@@ -339,7 +339,7 @@ using Priletra.life.data.TypedListClasses;using System.Data.Common;using Microso
 			// save before anything is written.
 			UpdateTechDaten();
 			FixRemovedEntryBaseCategoryLinks();
-			return base.SaveChangesAsync(accepptAllChangesOnSuccess);
+			return SaveChangesAsync(accepptAllChangesOnSuccess, CancellationToken.None);
 		}
 		
 		[DebuggerStepThrough]

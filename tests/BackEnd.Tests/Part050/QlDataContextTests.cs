@@ -17,7 +17,7 @@ public class QlDataContextTests
     /// code builds keeps its columns but drops the SQL Server store types and takes
     /// CURRENT_TIMESTAMP for GETDATE() defaults.
     /// </summary>
-    private sealed class SqliteModelCustomizer(ModelCustomizerDependencies dependencies) : RelationalModelCustomizer(dependencies)
+    private class SqliteModelCustomizer(ModelCustomizerDependencies dependencies) : RelationalModelCustomizer(dependencies)
     {
         public override void Customize(ModelBuilder modelBuilder, DbContext context)
         {
@@ -51,6 +51,16 @@ public class QlDataContextTests
                     property.SetDefaultValueSql("CURRENT_TIMESTAMP");
                 }
             }
+        }
+    }
+
+    /// <summary>Marks Mandanten read-only, as the model builder's IsReadOnly does.</summary>
+    private sealed class ReadOnlyMandantenCustomizer(ModelCustomizerDependencies dependencies) : SqliteModelCustomizer(dependencies)
+    {
+        public override void Customize(ModelBuilder modelBuilder, DbContext context)
+        {
+            base.Customize(modelBuilder, context);
+            modelBuilder.Entity<Mandanten>().HasAnnotation("custom:readonly", true);
         }
     }
 
@@ -162,6 +172,19 @@ public class QlDataContextTests
         db.Add(new Mandanten { Anzeigename = "Ohne Kürzel" });
 
         Assert.Throws<ArgumentNullException>(() => db.SaveChanges());
+        using var check = new QlDataContext(SqliteOptions(connection));
+        Assert.Empty(check.Set<Mandanten>());
+    }
+
+    [Fact]
+    public async Task SaveChangesAsyncRefusesAReadOnlyEntity()
+    {
+        using var connection = OpenDatabase();
+        var options = new DbContextOptionsBuilder<QlDataContext>().UseSqlite(connection).ReplaceService<IModelCustomizer, ReadOnlyMandantenCustomizer>().Options;
+        using var db = new QlDataContext(options) { UserAcronym = "ABC" };
+        db.Add(new Mandanten { Anzeigename = "Nur lesen", Firmenname = new FirmennameType { Name1 = "Nur lesen e.V." } });
+
+        await Assert.ThrowsAsync<InvalidOperationException>(() => db.SaveChangesAsync());
         using var check = new QlDataContext(SqliteOptions(connection));
         Assert.Empty(check.Set<Mandanten>());
     }
