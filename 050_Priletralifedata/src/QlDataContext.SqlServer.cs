@@ -346,9 +346,10 @@ using Priletra.life.data.TypedListClasses;using System.Data.Common;using Microso
 		public override int SaveChanges(bool accepptAllChangesOnSuccess)
 		{
 			// Same order as the async variant: stamp audit data, drop orphaned category links,
-			// then save.
+			// refuse read-only entities, then save.
 			UpdateTechDaten();
 			FixRemovedEntryBaseCategoryLinks();
+			CheckReadonlyEntities();
 			return base.SaveChanges(accepptAllChangesOnSuccess);
 		}
 		

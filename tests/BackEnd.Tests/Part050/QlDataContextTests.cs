@@ -190,6 +190,19 @@ public class QlDataContextTests
     }
 
     [Fact]
+    public void SaveChangesRefusesAReadOnlyEntity()
+    {
+        using var connection = OpenDatabase();
+        var options = new DbContextOptionsBuilder<QlDataContext>().UseSqlite(connection).ReplaceService<IModelCustomizer, ReadOnlyMandantenCustomizer>().Options;
+        using var db = new QlDataContext(options) { UserAcronym = "ABC" };
+        db.Add(new Mandanten { Anzeigename = "Nur lesen", Firmenname = new FirmennameType { Name1 = "Nur lesen e.V." } });
+
+        Assert.Throws<InvalidOperationException>(() => db.SaveChanges());
+        using var check = new QlDataContext(SqliteOptions(connection));
+        Assert.Empty(check.Set<Mandanten>());
+    }
+
+    [Fact]
     public void CompiledModelReadsGoalAgreementContentWithoutValue()
     {
         using var connection = OpenDatabase();
