@@ -53,7 +53,8 @@ public abstract partial class TnFilterListeBase<T> : ViewModelBase
 						x => db.Mitgliedschaften.Where(
 							m =>
 								m.MitgliedPersonID == x.ID &&
-								m.IstAktiv == aktiv &&
+								(mitgliedschaftsArt == null || m.Mitgliedschaftsart == (int?)mitgliedschaftsArt) &&
+								(m.IstAktiv ? aktiv : beendet) &&
 								(m.TechDaten.Geloescht != true)).Select(
 							m => m.ID).Any()
 				);
