@@ -8,14 +8,12 @@ using System.Threading.Tasks;
 namespace Priletra.life
 {
     /// <summary>
-    /// Loads only undeleted tasks of the listed agreements that have neither a competence id nor an
+    /// Loads the undeleted tasks of the listed agreements, with and without a competence id or an
     /// alternative id.
     /// </summary>
     [FROM(ZALLELIO.ZielvereinbarungenAufgaben)]
     [WHERE(ZALLELIO.ZielvereinbarungenAufgaben, "ZielvereinbarungID IN", " (SELECT ID FROM @IDList1) ", " AND ",
-                                             ZALLELIO.ZielvereinbarungenAufgaben, "TechDatenGeloescht", " = 0 ", " AND ",
-                                             ZALLELIO.ZielvereinbarungenAufgaben, "BasiskompetenzID", " IS NULL ", " AND ",
-                                             ZALLELIO.ZielvereinbarungenAufgaben, "AlternativeID", " IS NULL ")]
+                                             ZALLELIO.ZielvereinbarungenAufgaben, "TechDatenGeloescht", " = 0 ")]
     public class AufgabenLoadObject : LoadClassBase
     {
         [COLUMN("ID")]
