@@ -60,8 +60,7 @@ namespace Priletra.life
 			{
 				x.Parent = this;
 
-				if(x.Parent.ShowAbschnittStatistik == true)
-					await CalcTnCountAsync(x);
+				await CalcTnCountAsync(x);
 			}
 
 			RaisePropertyChanged(nameof(Items));
@@ -95,8 +94,9 @@ namespace Priletra.life
 		async Task CalcTnCountAsync(AuftraegeStufenEntryViewModel Item)
 		{
 			// Sections with ID 0 are not yet stored, so there is nothing to count and their
-			// counters keep their previous values.
-			if(ShowAbschnittStatistik && Item.DbEntry.ID != 0)
+			// counters keep their previous values. The count is taken with the statistics hidden
+			// as well, because deleting a section checks Eingebucht.
+			if(Item.DbEntry.ID != 0)
 			{
 				await using var db = ConnectionManager.NewDataContext(nameof(CalcTnCountAsync));
 
