@@ -92,7 +92,7 @@ namespace Priletra.life
 					                                                 Resources.Strings.TextFehlerLaden,
 					                                                 Raldero.Components.Dialogs.MsgButtons.RetryCancel,
 					                                                 Raldero.Components.Dialogs.MsgIcons.Warning, Raldero.Components.Dialogs.MsgResult.Cancel, ex) == Raldero.Components.Dialogs.MsgResult.Retry)
-						              this.LoadDataAsync();
+						              this.RefreshData();
 
 					              this.ClearBusy();
 				              });
