@@ -170,6 +170,7 @@ namespace Priletra.life
                     FileList.View.ScrollIntoView(ViewModel.CurrentItem);
                 }
             }
+            else ClearSearchFile.Start();
             // Every key that reaches this point is consumed, so the grid does not also handle it.
             e.Handled = true;
         }
