@@ -112,10 +112,11 @@ namespace Priletra.life {
                         LastAutoDetectBankCodesException = new Exception(LastAutoDetectBankCodesExceptionMessage);
                         if (!Silent) Msg.Show("SEPA-Kalkulation", "Kalkulation nicht möglich", LastAutoDetectBankCodesException.Message, MsgButtons.OK, MsgIcons.Warning);
                         return SepaGermanIBANResult.InvalidBankCode;
-                    // An Error result is not reported; it falls through and the account is still
-                    // updated and Success returned.
                     case SepaGermanIBANResult.Error:
-                        break;
+                        LastAutoDetectBankCodesExceptionMessage = "Die internationale Kontonummer konnte nicht ermittelt werden. Bei der Berechnung ist ein Fehler aufgetreten. Prüfen Sie die Bankleitzahl und die Kontonummer.";
+                        LastAutoDetectBankCodesException = new Exception(LastAutoDetectBankCodesExceptionMessage);
+                        if (!Silent) Msg.Show("SEPA-Kalkulation", "Kalkulation nicht möglich", LastAutoDetectBankCodesException.Message, MsgButtons.OK, MsgIcons.Error);
+                        return SepaGermanIBANResult.Error;
                 }
             } catch (Exception ex) {
                 LastAutoDetectBankCodesExceptionMessage = "Die internationale Kontonummer konnte nicht ermittelt werden. Die Kontonummer scheint im falschen Format vorzuliegen (max. 10-stellig, nur Zahlen). Korrigieren Sie die Werte.";

@@ -414,6 +414,7 @@ namespace Priletra.life
                                 break;
                             case Galvira.Sepa.SepaGermanIBANResult.InvalidAccount:
                             case Galvira.Sepa.SepaGermanIBANResult.InvalidBankCode:
+                            case Galvira.Sepa.SepaGermanIBANResult.Error:
                                 bv.HasError = true;
                                 // The message is read right after the call, so it belongs to this
                                 // entry's calculation.
