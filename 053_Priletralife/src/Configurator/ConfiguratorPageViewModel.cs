@@ -677,6 +677,7 @@ public class ConfiguratorPageViewModel : ViewModelBase
         return Parameter switch
         {
             "EditFilterCriteria" => SelectedTool != null,
+            "ADDGROUP" => LastSelectedCategory != null,
             null => false,
             _ => true
         };

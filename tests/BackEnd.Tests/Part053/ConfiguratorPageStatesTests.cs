@@ -49,4 +49,15 @@ public class ConfiguratorPageStatesTests
         Assert.Equal(typeof(decimal), new SqlFieldDescription(System.Data.SqlDbType.Money, "", "", "Value").GetSqlDataTypeSystemType());
         Assert.Equal(typeof(double), new SqlFieldDescription(System.Data.SqlDbType.Float, "", "", "Value").GetSqlDataTypeSystemType());
     }
+
+    [Fact]
+    public void Adding_a_group_is_offered_only_once_a_category_is_selected()
+    {
+        // The new group goes into LastSelectedCategory; with none selected there is nowhere to put it.
+        // The view model's constructor needs WPF, so the command's rule is asked directly.
+        var configurator = (ConfiguratorPageViewModel)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(ConfiguratorPageViewModel));
+        var canExecute = typeof(ConfiguratorPageViewModel).GetMethod("ActionCommandCanExecute", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!;
+
+        Assert.False((bool)canExecute.Invoke(configurator, ["ADDGROUP"])!);
+    }
 }
