@@ -89,4 +89,33 @@ public class AghAbrechnungTests
 
         Assert.Equal(new DateTime(2026, 4, 2), saved.AuszahlungBestätigtAm);
     }
+
+    [Fact]
+    public void A_billings_stored_total_is_kept_when_it_is_opened()
+    {
+        using var database = new ConnectionManagerSqlite();
+        var auftrag = new Auftraege
+        {
+            Anzeigename = "AGH", Leistungstitel = "AGH", Eigenschaften = "{\"AghBillingProfiles\":[]}", GesetzlicheGrundlage = "", Leistungsbeschreibung = "", AuftragsNrIntern = "", AuftragsNrDebitor = "",
+            Typ = new AuftraegeTypen { Bezeichnung = "AGH", Kuerzel = "AGH", Kurzname = "AGH", KürzelAnzeige = "AGH", Eigenschaften = "", KurznameStartLuV = "", KurznameVerlaufLuV = "", KurznameAbschlussLuV = "", Verfahrenszweig = "", GesetzlicheGrundlage = "" },
+            Zeitraum = new ZeitraumType(), Controlling = new ControllingType(), TechDaten = new TechDatenType()
+        };
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            db.Add(auftrag);
+            db.SaveChanges();
+        }
+
+        // the total as entered differs from its parts, and the travel costs were left empty
+        var stored = new AghAbrechnungen { AuftragID = auftrag.ID, SummeMAE = 60m, SummeMKP = 30m, SummeGesamt = 100m, Eigenschaften = "", TechDaten = new TechDatenType() };
+        // its constructor needs WPF (004's busy indicator), so it is made with its MVVM base's constructor
+        var billing = (AghAbrechnungViewModel)RuntimeHelpers.GetUninitializedObject(typeof(AghAbrechnungViewModel));
+        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(billing, null);
+        billing.OriginalItem = stored;
+
+        billing.ReadValues(stored);
+
+        Assert.Equal(100m, billing.SummeGesamt);
+    }
 }

@@ -358,12 +358,11 @@ public partial class AghAbrechnungViewModel : SingleDbDataItemViewModel<AghAbrec
         Status = (AGHMonatsabrechnungStatus)Item.Status;
 
         SummeFk = Item.SummeFK;
-        // SummeGesamt is read from the entity and then overwritten by the recomputation triggered
-        // by the SummeMae and SummeMkp setters that follow, so the stored value only survives if
-        // it equals the sum of the parts.
-        SummeGesamt = Item.SummeGesamt;
         SummeMae = Item.SummeMAE;
         SummeMkp = Item.SummeMKP;
+        // SummeGesamt is read after the parts, whose setters recompute it, so the stored total
+        // is kept even when it differs from the sum of the parts or a part is empty.
+        SummeGesamt = Item.SummeGesamt;
         SummeTnStunden = Item.SummeTnStunden;
         SummeTnt = Item.SummeTNT;
 
