@@ -515,6 +515,7 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
 
             // Wenn mindestens ein Auftrag im Produkt den **Auftragstyp** [AsA-Reha] hat, dürfen keine Aufträge
             // vom Typ [AsA] enthalten sein, da der Auftragstyp bestimmt, welches Formular verwendet wird.
+            IsAsaFlex2024 = false;
             if (Orders.Any(x => AufträgeManager.GetAuftragstyp(x.Typ) == Auftragstyp.AsaReha))
             {
                 var legacyAuftragsdaten = Orders.Where(x => AufträgeManager.GetAuftragstyp(x.Typ) == Auftragstyp.AsA).ToArray();
@@ -535,8 +536,8 @@ public partial class AsaContingentPageViewModel : PermissionHamburgerMenuViewMod
                     return;
                 }
 
-                // IsAsaFlex2024 is only ever set to true here; it is not reset on a later load, so
-                // it stays true after switching to a product without AsA-Reha orders.
+                // Each load sets IsAsaFlex2024 anew, so a product without AsA-Reha orders is
+                // evaluated in the legacy mode.
                 IsAsaFlex2024 = true;
             }
 
