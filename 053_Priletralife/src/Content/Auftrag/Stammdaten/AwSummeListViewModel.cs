@@ -166,10 +166,6 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
                         .Include(x => x.Summen)
                         .Where(x => x.SummenID != null && Ids.Contains(x.SummenID.Value))
                         .ToArrayAsync();
-                    foreach (var Item in DbLists.Where(x => x.SummenID == ResultItem.Id))
-                    {
-                        db.Remove(Item);
-                    }
 
                     var Summen = await db.AnwesenheitsschluesselSummen
                         .Include(nameof(AnwesenheitsschluesselSummen.Anwesenheitsschluessel))
