@@ -251,6 +251,7 @@ namespace Priletra.life.Content.Auftrag.Stammdaten
       {
          // This runs after all queries have finished. If the load was cancelled in the meantime,
          // no property is overwritten and the nested sections are not rebuilt.
+         isLoading = false;
          if (LoadCancellationTokenSource!.IsCancellationRequested)
             return;
 
