@@ -1,9 +1,15 @@
+using System.Collections.ObjectModel;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using BackEnd.Tests.Part050;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
+using Priletra.life.Content.Bewerberprofil.Editing;
 using Priletra.life.Content.Bewerberprofil.Models.Printing;
+using Priletra.life.Content.Bewerberprofil.ViewModels.Items;
 using Priletra.life.data;
 using Priletra.life.data.EntityClasses;
+using Raldero.Types.Enums;
 using Xunit;
 
 namespace BackEnd.Tests.Part053;
@@ -45,5 +51,18 @@ public class ContentBewerberprofilTests
         Assert.Equal([("Gabelstapler", "- Schein vorhanden"), ("MS Office", "- Word\n- Excel")],
             print.Kenntnisse.Select(x => (x.Bezeichnung, x.Auspraegung)).OrderBy(x => x.Bezeichnung));
         Assert.Equal(("Teamfähigkeit", 2), print.Eigenschaften.Select(x => (x.Teilkompetenz, x.Gruppe)).Single());
+    }
+
+    [Fact]
+    public void The_add_skill_dialog_of_the_social_group_offers_the_social_skills()
+    {
+        // the dialog's view model needs the desktop runtime: it is made with its MVVM base's constructor
+        var dialog = (AddSkillEditViewModel)RuntimeHelpers.GetUninitializedObject(typeof(AddSkillEditViewModel));
+        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(dialog, null);
+
+        typeof(AddSkillEditViewModel).GetMethod("SetAvailableKompetenzen", BindingFlags.NonPublic | BindingFlags.Instance)!
+            .Invoke(dialog, [KompetenzGruppen.Sozialkompetenz, new ObservableCollection<EigenschaftViewModel>()]);
+
+        Assert.Equal(["Einfuehlungsvermoegen", "Fuehrungsfaehigkeit", "Kommunikationsfaehigkeit", "Kundenorientierung", "Teamfaehigkeit"], dialog.AvailableKompetenzen.Select(x => x.Value));
     }
 }

@@ -47,10 +47,10 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
 
         /// <summary>
         /// Gruppe (Kompetenzart) der Teilkompetenz if:
-        /// SozialeKompetenz = 0,
-        /// MethodischeKompetenz = 1,
-        /// Fachkompetenz = 2,
-        /// Persönlichkeitsmerkmal = 3
+        /// Methodenkompetenz = 0,
+        /// Umsetzungskomepetenz = 1,
+        /// Sozialkompetenz = 2,
+        /// Personalkompetenz = 3
         /// </summary>
         public KompetenzGruppen Gruppe { get => GetValue<KompetenzGruppen>(); set => SetValue(value); }
 
@@ -91,7 +91,7 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
 
             switch (Gruppe)
             {
-                case KompetenzGruppen.SozialeKompetenz:
+                case KompetenzGruppen.Methodenkompetenz:
                     items = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Analyse- und Problemlösefähigkeit", "Analyse- und Problemloesefaehigkeit"),
@@ -101,7 +101,7 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
                         new KompetenzEditorItem("Organisationsfähigkeit", "Organisationsfaehigkeit")
                     };
                     break;
-                case KompetenzGruppen.Fachkompetenz:
+                case KompetenzGruppen.Sozialkompetenz:
                     items = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Einfühlungsvermögen", "Einfuehlungsvermoegen"),
@@ -111,7 +111,7 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
                         new KompetenzEditorItem("Teamfähigkeit", "Teamfaehigkeit")
                     };
                     break;
-                case KompetenzGruppen.Persönlichkeitsmerkmal:
+                case KompetenzGruppen.Personalkompetenz:
                     items = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Flexibilität", "Flexibilitaet"),
@@ -121,7 +121,7 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
                         new KompetenzEditorItem("Zuverlässigkeit", "Zuverlaessigkeit")
                     };
                     break;
-                case KompetenzGruppen.MethodischeKompetenz:
+                case KompetenzGruppen.Umsetzungskomepetenz:
                     items = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Belastbarkeit", "Belastbarkeit"),
