@@ -19,10 +19,12 @@ namespace Raldero.Types.Enums
 
         [Description("Personale Kompetenz")]
         Personalkompetenz = 3,
-        Fachkompetenz = 4,
-        MethodischeKompetenz = 5,
-        Persönlichkeitsmerkmal = 6,
-        SozialeKompetenz = 7,
-        Umsetzungskompetenz = 8
+
+        // The older names 053's skill lists use, for the same four stored values.
+        Fachkompetenz = 2,
+        MethodischeKompetenz = 1,
+        Persönlichkeitsmerkmal = 3,
+        SozialeKompetenz = 0,
+        Umsetzungskompetenz = 1
     }
 }

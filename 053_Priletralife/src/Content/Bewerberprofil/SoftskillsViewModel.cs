@@ -80,8 +80,8 @@ namespace Priletra.life.Content.Bewerberprofil
             Methodenkompetenzen = new EigenschaftenGroupViewModel(Raldero.Types.Enums.KompetenzGruppen.Methodenkompetenz,
                 new System.Collections.ObjectModel.ObservableCollection<EigenschaftViewModel>(Items.Where(x => x.Gruppe == Raldero.Types.Enums.KompetenzGruppen.Methodenkompetenz)), AddSkillDialog);
 
-            UmsetzungsTeilkompetenz = new EigenschaftenGroupViewModel(Raldero.Types.Enums.KompetenzGruppen.Umsetzungskomepetenz,
-                new System.Collections.ObjectModel.ObservableCollection<EigenschaftViewModel>(Items.Where(x => x.Gruppe == Raldero.Types.Enums.KompetenzGruppen.Umsetzungskomepetenz)), AddSkillDialog);
+            UmsetzungsTeilkompetenz = new EigenschaftenGroupViewModel(Raldero.Types.Enums.KompetenzGruppen.Umsetzungskompetenz,
+                new System.Collections.ObjectModel.ObservableCollection<EigenschaftViewModel>(Items.Where(x => x.Gruppe == Raldero.Types.Enums.KompetenzGruppen.Umsetzungskompetenz)), AddSkillDialog);
 
             SozialTeilkompetenz = new EigenschaftenGroupViewModel(Raldero.Types.Enums.KompetenzGruppen.Sozialkompetenz,
                 new System.Collections.ObjectModel.ObservableCollection<EigenschaftViewModel>(Items.Where(x => x.Gruppe == Raldero.Types.Enums.KompetenzGruppen.Sozialkompetenz)), AddSkillDialog);

@@ -40,7 +40,7 @@ namespace Priletra.life.Content.Bewerberprofil.Editing
             var available = new List<KompetenzEditorItem>();
             switch (kompetenz)
             {
-                case KompetenzGruppen.Methodenkompetenz:
+                case KompetenzGruppen.SozialeKompetenz:
                     // These lists must stay identical to the ones in
                     // EigenschaftViewModel.UpdateTeilkompetenzDisplayText.
                     available = new List<KompetenzEditorItem>()
@@ -52,7 +52,7 @@ namespace Priletra.life.Content.Bewerberprofil.Editing
                         new KompetenzEditorItem("Organisationsfähigkeit", "Organisationsfaehigkeit")
                     };
                     break;
-                case KompetenzGruppen.Sozialkompetenz:
+                case KompetenzGruppen.Fachkompetenz:
                     available = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Einfühlungsvermögen", "Einfuehlungsvermoegen"),
@@ -62,7 +62,7 @@ namespace Priletra.life.Content.Bewerberprofil.Editing
                         new KompetenzEditorItem("Teamfähigkeit", "Teamfaehigkeit")
                     };
                     break;
-                case KompetenzGruppen.Personalkompetenz:
+                case KompetenzGruppen.Persönlichkeitsmerkmal:
                     available = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Flexibilität", "Flexibilitaet"),
@@ -72,7 +72,7 @@ namespace Priletra.life.Content.Bewerberprofil.Editing
                         new KompetenzEditorItem("Zuverlässigkeit", "Zuverlaessigkeit")
                     };
                     break;
-                case KompetenzGruppen.Umsetzungskomepetenz:
+                case KompetenzGruppen.MethodischeKompetenz:
                     available = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Belastbarkeit", "Belastbarkeit"),

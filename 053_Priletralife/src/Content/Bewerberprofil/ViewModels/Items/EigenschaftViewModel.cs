@@ -47,10 +47,10 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
 
         /// <summary>
         /// Gruppe (Kompetenzart) der Teilkompetenz if:
-        /// Methodenkompetenz = 0,
-        /// Umsetzungskomepetenz = 1,
-        /// Sozialkompetenz = 2,
-        /// Personalkompetenz = 3
+        /// SozialeKompetenz = 0,
+        /// MethodischeKompetenz = 1,
+        /// Fachkompetenz = 2,
+        /// Persönlichkeitsmerkmal = 3
         /// </summary>
         public KompetenzGruppen Gruppe { get => GetValue<KompetenzGruppen>(); set => SetValue(value); }
 
@@ -91,7 +91,7 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
 
             switch (Gruppe)
             {
-                case KompetenzGruppen.Methodenkompetenz:
+                case KompetenzGruppen.SozialeKompetenz:
                     items = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Analyse- und Problemlösefähigkeit", "Analyse- und Problemloesefaehigkeit"),
@@ -101,7 +101,7 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
                         new KompetenzEditorItem("Organisationsfähigkeit", "Organisationsfaehigkeit")
                     };
                     break;
-                case KompetenzGruppen.Sozialkompetenz:
+                case KompetenzGruppen.Fachkompetenz:
                     items = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Einfühlungsvermögen", "Einfuehlungsvermoegen"),
@@ -111,7 +111,7 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
                         new KompetenzEditorItem("Teamfähigkeit", "Teamfaehigkeit")
                     };
                     break;
-                case KompetenzGruppen.Personalkompetenz:
+                case KompetenzGruppen.Persönlichkeitsmerkmal:
                     items = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Flexibilität", "Flexibilitaet"),
@@ -121,7 +121,7 @@ namespace Priletra.life.Content.Bewerberprofil.ViewModels.Items
                         new KompetenzEditorItem("Zuverlässigkeit", "Zuverlaessigkeit")
                     };
                     break;
-                case KompetenzGruppen.Umsetzungskomepetenz:
+                case KompetenzGruppen.MethodischeKompetenz:
                     items = new List<KompetenzEditorItem>()
                     {
                         new KompetenzEditorItem("Belastbarkeit", "Belastbarkeit"),
