@@ -1210,8 +1210,9 @@ namespace Priletra.life.data
                                 {
                                     continue;
                                 }
+                                cha.prop = prop;
                                 tablename = cha.TableName;
-                                tablename2 = tablename2.Replace("[", "").Replace("]", "");
+                                tablename2 = tablename.Replace("[", "").Replace("]", "");
                                 fr = from.FirstOrDefault(x => string.IsNullOrWhiteSpace(x.As) ? x.Table.Replace("[", "").Replace("]", "").EndsWith(tablename2) : x.As == tablename2 || x.As == tablename);
                                 if (fr == null)
                                 {

@@ -339,16 +339,17 @@ using Priletra.life.data.TypedListClasses;using System.Data.Common;using Microso
 			// save before anything is written.
 			UpdateTechDaten();
 			FixRemovedEntryBaseCategoryLinks();
-			return base.SaveChangesAsync(accepptAllChangesOnSuccess);
+			return SaveChangesAsync(accepptAllChangesOnSuccess, CancellationToken.None);
 		}
 		
 		[DebuggerStepThrough]
 		public override int SaveChanges(bool accepptAllChangesOnSuccess)
 		{
 			// Same order as the async variant: stamp audit data, drop orphaned category links,
-			// then save.
+			// refuse read-only entities, then save.
 			UpdateTechDaten();
 			FixRemovedEntryBaseCategoryLinks();
+			CheckReadonlyEntities();
 			return base.SaveChanges(accepptAllChangesOnSuccess);
 		}
 		
