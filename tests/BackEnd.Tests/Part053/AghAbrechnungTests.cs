@@ -1,5 +1,3 @@
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using Priletra.life;
 using Priletra.life.Content.Auftrag.Agh;
 using Priletra.life.data.EntityClasses;
@@ -80,8 +78,7 @@ public class AghAbrechnungTests
     [Fact]
     public void A_payout_confirmation_date_entered_for_a_participant_is_saved()
     {
-        var entry = (AghAbrechnungenTnViewModel)RuntimeHelpers.GetUninitializedObject(typeof(AghAbrechnungenTnViewModel));
-        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(entry, null);
+        var entry = FinanzenReisekostenTests.ViewModel<AghAbrechnungenTnViewModel>();
         entry.AuszahlungBestätigtAm = new DateTime(2026, 4, 2);
         var saved = new AghAbrechnungenTn { TechDaten = new TechDatenType() };
 
@@ -110,8 +107,7 @@ public class AghAbrechnungTests
         // the total as entered differs from its parts, and the travel costs were left empty
         var stored = new AghAbrechnungen { AuftragID = auftrag.ID, SummeMAE = 60m, SummeMKP = 30m, SummeGesamt = 100m, Eigenschaften = "", TechDaten = new TechDatenType() };
         // its constructor needs WPF (004's busy indicator), so it is made with its MVVM base's constructor
-        var billing = (AghAbrechnungViewModel)RuntimeHelpers.GetUninitializedObject(typeof(AghAbrechnungViewModel));
-        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(billing, null);
+        var billing = FinanzenReisekostenTests.ViewModel<AghAbrechnungViewModel>();
         billing.OriginalItem = stored;
 
         billing.ReadValues(stored);

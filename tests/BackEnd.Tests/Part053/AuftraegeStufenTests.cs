@@ -1,10 +1,10 @@
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using BackEnd.Tests.Part050;
 using Priletra.life;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Xunit;
+using static BackEnd.Tests.Part053.FinanzenReisekostenTests;
 using static BackEnd.Tests.Part053.PageLoadsAdministrationTests;
 
 namespace BackEnd.Tests.Part053;
@@ -17,13 +17,6 @@ namespace BackEnd.Tests.Part053;
 [Collection(ConnectionManagerSqlite.Name)]
 public class AuftraegeStufenTests
 {
-    static T ViewModel<T>()
-    {
-        var vm = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
-        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(vm, null);
-        return vm;
-    }
-
     [Fact]
     public async Task A_sections_bookings_are_counted_with_the_statistics_hidden_too()
     {

@@ -1,9 +1,9 @@
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using Priletra.life;
 using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.data.EntityClasses;
 using Xunit;
+using static BackEnd.Tests.Part053.FinanzenReisekostenTests;
 
 namespace BackEnd.Tests.Part053;
 
@@ -16,13 +16,6 @@ namespace BackEnd.Tests.Part053;
 [Collection(ConnectionManagerSqlite.Name)]
 public class ContentAuftragStammdatenTests
 {
-    static T Made<T>() where T : DevExpress.Mvvm.ViewModelBase
-    {
-        var made = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
-        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(made, null);
-        return made;
-    }
-
     static Anwesenheitsschluessel Schlüssel(string Symbol) => new()
     {
         Symbol = Symbol, Bezeichnung = Symbol, FarbeHintergrund = "", FarbeVordergrund = "", emawName = "", emawNamePlanung = "", Eigenschaften = ""
@@ -39,11 +32,11 @@ public class ContentAuftragStammdatenTests
             db.AddRange(kept, merged);
             db.SaveChanges();
         }
-        var items = new List<AwSummeViewModel> { Made<AwSummeViewModel>(), Made<AwSummeViewModel>() };
+        var items = new List<AwSummeViewModel> { ViewModel<AwSummeViewModel>(), ViewModel<AwSummeViewModel>() };
         (items[0].Id, items[1].Id) = (kept.ID, merged.ID);
 
         var result = await (Task<AwSummeViewModel>)typeof(AwSummeListViewModel).GetMethod("Merge", BindingFlags.NonPublic | BindingFlags.Instance)!
-            .Invoke(Made<AwSummeListViewModel>(), [items, items[0]])!;
+            .Invoke(ViewModel<AwSummeListViewModel>(), [items, items[0]])!;
 
         Assert.Equal(kept.ID, result.Id);
         using var read = ConnectionManager.NewDataContext();

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using BackEnd.Tests.Part050;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
@@ -57,8 +56,7 @@ public class ContentBewerberprofilTests
     public void The_add_skill_dialog_of_the_social_group_offers_the_social_skills()
     {
         // the dialog's view model needs the desktop runtime: it is made with its MVVM base's constructor
-        var dialog = (AddSkillEditViewModel)RuntimeHelpers.GetUninitializedObject(typeof(AddSkillEditViewModel));
-        typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(dialog, null);
+        var dialog = FinanzenReisekostenTests.ViewModel<AddSkillEditViewModel>();
 
         typeof(AddSkillEditViewModel).GetMethod("SetAvailableKompetenzen", BindingFlags.NonPublic | BindingFlags.Instance)!
             .Invoke(dialog, [KompetenzGruppen.Sozialkompetenz, new ObservableCollection<EigenschaftViewModel>()]);

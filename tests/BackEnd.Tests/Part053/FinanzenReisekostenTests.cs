@@ -17,7 +17,7 @@ namespace BackEnd.Tests.Part053;
 /// </summary>
 public class FinanzenReisekostenTests
 {
-    static T ViewModel<T>()
+    internal static T ViewModel<T>()
     {
         var vm = (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
         typeof(DevExpress.Mvvm.ViewModelBase).GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)!.Invoke(vm, null);
