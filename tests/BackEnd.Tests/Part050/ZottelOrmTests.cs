@@ -89,6 +89,18 @@ public class AdresseOrtZeile : LoadClassBase
 
 public class ZottelOrmTests
 {
+    /// <summary>Runs a load or insert; it ends by raising the changes on the WPF dispatcher, which this runtime lacks.</summary>
+    static void RunUpToTheDispatcher(Action run)
+    {
+        try
+        {
+            run();
+        }
+        catch (AggregateException e) when (e.InnerException is FileNotFoundException { FileName: var name } && name.StartsWith("WindowsBase"))
+        {
+        }
+    }
+
     /// <summary>
     /// Stands for the SQL Server: the connection is never opened, each command is recorded and
     /// answered with the rows the test gives.
@@ -203,14 +215,7 @@ public class ZottelOrmTests
         server.Answer.Rows.Add(4, "Kiel");
         var zeile = new TnKundeZeile { KundeID = 4 };
 
-        try
-        {
-            zeile.Neu(db);
-        }
-        // the reload ends by raising the changes on the WPF dispatcher, which this runtime lacks
-        catch (AggregateException e) when (e.InnerException is FileNotFoundException { FileName: var name } && name.StartsWith("WindowsBase"))
-        {
-        }
+        RunUpToTheDispatcher(() => zeile.Neu(db));
 
         Assert.Equal("Kiel (4)", zeile.Anzeige);
         Assert.EndsWith("WHERE (Teilnehmer.Kunde_ID = @ID_Teilnehmer_Kunde_ID)" + Environment.NewLine, server.Commands.Single().Sql);
@@ -224,14 +229,7 @@ public class ZottelOrmTests
         server.Answer = Table(("Value", typeof(decimal)));
         server.Answer.Rows.Add(1m);
 
-        try
-        {
-            new AdrOrtZeile { PlzOrt = "24103 Kiel" }.Anlegen(db);
-        }
-        // the insert ends by raising the changes on the WPF dispatcher, which this runtime lacks
-        catch (AggregateException e) when (e.InnerException is FileNotFoundException { FileName: var name } && name.StartsWith("WindowsBase"))
-        {
-        }
+        RunUpToTheDispatcher(() => new AdrOrtZeile { PlzOrt = "24103 Kiel" }.Anlegen(db));
 
         var insert = server.Commands.Single();
         Assert.Contains("(AnschriftPlz" + Environment.NewLine + "       ,AnschriftOrt)", insert.Sql);
@@ -246,13 +244,7 @@ public class ZottelOrmTests
         server.Answer = Table(("Value", typeof(decimal)));
         server.Answer.Rows.Add(1m);
 
-        try
-        {
-            new AdresseOrtZeile { PlzOrt = "24103 Kiel" }.Anlegen(db);
-        }
-        catch (AggregateException e) when (e.InnerException is FileNotFoundException { FileName: var name } && name.StartsWith("WindowsBase"))
-        {
-        }
+        RunUpToTheDispatcher(() => new AdresseOrtZeile { PlzOrt = "24103 Kiel" }.Anlegen(db));
 
         var insert = Assert.Single(server.Commands);
         Assert.StartsWith("INSERT INTO [QBASE].[AdressenBase]", insert.Sql);
