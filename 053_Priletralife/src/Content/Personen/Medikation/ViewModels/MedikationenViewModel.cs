@@ -9,6 +9,7 @@ using Raldero.Types.Enums;
 using Priletra.life.Content.Doku.ViewModels;
 using Priletra.life.Content.Personen.Medikation.Controller;
 using Priletra.life.Content.Personen.Medikation.Models;
+using Priletra.life.data.ValueTypeClasses;
 using Priletra.life.Printing;
 using System.Collections;
 using System.Linq;
@@ -243,36 +244,29 @@ namespace Priletra.life.Content.Personen.Medikation.ViewModels
 
         public async Task<object?> GetPrintDataAsync()
         {
-            // Keeps the first entry per prescribing doctor and the first per discontinuing doctor,
-            // then joins both lists. Example: three entries prescribed by doctor 5, one of them
-            // discontinued by doctor 7, give two rows; an entry with no doctor ids is not printed,
-            // and one entry can appear twice.
-            var meds = Data.Items.Where(i => i.VerordnungArztAdressId.HasValue).GroupBy(i => i.VerordnungArztAdressId!.Value).Select(i => i.First()).Concat(
-                Data.Items.Where(i => i.AbsetzungArztAdressId.HasValue).GroupBy(i => i.AbsetzungArztAdressId!.Value).Select(i => i.First())).ToArray();
+            // Every entry of the list is printed once, with or without a doctor.
+            var meds = Data.Items.ToArray();
 
             // Doctor ids from both roles, without duplicates, used to load names and addresses in
-            // two queries instead of one per entry.
+            // two queries instead of one per entry. They are keys of the doctors' addresses.
             var arztIds = meds.SelectNotNullTyped(i => i.VerordnungArztAdressId!).Concat(meds.SelectNotNullTyped(i => i.AbsetzungArztAdressId!)).Distinct().ToArray();
 
             await using var dbContext = ConnectionManager.NewDataContext();
             
 
-            var Arztinfos = await dbContext.FirmenBase.AsNoTracking().Where(i => arztIds.Contains(i.ID))
-                .Select(i => new { i.ID, i.Name, i.Firmenname })
+            // The name is the company's whose address was chosen.
+            var Arztinfos = await dbContext.FirmenAdressen.AsNoTracking().Where(i => arztIds.Contains(i.ID))
+                .Select(i => new { i.ID, i.Firma.Name, i.Firma.Firmenname })
                 .ToDictionaryAsync(i => i.ID);
 
-            // Only the practice's main address counts; if a doctor has several, the first per
-            // FirmaID is taken.
             var arztAdressenInfos = await dbContext.FirmenAdressen.AsNoTracking()
-                .Where(i => arztIds.Contains(i.FirmaId) && i.IstHauptanschrift)
-                .Select(i => new { FirmaID = i.FirmaId, i.Anschrift, i.Kommunikation })
-                .GroupBy(i => i.FirmaID)
-                .Select(i => i.First())
-                .ToDictionaryAsync(i => i.FirmaID);
+                .Where(i => arztIds.Contains(i.ID))
+                .Select(i => new { i.ID, i.Anschrift, i.Kommunikation })
+                .ToDictionaryAsync(i => i.ID);
 
             // Each doctor lookup first checks arztIds; -1 stands for a missing id so Contains
-            // fails and null is used. The dictionary indexers still throw if a listed id has no
-            // company row or no main address.
+            // fails and no name and an empty address are used. The dictionary indexers still
+            // throw if a listed address no longer exists.
             return meds.Select(med => new
             {
                 med.AbsetzungAm,
@@ -293,14 +287,14 @@ namespace Priletra.life.Content.Personen.Medikation.ViewModels
                     Anzeigename = med.VerordnungArztAnzeigename,
                     Name = arztIds.Contains(med.VerordnungArztAdressId ?? -1) ? Arztinfos[med.VerordnungArztAdressId!.Value].Name : null,
                     Firmenname = arztIds.Contains((med.VerordnungArztAdressId ?? -1)) ? Arztinfos[med.VerordnungArztAdressId!.Value].Firmenname : null,
-                    Adresse = new AdressenPrintModel((arztIds.Contains((med.VerordnungArztAdressId ?? -1))) ? arztAdressenInfos[med.VerordnungArztAdressId!.Value].Anschrift : null!, arztIds.Contains((med.VerordnungArztAdressId ?? -1)) ? arztAdressenInfos[med.VerordnungArztAdressId!.Value].Kommunikation : null!)
+                    Adresse = new AdressenPrintModel((arztIds.Contains((med.VerordnungArztAdressId ?? -1))) ? arztAdressenInfos[med.VerordnungArztAdressId!.Value].Anschrift : new AdressenType(), arztIds.Contains((med.VerordnungArztAdressId ?? -1)) ? arztAdressenInfos[med.VerordnungArztAdressId!.Value].Kommunikation : new KommunikationType())
                 },
                 AbsetzungArzt = new
                 {
                     Anzeigename = med.AbsetzungArztAnzeigename,
                     Name = arztIds.Contains(med.AbsetzungArztAdressId ?? -1) ? Arztinfos[med.AbsetzungArztAdressId!.Value].Name : null,
                     Firmenname = arztIds.Contains((med.AbsetzungArztAdressId ?? -1)) ? Arztinfos[med.AbsetzungArztAdressId!.Value].Firmenname : null,
-                    Adresse = new AdressenPrintModel((arztIds.Contains((med.AbsetzungArztAdressId ?? -1))) ? arztAdressenInfos[med.AbsetzungArztAdressId!.Value].Anschrift : null!, arztIds.Contains((med.AbsetzungArztAdressId ?? -1)) ? arztAdressenInfos[med.AbsetzungArztAdressId!.Value].Kommunikation : null!)
+                    Adresse = new AdressenPrintModel((arztIds.Contains((med.AbsetzungArztAdressId ?? -1))) ? arztAdressenInfos[med.AbsetzungArztAdressId!.Value].Anschrift : new AdressenType(), arztIds.Contains((med.AbsetzungArztAdressId ?? -1)) ? arztAdressenInfos[med.AbsetzungArztAdressId!.Value].Kommunikation : new KommunikationType())
                 }
             });
         }
