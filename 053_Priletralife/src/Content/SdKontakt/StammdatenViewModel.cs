@@ -192,10 +192,10 @@ public partial class StammdatenViewModel : CollectionNavViewModelBase, ISupports
 
                     delIDs?.Clear();
 
-                    // Reloads only when new reference numbers were inserted, so the view models
-                    // pick up their generated IDs and later saves update rather than insert them
-                    // again.
-                    if(refNumsOnSave){await LoadDataAsync();}
+                    // Reloads only when new reference numbers or address book assignments were
+                    // inserted, so the view models pick up their generated IDs and later saves
+                    // update rather than insert them again.
+                    if(refNumsOnSave || addressBooksChanged){await LoadDataAsync();}
 
                     // Cleared only after a successful commit, so a failed save keeps the pending
                     // removals for the next attempt.
