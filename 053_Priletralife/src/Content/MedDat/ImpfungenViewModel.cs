@@ -69,6 +69,8 @@ public class ImpfungenViewModel : NavigationAwareDataViewModelBase, ISupportsAct
             Data.Controller.ActivateTn(registration);
             Data.Controller.ActivatePerson(person.ID);
         }
+        // Navigating to the page loads without a message (NavigatedTo passes null).
+        data ??= new LoadEventMessage();
         data.Parameters = person.ID;
         Data.LoadData(data);
     }
