@@ -12,7 +12,8 @@ namespace BackEnd.Tests.Part053;
 /// <summary>
 /// Resource booking: a resource's bookings count by their state, reserved ones apart from booked
 /// ones; cancelled bookings and those ended before the day occupy nothing. A booking's price rule counts a
-/// slice it covers whole as a whole unit and hands on each unmatched hour once.
+/// slice it covers whole as a whole unit and hands on each unmatched hour once. A resource not
+/// available by default takes a booking inside a released period, its first and last day included.
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class ContentRessourcenBookingTests
@@ -54,6 +55,38 @@ public class ContentRessourcenBookingTests
         var info = Assert.Single(await ResourceManager.Instance.LoadOccupanciesAsync([resource], new DateTime(2026, 12, 14)));
 
         Assert.Equal((resource.ID, 1d, 2.5d, Available), (info.ResourceId, info.ReservedSlots, info.BookedSlots, info.AvailableSlots));
+    }
+
+    [Theory]
+    [InlineData(1)]    // on the first day of the released period
+    [InlineData(10)]   // on its last day
+    public async Task A_one_day_booking_inside_a_released_period_of_a_resource_not_available_by_default_is_free_of_conflicts(int Day)
+    {
+        using var database = new ConnectionManagerSqlite();
+        var person = new Teilnehmer { Name = new NameType { Nachname = "Berg" } };
+        var resource = new Ressourcen
+        {
+            Bezeichnung = "Beamer", AnzahlStandard = 1, VerfügbarkeitsmodusStandard = (int)ResourceAvailabilityMode.NichtVerfügbar, TechDaten = new TechDatenType(),
+            Ressourcenart = new Ressourcenarten { Bezeichnung = "Technik", TechDaten = new TechDatenType() },
+            Verfügbarkeiten = [new RessourcenVerfügbarkeiten { Anzahl = 1, Zeitraum = new ZeitraumType(new DateTime(2026, 12, 1), new DateTime(2026, 12, 10)), TechDaten = new TechDatenType() }],
+        };
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            db.AddRange(person, resource);
+            db.SaveChanges();
+            var day = new DateTime(2026, 12, Day);
+            var booking = Booking(ResourceAssignmentState.Booked, 1);
+            (booking.QuelleID, booking.StatusState, booking.ZeitraumReal, booking.Ressource) = (person.ID, 1, new ZeitraumType(day, day), resource);
+            db.Add(booking);
+            db.SaveChanges();
+        }
+
+        CommonValueTypeBase.UserAcronym = "TST";   // the check stores its result with the signed-in user's acronym
+        await ResourceManager.Instance.ValidateResourceAvailabilties(resource.ID);
+
+        using (var db = ConnectionManager.NewDataContext())
+            Assert.Contains("keine Konflikte", db.Ressourcen.Single(x => x.ID == resource.ID).Eigenschaften);
     }
 
     [Theory]

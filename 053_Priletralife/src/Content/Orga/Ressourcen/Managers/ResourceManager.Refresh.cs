@@ -267,7 +267,7 @@ namespace Priletra.life.Content.Orga.Ressourcen.Managers
                         CheckDatumBis = ZeitraumReal.Bis;
 
                         //Test if a Verfügbarkeiten-Item contains the desired time range. If so, the check is successful, else return that this check failed
-                        if (VerfügbarkeitenMergedZeiträume.Where(x => x.Von.Value <= CheckDatumVon && x.Bis.Value > CheckDatumVon && x.Bis.Value >= CheckDatumBis && x.Von.Value < CheckDatumBis).ToList().Any())
+                        if (VerfügbarkeitenMergedZeiträume.Where(x => x.Von.Value <= CheckDatumVon && x.Bis.Value >= CheckDatumVon && x.Bis.Value >= CheckDatumBis && x.Von.Value <= CheckDatumBis).ToList().Any())
                             return ValidationErrors;
                         else
                             ValidationErrors.Add(new RessourcenZuweisungCheckErrorViewModel(RessourcenZuweisungCheckErrorViewModel.ErrorSources.Verfügbarkeit, RessourcenZuweisungCheckErrorViewModel.ErrorTypes.RealZeitraum, false));
