@@ -21,10 +21,10 @@ namespace Priletra.life.Content.ViewModels
         public RelativerZeitraumTypeViewModel(RelativerZeitraumType item, Action? onAnyValueChanged = null)
         {
             OnAnyValueChanged = onAnyValueChanged;
-            // The default unit is set after the item is read, so it replaces the unit taken from
-            // the item.
-            InitializeOriginalItem(item);
+            // The default unit is set before the item is read, so the unit taken from the item
+            // replaces it and the reset after the read leaves the model unchanged.
             InitializeDefaultValues();
+            InitializeOriginalItem(item);
         }
 
         public RelativerZeitraumTypeViewModel(Action? onAnyValueChanged = null)
@@ -78,8 +78,9 @@ namespace Priletra.life.Content.ViewModels
             if (item == null) { return; }
 
             // Values are set by property name so the unit and value callbacks do not fire while
-            // reading; the text is set once below instead.
-            SetValue(item?.Einheit, nameof(Einheit));
+            // reading; the text is set once below instead. The unit is stored as the enum that
+            // Einheit reads, so it can replace a unit already set.
+            SetValue((ZeitraumEinheiten2?)item?.Einheit, nameof(Einheit));
             SetValue(item?.Wert, nameof(Wert));
             DisplayText = item?.ToString();
             // Resetting after the read makes the read values the unchanged baseline.
