@@ -421,10 +421,14 @@ public class CopyAdressbuch :CopyMandantBase
 
 
         // Without a chosen target address book the source address book entity is reused and added
-        // to the target as a new one with the next order number.
+        // to the target as a new one with the next order number. Its key and those of its contact
+        // links are cleared so the database assigns new ones.
         if (targetKontaktefilter == null)
         {
             targetKontaktefilter = filter;
+            targetKontaktefilter.ID = 0;
+            foreach (var reg in targetKontaktefilter.Kontakte)
+                reg.ID = 0;
             targetKontaktefilter.MandantID = MandantID;
             var adbr = targetdb.Kontaktefilter.Where(adbr => !adbr.TechDaten.Geloescht && (adbr.MandantID == null || adbr.MandantID == this.MandantID))
                         .OrderByDescending(adbr => adbr.Reihenfolge)
@@ -443,7 +447,12 @@ public class CopyAdressbuch :CopyMandantBase
             // The title falls back to the source address book's name when no own title has been
             // entered.
             targetKontaktefilter.Bezeichnung = this.TAdressbuchTitel;
-            targetdb.FilterCategoriesBase.Add(targetKontaktefilter);
+            // Within one database, Update inserts the entities without a key and updates the loaded
+            // contacts, as the save does with a chosen target.
+            if (sourcedb.Database.GetConnectionString() == targetdb.Database.GetConnectionString())
+                targetdb.FilterCategoriesBase.Update(targetKontaktefilter);
+            else
+                targetdb.FilterCategoriesBase.Add(targetKontaktefilter);
         }
 
 

@@ -120,6 +120,52 @@ public class CopyToDbTests
     }
 
     [Fact]
+    public void An_address_book_copied_without_a_chosen_target_becomes_a_new_address_book_of_the_other_client()
+    {
+        using var database = new ConnectionManagerSqlite();
+        Mandanten nord = new() { Anzeigename = "Nord" }, sued = new() { Anzeigename = "Süd" };
+        var kunde = new Kontakte { Anzeigename = "Tischlerei Holm", Mandant = nord };
+        var buch = new Kontaktefilter { Bezeichnung = "Handwerk", Mandant = nord, Reihenfolge = 1, TechDaten = new TechDatenType() };
+        using (var db = ConnectionManager.NewDataContext())
+        {
+            db.UserAcronym = "TST";
+            db.AddRange(nord, sued, new User { Username = "anna", Kürzel = "AB", IsGlobalAdmin = true, ActiveTimespan = new ZeitraumType(), Person = new Mitarbeiter { Mandant = nord, Name = new NameType { Vorname = "Anna", Nachname = "Berg" } } });
+            buch.Kontakte.Add(new KontaktefilterReg { Kontakt = kunde });
+            db.Add(buch);
+            db.SaveChanges();
+        }
+        typeof(IdentityManager).GetProperty(nameof(IdentityManager.User))!.SetValue(null, new QlUser { UserName = "anna@db.example", ClientId = nord.ID, CN = new SecureString() });
+        IdentityManager.IsLoggedIn = true;
+        try
+        {
+            var vm = (DatabaseCopyViewModel)RuntimeHelpers.GetUninitializedObject(typeof(DatabaseCopyViewModel));
+            var copy = new CopyAdressbuch();
+            vm.DbSelf = true;
+            vm.ApplyActUserAsCopyUser();
+            CopyBase.sourcedb = ConnectionManager.NewDataContext("InitializeCopyData");
+            copy.RenewContext(vm);
+            copy.ShowData();
+
+            Assert.Equal([buch.ID], copy.Adressbücher.Select(a => a.Item1));
+            Assert.Null(copy.TAdressbuchID);
+            vm.db.UserAcronym = "TST";
+            copy.Copy();
+            vm.db.SaveChanges();
+        }
+        finally
+        {
+            IdentityManager.IsLoggedIn = false;
+            CopyBase.UnloadContexts();
+        }
+
+        using var check = ConnectionManager.NewDataContext();
+        var buecher = check.Kontaktefilter.OrderBy(f => f.ID).Select(f => new { f.ID, f.MandantID, f.Bezeichnung, Kontakte = f.Kontakte.Select(k => k.Kontakt.Anzeigename).ToList() }).ToList();
+        Assert.Equal([nord.ID, sued.ID], buecher.Select(b => b.MandantID!.Value));
+        Assert.Equal(buch.ID, buecher[0].ID);
+        Assert.All(buecher, b => Assert.Equal(("Handwerk", "Tischlerei Holm"), (b.Bezeichnung, b.Kontakte.Single())));
+    }
+
+    [Fact]
     public void A_user_who_is_no_global_admin_is_offered_only_the_clients_he_may_access_today()
     {
         using var database = new ConnectionManagerSqlite();
