@@ -567,12 +567,12 @@ namespace Priletra.life.Documents
             // DisposeFixedDocumentSequence or Dispose.
             Package Package = System.IO.Packaging.Package.Open(XpsDocumentStream);
             // PackageStore accepts only one package per URI. Because the URI is a constant, a
-            // second call while the first package is still registered keeps the old package in the
-            // store.
-            if (PackageStore.GetPackage(PackageUri) == null)
+            // package still registered from an earlier call is removed so this one replaces it.
+            if (PackageStore.GetPackage(PackageUri) != null)
             {
-                PackageStore.AddPackage(PackageUri, Package);
+                PackageStore.RemovePackage(PackageUri);
             }
+            PackageStore.AddPackage(PackageUri, Package);
             // The XpsDocument is opened through the URI registered above, so the store entry and
             // this document have to use the same string.
             var XpsDoc = new XpsDocument(Package, CompressionOption.Fast, PackageUriString);
