@@ -14,8 +14,8 @@ namespace Priletra.life.Enumerations {
         public static string GetEnumCode(this Enum Value) => Value.ToString();
 
         /// <summary>
-        /// Returns null only for a null description; the NotSupportedException is thrown before
-        /// that check.
+        /// Returns null for a null description or one that matches nothing; the
+        /// NotSupportedException is thrown before those checks.
         /// </summary>
         public static T? GetEnumFromDescription<T>(string Description) where T : struct {
             if (!typeof(T).IsEnum) {
@@ -34,12 +34,12 @@ namespace Priletra.life.Enumerations {
             // match.
             test = GetXMLEnumDiscriptionList<T>().Where(x => x.Item1.ToLower() == Description.ToLower()).OrderBy(x => x.Item1 != Description).FirstOrDefault();
             if (test != null) return test.Item2;
-            // FirstOrDefault on a value type yields default(T), the zero member, not null, when
-            // nothing matches. So an unknown description returns a value instead of null.
+            // Selecting T? makes FirstOrDefault yield null, not the zero member, when nothing
+            // matches.
             return (from T value in typeof(T).GetEnumValues()
                     where value.ToString().ToLower() == Description.ToLower()
                     orderby value.ToString() != Description
-                    select value).FirstOrDefault();
+                    select (T?)value).FirstOrDefault();
         }
         public static string GetEmawEnumDescription(this Enum Value, bool ResultNameIfEmpty = true) {
             // A combined flag value or an undefined number has no field of that name, so the

@@ -36,8 +36,8 @@ public class EnumerationsEnumFunctionsTests
     [Theory]
     [InlineData("mit beschreibung", Art.Beschrieben)]  // description, any case
     [InlineData("NACKT", Art.Nackt)]                   // member name
-    [InlineData("unbekannt", (Art)0)]                  // nothing matches: the zero value, not null
-    public void Reading_back_tries_descriptions_then_names(string Text, Art Expected)
+    [InlineData("unbekannt", null)]                    // nothing matches: null, not the zero value
+    public void Reading_back_tries_descriptions_then_names(string Text, Art? Expected)
     {
         Assert.Equal(Expected, EnumFunctions.GetEnumFromDescription<Art>(Text));
     }
