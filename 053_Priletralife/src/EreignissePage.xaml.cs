@@ -339,8 +339,8 @@ namespace Priletra.life
 
         protected override bool SaveData(bool Cancel, bool Closing = false)
         {
-            // The loop repeats only for the default branch, Abort in this dialog. Retry returns
-            // true and Ignore returns false without attempting the save again.
+            // The loop repeats only for Retry. Ignore and Abort return false without attempting
+            // the save again.
             while (true)
             {
                 MessageVM.SetBusy(Strings.BusySaveData);
@@ -363,11 +363,11 @@ namespace Priletra.life
                     switch (Msg.Show(Strings.SaveErrorMessageDialogTilte, Strings.SaveErrorMessageTitle, Strings.SaveErrorMessageIgnoreCancelRetry, MsgButtons.AbortIgnoreRetry, MsgIcons.Error, MsgResult.Ignore, ex))
                     {
                         case MsgResult.Retry:
-                            return true;
+                            continue;
                         case MsgResult.Ignore:
                             return false;
                         default:
-                            continue;
+                            return false;
                     }
                 }
             }
