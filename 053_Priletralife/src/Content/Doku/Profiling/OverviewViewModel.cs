@@ -386,16 +386,17 @@ namespace Priletra.life.Content.Doku.Profiling
 
         private async Task<bool> UpdateItemAsync(AnalysisViewModel editedAnalysis)
         {
+            bool bNew = editedAnalysis.Id == 0;
+            // An unchanged saved analysis counts as a successful save without opening a database
+            // context or asking for edit rights, so comparing forms needs none; new analyses are
+            // always written.
+            if (!bNew && !editedAnalysis.HasChanges)
+                return true;
+
             // Checks write access and edit rights before any database work; a denial throws
             // instead of returning false.
             if (!PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId) || !PermissionManager.ProtectView(AccessLevelPage.L02_WriteAccess, ViewPermissionId) || !PermissionManager.ProtectCommand(ViewPermissionId, EditPermissionId, false))
                 throw new PermissionException($"Ihre Berechtigungen reichen nicht aus, um diese Stärken--/Schwächenanalyse zu ändern.");
-
-            bool bNew = editedAnalysis.Id == 0;
-            // An unchanged saved analysis counts as a successful save without opening a database
-            // context; new analyses are always written.
-            if (!bNew && !editedAnalysis.HasChanges)
-                return true;
             Log.Info($"Profiling Profil Id {editedAnalysis.Id} hat Änderungen.");
             await using var db = ConnectionManager.NewDataContext();
             // An existing analysis is loaded with its forms and categories so WriteValues can
