@@ -82,7 +82,10 @@ namespace Priletra.life.Content.Finanzen
             }
 
             // Setting CurrentFiscalYear activates it in the manager and reloads the batch list
-            // through CurrentFiscalYearChanged.
+            // through CurrentFiscalYearChanged; the same year raises no change, e.g. after Reset,
+            // so its batch list is reloaded here.
+            if (CurrentFiscalYear != null && CurrentFiscalYear == Manager.CurrentFiscalYear)
+                InitializeBatches();
             CurrentFiscalYear = Manager.CurrentFiscalYear;
 
         }
