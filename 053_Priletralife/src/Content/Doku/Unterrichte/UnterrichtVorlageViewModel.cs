@@ -247,9 +247,9 @@ namespace Priletra.life.Content.Doku.Unterrichte
 
       // Lerninhalte aus der Planung holen
       item.Lerninhalte = this.Lerninhalte;
-      // Parents linked to the entry are preselected; this requires the links controller to be
-      // registered in the host services.
-      var data = await App.Host.Services.GetService<EntryLinksController>().LoadEntryDataLinkByChildIdAsync(item);
+      // Parents linked to the planned lesson are preselected; this requires the links controller
+      // to be registered in the host services.
+      var data = await App.Host.Services.GetService<EntryLinksController>().LoadEntryDataLinkByChildIdAsync(new GeplanterUnterrichtViewModel(this.OriginalPlanung, null));
       item.PreselectedParents = data
         .Select(x => (x.ParentEntryId, x.ParentEntryType))
         .ToArray();
