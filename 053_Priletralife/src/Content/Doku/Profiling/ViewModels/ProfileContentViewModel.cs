@@ -265,6 +265,8 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                 {
                     form.ResetChangeTracker();
                 }
+                // The tracker keeps no old values, so the name the dialog edits is kept for Cancel.
+                var bezeichnung = form.Bezeichnung;
 
                 var message = GetDialogService("EditFormDialog")
                     .ShowDialog(new[]
@@ -285,6 +287,7 @@ namespace Priletra.life.Content.Doku.Profiling.ViewModels
                         break;
 
                     case MessageResult.Cancel: // Discard
+                        form.Bezeichnung = bezeichnung;
                         form.ResetChangeTracker();
                         if (form.Id == default)
                         {
