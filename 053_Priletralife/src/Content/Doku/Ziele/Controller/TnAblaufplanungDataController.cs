@@ -338,7 +338,7 @@ public partial class TnAblaufplanungDataController : EntryBaseDataControllerBase
         Teilnahmeverlauf activeTn = MainModule.TeilnehmerOperations.GetActiveRegistration();
 
         await using QlDataContext db = ConnectionManager.NewDataContext();
-        LehrpläneInhalte[] chronologischeAblaufplanAbschnitte = await db.LehrpläneInhalte.AsNoTracking().Where(x => x.LehrplanID == ablaufplan.Id && x.TechDaten.Geloescht == false).ToArrayAsync();
+        LehrpläneInhalte[] chronologischeAblaufplanAbschnitte = await db.LehrpläneInhalte.AsNoTracking().Where(x => x.LehrplanID == ablaufplan.Id && x.TechDaten.Geloescht == false).OrderBy(x => x.Reihenfolge).ToArrayAsync();
 
         DateTime? startDate = null;
         if (calculateZeiträume)
