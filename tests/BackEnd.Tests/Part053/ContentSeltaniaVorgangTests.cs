@@ -2,6 +2,8 @@ using Priletra.life;
 using Priletra.life.Content.Seltania.Vorgänge.Cache;
 using Priletra.life.Content.Seltania.Vorgänge.Models;
 using Priletra.life.Content.Seltania.Vorgänge.PrintModels;
+using Priletra.life.Content.Seltania.Vorgänge.ViewModels;
+using VorgangBearbeitenPageViewModel = Priletra.life.Content.Seltania.Vorgänge.ViewModels.VorgangBearbeitenPageViewModel;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
 using Xunit;
@@ -14,7 +16,8 @@ namespace BackEnd.Tests.Part053;
 /// databases' names are cached; the process filter finds names whatever the umlaut spelling; the
 /// older case page (VorgangBearbeitenPage, ApUpdateCommand) writes the contact person's name and
 /// correspondence communication entered there back to the contact person; a ticket that does
-/// not exist gives no print data.
+/// not exist gives no print data; a work step chosen on the case page that is done locks the
+/// step's editor.
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class ContentSeltaniaVorgangTests
@@ -180,5 +183,17 @@ public class ContentSeltaniaVorgangTests
         {
             Assert.Equal(("Ida", "Lind"), db.PersonenBase.Where(x => x.ID == lindId).AsEnumerable().Select(x => (x.Name.Vorname, x.Name.Nachname)).Single());
         }
+    }
+
+    [Fact]
+    public void A_chosen_work_step_that_is_done_locks_the_step_editor()
+    {
+        var seite = FinanzenReisekostenTests.ViewModel<VorgangBearbeitenPageViewModel>();
+        var schritt = FinanzenReisekostenTests.ViewModel<VorgangArbeitsschrittViewModel>();
+        schritt.StatusId = (int)ExtendedVorgangType.VorgangArbeitschritteStatus.Erledigt;
+
+        seite.SelectedWorkStep = schritt;
+
+        Assert.True(seite.IsSelectedItemReadOnly);
     }
 }

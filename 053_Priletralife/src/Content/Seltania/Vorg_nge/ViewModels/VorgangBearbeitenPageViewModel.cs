@@ -245,7 +245,7 @@ internal class VorgangBearbeitenPageViewModel : ViewModelBase, ISupportsActionMe
 
         // SetValue is called here instead of in the setter, so a refused change never reaches the
         // backing store.
-        SetValue(value);
+        SetValue(value, nameof(SelectedWorkStep));
         Changed(nameof(Visibilities), nameof(IsSelectedItemReadOnly));
         if (string.IsNullOrEmpty(SelectedWorkStep?.Titel))
         {
