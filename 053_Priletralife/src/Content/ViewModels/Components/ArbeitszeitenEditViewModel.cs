@@ -204,8 +204,8 @@ namespace Priletra.life.Content.ViewModels.Components
             {
                 // Nur gespeicherte Arbeitszeiten in die Liste packen
                 item.TechDaten.DeletedNow();
-                // Once removed from Arbeitszeiten, the save loop no longer visits this entry,
-                // because that loop walks only Arbeitszeiten.
+                // The save loop walks this list after Arbeitszeiten, so the entry is still marked
+                // deleted in the database once it has left Arbeitszeiten.
                 DeletedArbeitszeiten.Add(item);
             }
 
@@ -294,7 +294,7 @@ namespace Priletra.life.Content.ViewModels.Components
                 var hatRegelung = false;
 
                 // Löscht zuerst die alleinige Arbeitszeitregelung
-                foreach (var arbeitszeit in Arbeitszeiten.ToArray())
+                foreach (var arbeitszeit in Arbeitszeiten.Concat(DeletedArbeitszeiten).ToArray())
                 {
                     // Delete Arbeitszeit Regelung
                     if (arbeitszeit.TechDaten.Geloescht == true)
@@ -362,12 +362,13 @@ namespace Priletra.life.Content.ViewModels.Components
                 var hatRegelung = false;
 
                 // Löscht zuerst die alleinige Arbeitszeitregelung
-                foreach (var arbeitszeit in Arbeitszeiten.ToArray())
+                foreach (var arbeitszeit in Arbeitszeiten.Concat(DeletedArbeitszeiten).ToArray())
                 {
                     if (arbeitszeit.TechDaten.Geloescht == true)
                     {
                         var arbeitszeitModel = arbeitszeitenByIds[arbeitszeit.Id];
                         DeleteArbeitszeitenTage(arbeitszeitModel, tageByIds[arbeitszeit.Id], hatRegelung);
+                        arbeitszeitModel.TechDaten.DeletedNow();
                         continue;
                     }
 
@@ -416,12 +417,13 @@ namespace Priletra.life.Content.ViewModels.Components
                 var hatRegelung = false;
 
                 // Löscht zuerst die alleinige Arbeitszeitregelung
-                foreach (var arbeitszeit in Arbeitszeiten.ToArray())
+                foreach (var arbeitszeit in Arbeitszeiten.Concat(DeletedArbeitszeiten).ToArray())
                 {
                     if (arbeitszeit.TechDaten.Geloescht == true)
                     {
                         var arbeitszeitModel = arbeitszeitenByIds[arbeitszeit.Id];
                         DeleteArbeitszeitenTage(arbeitszeitModel, tageByIds[arbeitszeit.Id], hatRegelung);
+                        arbeitszeitModel.TechDaten.DeletedNow();
                         continue;
                     }
 
