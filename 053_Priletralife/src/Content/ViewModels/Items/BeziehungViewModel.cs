@@ -648,11 +648,11 @@ namespace Priletra.life.Content.ViewModels.Items
             UpdateArtID();
             UpdateIsArtSet();
 
-            // The tracker is reset before the queued updates run, so changes made by those updates
-            // may count as edits.
-            ResetChangeTracker();
-
             StopQueuingDependencyUpdates();
+
+            // The tracker is reset after the queued updates run, so changes made by those updates
+            // do not count as edits.
+            ResetChangeTracker();
             isReadingData = false;
         }
 
