@@ -132,10 +132,10 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 			switch (result)
 			{
 				case Dialogs.MsgResult.Button3:
-					Attribut = new object[] { typeof(CmnCls.LehrpläneAusbildungsbausteine) };
+					Attribut = new object[] { typeof(CmnCls.LehrpläneQualifizierungsbausteine) };
 					break;
 				case Dialogs.MsgResult.Button2:
-					Attribut = new object[] { typeof(CmnCls.LehrpläneQualifizierungsbausteine) };
+					Attribut = new object[] { typeof(CmnCls.LehrpläneAusbildungsbausteine) };
 					break;
 				case Dialogs.MsgResult.Button1:
 					Attribut = Array.Empty<object>();
@@ -161,7 +161,7 @@ namespace Priletra.life.Content.Doku.Bausteine.Views
 					Entry.LehrplanID = Lehrplan.Id;
 					Entry.IstAB = (Lehrplan.GetOriginalItem() as CmnCls.LehrpläneAusbildungsbausteine) != null;
 					Entry.IstQB = (Lehrplan.GetOriginalItem() as CmnCls.LehrpläneQualifizierungsbausteine) != null;
-					Entry.IstAllg = !Entry.IstAB || !Entry.IstQB;
+					Entry.IstAllg = !Entry.IstAB && !Entry.IstQB;
 
 					int LehrplanID = Lehrplan.Id;
 					await using (var db = ConnectionManager.NewDataContext())
