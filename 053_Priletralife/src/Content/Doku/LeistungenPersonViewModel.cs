@@ -7,6 +7,7 @@ using Raldero.Components.GridControl;
 using Raldero.Infrastructure.Messages;
 using Raldero.Types.Models;
 using Priletra.life.Communication;
+using Priletra.life.Content.Auftrag.Stammdaten;
 using Priletra.life.Content.Doku.Einschaetzung.ViewModels;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.Images;
@@ -34,13 +35,19 @@ namespace Priletra.life.Content.Doku
         #region Load
 
         /// <summary>
-        /// Only rows already added to the list can be matched, so the input order decides which
-        /// entries are grouped. Every entry needs Teilnahmeverlauf.AuftragID, or the null-forgiving
-        /// access throws.
+        /// Only rows already added to the list can be matched: the quota rows, then the entries in
+        /// input order. Every quota needs AuftragID and every entry Teilnahmeverlauf.AuftragID, or
+        /// the null-forgiving access throws.
         /// </summary>
         private void DisplayLeistungen(IEnumerable<Leistungen> Leistungen, IEnumerable<PersonenBase> Persons, IEnumerable<Kontingente> Kontingente)
         {
             List<LeistungBaseViewModel> list = [];
+            // The quota rows come first, so every entry below can find the quota of its order.
+            foreach (Kontingente Kontingent in Kontingente)
+            {
+                int UeMinutes = OrderUeMinutes[Kontingent.AuftragID!.Value];
+                list.Add(new LeistungKontingentViewModel(new KontingentViewModel(Kontingent, UeMinutes), new LeistungOrderOverviewParameters(false, UeMinutes, null, null, null, null, null)));
+            }
             foreach (Leistungen Item in Leistungen)
             {
                 if (!Item.GruppeId.HasValue && Item.ProduktId.HasValue)
