@@ -1,5 +1,7 @@
 using DevExpress.Mvvm;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.ChangeTracking;
+using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.Extensions.DependencyInjection;
 using Priletra.life.Content.Doku.Interfaces;
@@ -374,6 +376,21 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 				await executionStrategy.ExecuteAsync(async () =>
 				{
 					await using var transaction = await db.Database.BeginTransactionAsync();
+					// A rollback gives the item back its Id, entity and change state, and clears the
+					// keys that the save gave to the entries it added, so the next save stores them again.
+					var id = item.Id;
+					var originalItem = item.OriginalItem;
+					var hasChanges = item.HasChanges;
+					EntityEntry[] added = [];
+					void UndoSave()
+					{
+						foreach (var entry in added)
+							foreach (var key in entry.Metadata.FindPrimaryKey()!.Properties.Where(x => x.ValueGenerated == ValueGenerated.OnAdd))
+								key.PropertyInfo?.SetValue(entry.Entity, key.Sentinel);
+						item.Id = id;
+						item.OriginalItem = originalItem;
+						item.HasChanges = hasChanges;
+					}
 					try
 					{
 						var isAdding = item.Id == 0;
@@ -398,6 +415,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 							(editItem as ISupportsEditLinkedLeistung)?.LinkedLeistungData?.Data?.HasChanges == true ||
 							(item as IZuordnungableItem)?.EditedParents != null)
 						{
+							added = db.ChangeTracker.Entries().Where(x => x.State == EntityState.Added).ToArray();
 							await db.SaveChangesAsync();
 							Log.Info($"{EntitySingularName} {(isAdding ? "hinzugefügt" : "aktualisiert")}: Id {item.Id}");
 
@@ -418,6 +436,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 								if (!await UpdateLinkedLeistungAsync(db, lItem, item.Id))
 								{
 									await transaction.RollbackAsync();
+									UndoSave();
 									return;
 								}
 							}
@@ -431,6 +450,7 @@ public abstract class DataControllerBase<TEntityType, TItemViewModelType, TItemE
 					catch (Exception ex)
 					{
 						await transaction.RollbackAsync();
+						UndoSave();
 						Log.Info($"{GetType().Name}::{nameof(UpdateItemAsync)} - Exception: {ex.Message}");
 						retry = Msg.Show(EntityPluralName, "Fehler beim Speichern", "Leider trat ein Fehler beim Speichern auf.<br />Die Fehleranalyse hilft evtl. bei der Ursachenfindung. Anderenfalls wenden Sie sich an Ihren Administrator oder übermitteln Sie diesen Fehler an den Support.", MsgButtons.OkDetails, MsgIcons.Error, MsgResult.Details, ex) == MsgResult.Details;
 					}
