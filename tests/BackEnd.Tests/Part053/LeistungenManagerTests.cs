@@ -4,6 +4,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Diagnostics;
 using Priletra.life;
 using Priletra.life.Aw;
+using Priletra.life.Content.Doku.Leistungserfassung;
 using Priletra.life.Managers;
 using Priletra.life.data.EntityClasses;
 using Priletra.life.data.ValueTypeClasses;
@@ -17,7 +18,8 @@ namespace BackEnd.Tests.Part053;
 /// participants under their service group, refuses a service without its mandatory fields and
 /// freezes billed months; an entry whose days overlap another entry's attendance is found
 /// (Anwesenheiten.HasAnwesenheitExcept, as the entry's edit model checks before syncing); the working
-/// times that entries and services take over are cached per date (ArbeitszeitenContainer).
+/// times that entries and services take over are cached per date (ArbeitszeitenContainer); a
+/// voucher group passes its voucher to its services only while it has one (GsLeistungGroupViewModel).
 /// </summary>
 [Collection(ConnectionManagerSqlite.Name)]
 public class LeistungenManagerTests
@@ -167,5 +169,24 @@ public class LeistungenManagerTests
         Assert.Equal(tage.Length, server.Queries);
         Assert.All(tage, tag => Assert.Equal(tag.Day, container.GetArbeitszeit(db, tag).ID));
         Assert.Equal(tage.Length, server.Queries);
+    }
+
+    [Fact]
+    public void A_voucher_taken_off_a_group_is_no_longer_passed_to_its_services()
+    {
+        var gutschein = Guid.NewGuid();
+        var gruppe = FinanzenReisekostenTests.ViewModel<GsLeistungGroupViewModel>();
+        gruppe.Id = 7;
+        gruppe.GutscheinId = gutschein;
+        var leistung = FinanzenReisekostenTests.ViewModel<GsLeistungPersonViewModel>();
+        leistung.GruppeId = 7;
+        gruppe.SetChildren([leistung]);
+        Assert.Equal(gutschein, leistung.GutscheinIdInherited);
+
+        gruppe.GutscheinId = null;
+        gruppe.SetChildren([leistung]);
+
+        Assert.Null(gruppe.GutscheinIdInherited);
+        Assert.Null(leistung.GutscheinIdInherited);
     }
 }

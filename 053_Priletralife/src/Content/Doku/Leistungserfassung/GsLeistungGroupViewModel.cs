@@ -85,7 +85,10 @@ public class GsLeistungGroupViewModel : GsLeistungPersonViewModel, ILeistungsgru
 
    #endregion
 
-   public void SetChildren(GsLeistungPersonViewModel[] children)
+   /// <summary>
+   /// gutscheinIdParent is the voucher the parent group passes down; a top group has none.
+   /// </summary>
+   public void SetChildren(GsLeistungPersonViewModel[] children, Guid? gutscheinIdParent = null)
    {
       // Only entries whose GruppeId is this group's Id become children; the group itself is
       // excluded so it cannot count itself.
@@ -94,15 +97,15 @@ public class GsLeistungGroupViewModel : GsLeistungPersonViewModel, ILeistungsgru
       //set parent Id for children and propagate to child groups
       foreach (var child in Children)
       {
-         // A child gets this group's own voucher if set, otherwise whatever this group inherited,
-         // so vouchers flow down nested groups.
-         child.GutscheinIdInherited = GutscheinId ?? GutscheinIdInherited;
+         // A child gets this group's own voucher if set, otherwise the one its parent passes
+         // down, so vouchers flow down nested groups.
+         child.GutscheinIdInherited = GutscheinId ?? gutscheinIdParent;
          if (child is GsLeistungGroupViewModel grp)
-            grp.SetChildren(children.Except(Children).ToArray());
+            grp.SetChildren(children.Except(Children).ToArray(), GutscheinId ?? gutscheinIdParent);
       }
-      // This group's own inherited value is set after its children have already copied theirs, so
-      // the children see the value from before this call.
-      GutscheinIdInherited = GutscheinId ?? GutscheinIdInherited;
+      // The group's own value is taken anew from its voucher and its parent's, so a voucher
+      // removed from the group is no longer kept.
+      GutscheinIdInherited = GutscheinId ?? gutscheinIdParent;
       // Sums are computed on read, so bindings only update after these notifications.
       RefreshCalculatedProperties();
    }
