@@ -744,8 +744,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
 
         private async Task StartSendToDrv(LbrSendViewModel SendViewModel)
         {
-            // The loop repeats only on Retry. Success, a code-less error and Abort end it. Ignore
-            // leaves the switch and, through the outer loop, also sends again.
+            // The loop repeats only on Retry. Success, a code-less error, Abort and Ignore end it.
             while (true)
             {
                 SetBusy("Datenübermittelung wird ausgeführt...");
@@ -785,7 +784,7 @@ namespace Priletra.life.Content.Doku.Leistungserfassung
                         {
                             continue;
                         }
-                        break;
+                        return;
                 }
             }
         }
