@@ -449,7 +449,7 @@ public class CopyAdressbuch :CopyMandantBase
             targetKontaktefilter.Bezeichnung = this.TAdressbuchTitel;
             // Within one database, Update inserts the entities without a key and updates the loaded
             // contacts, as the save does with a chosen target.
-            if (sourcedb.Database.GetConnectionString() == targetdb.Database.GetConnectionString())
+            if (ParentViewModel.DbSelf)
                 targetdb.FilterCategoriesBase.Update(targetKontaktefilter);
             else
                 targetdb.FilterCategoriesBase.Add(targetKontaktefilter);
