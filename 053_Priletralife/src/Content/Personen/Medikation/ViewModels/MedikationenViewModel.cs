@@ -248,7 +248,7 @@ namespace Priletra.life.Content.Personen.Medikation.ViewModels
             var meds = Data.Items.ToArray();
 
             // Doctor ids from both roles, without duplicates, used to load names and addresses in
-            // two queries instead of one per entry. They are keys of the doctors' addresses.
+            // one query instead of one per entry. They are keys of the doctors' addresses.
             var arztIds = meds.SelectNotNullTyped(i => i.VerordnungArztAdressId!).Concat(meds.SelectNotNullTyped(i => i.AbsetzungArztAdressId!)).Distinct().ToArray();
 
             await using var dbContext = ConnectionManager.NewDataContext();
@@ -256,12 +256,7 @@ namespace Priletra.life.Content.Personen.Medikation.ViewModels
 
             // The name is the company's whose address was chosen.
             var Arztinfos = await dbContext.FirmenAdressen.AsNoTracking().Where(i => arztIds.Contains(i.ID))
-                .Select(i => new { i.ID, i.Firma.Name, i.Firma.Firmenname })
-                .ToDictionaryAsync(i => i.ID);
-
-            var arztAdressenInfos = await dbContext.FirmenAdressen.AsNoTracking()
-                .Where(i => arztIds.Contains(i.ID))
-                .Select(i => new { i.ID, i.Anschrift, i.Kommunikation })
+                .Select(i => new { i.ID, i.Firma.Name, i.Firma.Firmenname, i.Anschrift, i.Kommunikation })
                 .ToDictionaryAsync(i => i.ID);
 
             // Each doctor lookup first checks arztIds; -1 stands for a missing id so Contains
@@ -287,14 +282,14 @@ namespace Priletra.life.Content.Personen.Medikation.ViewModels
                     Anzeigename = med.VerordnungArztAnzeigename,
                     Name = arztIds.Contains(med.VerordnungArztAdressId ?? -1) ? Arztinfos[med.VerordnungArztAdressId!.Value].Name : null,
                     Firmenname = arztIds.Contains((med.VerordnungArztAdressId ?? -1)) ? Arztinfos[med.VerordnungArztAdressId!.Value].Firmenname : null,
-                    Adresse = new AdressenPrintModel((arztIds.Contains((med.VerordnungArztAdressId ?? -1))) ? arztAdressenInfos[med.VerordnungArztAdressId!.Value].Anschrift : new AdressenType(), arztIds.Contains((med.VerordnungArztAdressId ?? -1)) ? arztAdressenInfos[med.VerordnungArztAdressId!.Value].Kommunikation : new KommunikationType())
+                    Adresse = new AdressenPrintModel((arztIds.Contains((med.VerordnungArztAdressId ?? -1))) ? Arztinfos[med.VerordnungArztAdressId!.Value].Anschrift : new AdressenType(), arztIds.Contains((med.VerordnungArztAdressId ?? -1)) ? Arztinfos[med.VerordnungArztAdressId!.Value].Kommunikation : new KommunikationType())
                 },
                 AbsetzungArzt = new
                 {
                     Anzeigename = med.AbsetzungArztAnzeigename,
                     Name = arztIds.Contains(med.AbsetzungArztAdressId ?? -1) ? Arztinfos[med.AbsetzungArztAdressId!.Value].Name : null,
                     Firmenname = arztIds.Contains((med.AbsetzungArztAdressId ?? -1)) ? Arztinfos[med.AbsetzungArztAdressId!.Value].Firmenname : null,
-                    Adresse = new AdressenPrintModel((arztIds.Contains((med.AbsetzungArztAdressId ?? -1))) ? arztAdressenInfos[med.AbsetzungArztAdressId!.Value].Anschrift : new AdressenType(), arztIds.Contains((med.AbsetzungArztAdressId ?? -1)) ? arztAdressenInfos[med.AbsetzungArztAdressId!.Value].Kommunikation : new KommunikationType())
+                    Adresse = new AdressenPrintModel((arztIds.Contains((med.AbsetzungArztAdressId ?? -1))) ? Arztinfos[med.AbsetzungArztAdressId!.Value].Anschrift : new AdressenType(), arztIds.Contains((med.AbsetzungArztAdressId ?? -1)) ? Arztinfos[med.AbsetzungArztAdressId!.Value].Kommunikation : new KommunikationType())
                 }
             });
         }
