@@ -26,13 +26,15 @@ namespace Priletra.life
 		public System.Collections.Generic.IEnumerable<Auftragstyp> Auftragstypen => new[] { Auftragstyp.BvB, Auftragstyp.Unbesetzt33, Auftragstyp.BvBReha_Ausschreibung, Auftragstyp.BvBReha_Preisverhandlung };
 
 		/// <summary>
-		/// The title depends on the programme type at runtime. BvB and Unbesetzt33 both show "BvB".
+		/// The title depends on the programme type at runtime. BvB, Unbesetzt33 and the three BvB
+		/// subtypes that ErgebnisGesamtView maps here (BvB_a, BvB_v, BvB_versp) show "BvB".
 		/// </summary>
 		public override string Title =>
 			$"Abschlussergebnis {Auftragstyp switch 
 			                     {
 				                     Auftragstyp.BvB => "BvB",
 				                     Auftragstyp.Unbesetzt33 => "BvB",
+				                     Auftragstyp.BvB_a or Auftragstyp.BvB_v or Auftragstyp.BvB_versp => "BvB",
 				                     Auftragstyp.BvBReha_Ausschreibung => "BvB-Reha (Vergabe)",
 				                     Auftragstyp.BvBReha_Preisverhandlung => "BvB-Reha (preisverhandelt)",
 				                     _ => throw new SwitchExpressionException(Auftragstyp)
