@@ -576,7 +576,7 @@ namespace Priletra.life
 						MsgButtons.YesNo,
 						MsgIcons.Error,
 						MsgResult.No,
-						e) == MsgResult.No;
+						e) == MsgResult.Yes;
 				}
 			}
 			while (IsRepeat);
