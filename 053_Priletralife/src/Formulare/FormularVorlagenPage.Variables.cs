@@ -320,7 +320,7 @@ var variableBerichtsanlass = new VariableSelectPair<int>
 };
 var variableGruende = new VariableText
 { Name = "Gründe/Anlässe:",
-  LLName = "GründeAnlässe",
+  LLName = "GrndeAnlsse",
   Containlist = [2, 3]
 };
 variableBerichtsanlass.PropertyChanged += variableGruende.ValueChanged;
