@@ -538,12 +538,15 @@ namespace Priletra.life.Import
                                 case Kontakte x: 
                                     {
                                         Kontakte baseObj = (Kontakte)distinctDataSets[x.GetType()][basicHash];
+                                        // Each child of the base is hashed with a visited list of
+                                        // its own, as the duplicate's children are below, so
+                                        // equal children give equal hashes in any order.
                                         List<object>? argdonelist2 = null;
-                                        int[] HashesForKontakte = baseObj.Adressen.Select(x => CalcBasicHash(x, ref argdonelist2)).ToArray();
+                                        int[] HashesForKontakte = baseObj.Adressen.Select(x => { argdonelist2 = null; return CalcBasicHash(x, ref argdonelist2); }).ToArray();
                                         List<object>? argdonelist3 = null;
-                                        int[] HashesForKontakteAnsprechpartner = baseObj.Ansprechpartner.Select(x => CalcBasicHash(x, ref argdonelist3)).ToArray();
+                                        int[] HashesForKontakteAnsprechpartner = baseObj.Ansprechpartner.Select(x => { argdonelist3 = null; return CalcBasicHash(x, ref argdonelist3); }).ToArray();
                                         List<object>? argdonelist4 = null;
-                                        int[] HashesForBankverbindungen = baseObj.Bankverbindungen.Select(x => CalcBasicHash(x, ref argdonelist4)).ToArray();
+                                        int[] HashesForBankverbindungen = baseObj.Bankverbindungen.Select(x => { argdonelist4 = null; return CalcBasicHash(x, ref argdonelist4); }).ToArray();
                                         // Children are removed from the duplicate before they are
                                         // moved, so no child ends up in two parent collections.
                                         // Children that already exist on the base are removed from
@@ -569,7 +572,7 @@ namespace Priletra.life.Import
                                             {
                                                 KontakteAnsprechpartner KontaktAnsprechpartner = (KontakteAnsprechpartner)distinctDataSets[toremove.GetType()][hash];
                                                 List<object>? argdonelist7 = null;
-                                                int[] HashesForAnsprechpartner = KontaktAnsprechpartner.Adressen.Select(x => CalcBasicHash(x, ref argdonelist7)).ToArray();
+                                                int[] HashesForAnsprechpartner = KontaktAnsprechpartner.Adressen.Select(x => { argdonelist7 = null; return CalcBasicHash(x, ref argdonelist7); }).ToArray();
                                                 foreach (var subtoremove in toremove.Adressen.ToArray())
                                                 {
                                                     toremove.Adressen.Remove(subtoremove);
@@ -627,9 +630,9 @@ namespace Priletra.life.Import
                                         else if (x.Betrieb != null)
                                         {
                                             List<object>? argdonelist10 = null;
-                                            int[] HashesForBetriebeTaetigkeiten = baseObj.Betrieb.Tätigkeiten.Select(x => CalcBasicHash(x, ref argdonelist10)).ToArray();
+                                            int[] HashesForBetriebeTaetigkeiten = baseObj.Betrieb.Tätigkeiten.Select(x => { argdonelist10 = null; return CalcBasicHash(x, ref argdonelist10); }).ToArray();
                                             List<object>? argdonelist11 = null;
-                                            int[] HashesForBetriebeAusbildungsberufe = baseObj.Betrieb.Ausbildungsberufe.Select(x => CalcBasicHash(x, ref argdonelist11)).ToArray();
+                                            int[] HashesForBetriebeAusbildungsberufe = baseObj.Betrieb.Ausbildungsberufe.Select(x => { argdonelist11 = null; return CalcBasicHash(x, ref argdonelist11); }).ToArray();
 
                                             foreach (var toremove in x.Betrieb.Tätigkeiten.ToArray())
                                             {
@@ -675,9 +678,9 @@ namespace Priletra.life.Import
                                     {
                                         Teilnahmeverlauf baseObj = (Teilnahmeverlauf)distinctDataSets[x.GetType()][basicHash];
                                         List<object>? argdonelist14 = null;
-                                        int[] HashesForTeilnahmeverlauf = baseObj.FilterfelderTnEintraege.Select(x => CalcBasicHash(x, ref argdonelist14)).ToArray();
+                                        int[] HashesForTeilnahmeverlauf = baseObj.FilterfelderTnEintraege.Select(x => { argdonelist14 = null; return CalcBasicHash(x, ref argdonelist14); }).ToArray();
                                         List<object>? argdonelist15 = null;
-                                        int[] HashesForTeilnahmeverlaufsStufen = baseObj.Qualifizierungsstufen.Select(x => CalcBasicHash(x, ref argdonelist15)).ToArray();
+                                        int[] HashesForTeilnahmeverlaufsStufen = baseObj.Qualifizierungsstufen.Select(x => { argdonelist15 = null; return CalcBasicHash(x, ref argdonelist15); }).ToArray();
 
                                         foreach (var toremove in x.FilterfelderTnEintraege.ToArray())
                                         {
@@ -703,9 +706,9 @@ namespace Priletra.life.Import
                                     {
                                         Betriebe baseObj = (Betriebe)distinctDataSets[x.GetType()][basicHash];
                                         List<object>? argdonelist18 = null;
-                                        int[] HashesForBetriebeTaetigkeiten = baseObj.Tätigkeiten.Select(x => CalcBasicHash(x, ref argdonelist18)).ToArray();
+                                        int[] HashesForBetriebeTaetigkeiten = baseObj.Tätigkeiten.Select(x => { argdonelist18 = null; return CalcBasicHash(x, ref argdonelist18); }).ToArray();
                                         List<object>? argdonelist19 = null;
-                                        int[] HashesForBetriebeAusbildungsberufe = baseObj.Ausbildungsberufe.Select(x => CalcBasicHash(x, ref argdonelist19)).ToArray();
+                                        int[] HashesForBetriebeAusbildungsberufe = baseObj.Ausbildungsberufe.Select(x => { argdonelist19 = null; return CalcBasicHash(x, ref argdonelist19); }).ToArray();
 
                                         foreach (var toremove in x.Tätigkeiten.ToArray())
                                         {
@@ -740,7 +743,7 @@ namespace Priletra.life.Import
                                     {
                                         KontakteAnsprechpartner baseObj = (KontakteAnsprechpartner)distinctDataSets[x.GetType()][basicHash];
                                         List<object>? argdonelist22 = null;
-                                        int[] HashesForKontakteAnsprechpartnerAdressen = baseObj.Adressen.Select(x => CalcBasicHash(x, ref argdonelist22)).ToArray();
+                                        int[] HashesForKontakteAnsprechpartnerAdressen = baseObj.Adressen.Select(x => { argdonelist22 = null; return CalcBasicHash(x, ref argdonelist22); }).ToArray();
 
                                         foreach (var toremove in x.Adressen.ToArray())
                                         {
