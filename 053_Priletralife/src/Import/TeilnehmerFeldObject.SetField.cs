@@ -1372,12 +1372,12 @@ namespace Priletra.life.Import
                         case FeldZielAdresse.Land:
                             // The country is the listed one whose name is nearest to the imported
                             // value (as the employee import picks it); an exact name (distance 0)
-                            // is not taken by this rule.
+                            // comes first.
                             int? nullable1 = Listings.Länder.Select(b => new
                             {
                                 ID = b.ID,
                                 d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance(Value, b.Name)
-                            }).Where(a => a.d > 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
+                            }).Where(a => a.d >= 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
                             int? nullable2 = ((PersonenAdressen)Entity).LandID;
                             // Two empty IDs count as unchanged, one empty ID counts as changed,
                             // and otherwise the two IDs are compared.
@@ -1397,7 +1397,7 @@ namespace Priletra.life.Import
                             {
                                 ID = b.ID,
                                 d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance(Value, b.Name)
-                            }).Where(a => a.d > 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
+                            }).Where(a => a.d >= 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
                             int? nullable6 = ((PersonenAdressen)Entity).BundeslandID;
                             if (!nullable6.HasValue && !nullable5.HasValue)
                                 flag = false;
@@ -1421,13 +1421,13 @@ namespace Priletra.life.Import
                         break;
                     }
 
-                    // Among the countries whose names differ from the
-                    // text, the one with the smallest edit distance wins.
+                    // Among the countries, the one whose name has the smallest edit distance
+                    // to the text wins; an exact name (distance 0) comes first.
                     int? num1 = Listings.Länder.Select(b => new
                     {
                         ID = b.ID,
                         d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance(Value, b.Name)
-                    }).Where(a => a.d > 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
+                    }).Where(a => a.d >= 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
                     // Text that matches no country leaves LandID unchanged and reports no change.
                     if (!num1.HasValue)
                     {
