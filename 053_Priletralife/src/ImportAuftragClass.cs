@@ -29,11 +29,9 @@ namespace Priletra.life
             Leistungstitel = Auftrag.EmawNummern[0].Massnahme.Bezeichnung;
             // Stage handling applies only when the procedure-branch number is exactly "00".
             Stufenverwendung = Auftrag.EmawNummern[0].VerfahrenszweigNummer == "00" ? true : false;
-            VergabeNr = MainModule.GetReferenzNr(Raldero.Types.Enums.RefNrArten.VergabeNummer, Auftrag);
-            // LosNr is filled from the Vendor reference type, while LfdLosNr below uses the LosNr
-            // type.
-            LosNr = MainModule.GetReferenzNr(Raldero.Types.Enums.RefNrArten.Vendor, Auftrag);
-            LfdLosNr = MainModule.GetReferenzNr(Raldero.Types.Enums.RefNrArten.LosNr, Auftrag);
+            VergabeNr = MainModule.GetReferenzNr(Raldero.Types.Enums.RefNrArten.VergabeNr, Auftrag);
+            LosNr = MainModule.GetReferenzNr(Raldero.Types.Enums.RefNrArten.LosNr, Auftrag);
+            LfdLosNr = MainModule.GetReferenzNr(Raldero.Types.Enums.RefNrArten.LfdLosNr, Auftrag);
             MRF = Auftrag.EmawNummern[0].Massnahme.Massnahmenummer.ToString();
             TRF = Auftrag.EmawNummern[0].Traeger.Traegernummer.ToString();
             VZ = Auftrag.EmawNummern[0].VerfahrenszweigNummer;

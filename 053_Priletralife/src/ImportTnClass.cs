@@ -194,10 +194,10 @@ namespace Priletra.life
                };
                if (!string.IsNullOrEmpty(Maßnahme.VergabeNr))
                {
-                  MainModule.SetReferenzNr(RefNrArten.VergabeNummer, Auftrag, Maßnahme.VergabeNr);
+                  MainModule.SetReferenzNr(RefNrArten.VergabeNr, Auftrag, Maßnahme.VergabeNr);
                }
-               if (Maßnahme.LosNr != null) { MainModule.SetReferenzNr(RefNrArten.LosNummer, Auftrag, Maßnahme.LosNr.ToString()); }
-               if (Maßnahme.LosLfdNr != null) { MainModule.SetReferenzNr(RefNrArten.LosLfdNummer, Auftrag, Maßnahme.LosLfdNr.ToString()); }
+               if (Maßnahme.LosNr != null) { MainModule.SetReferenzNr(RefNrArten.LosNr, Auftrag, Maßnahme.LosNr.ToString()); }
+               if (Maßnahme.LosLfdNr != null) { MainModule.SetReferenzNr(RefNrArten.LfdLosNr, Auftrag, Maßnahme.LosLfdNr.ToString()); }
                Auftrag.Konfig = new()
                {
                   IsEmawActive = true,
