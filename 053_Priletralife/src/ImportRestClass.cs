@@ -20,8 +20,9 @@ public class ImportRestClass
     public IEmawData Datei;
     public Ereignisse Ereignis;
 
-    public ImportRestClass(MassnahmeTyp Maßnahme, TraegerTyp Träger, ref List<Auftraege> Aufträge)
+    public ImportRestClass(MassnahmeTyp Maßnahme, TraegerTyp Träger, string Verfahrenszweig, ref List<Auftraege> Aufträge)
     {
+        VZ = Verfahrenszweig;
         // SingleOrDefault throws if more than one order in the list matches this branch, measure
         // number and funding body, so the list must hold at most one order per combination.
         Auftrag = Aufträge.Where(a => a.EmawNummern.Where(n => n.VerfahrenszweigNummer == VZ && n.Massnahme.Massnahmenummer == Maßnahme.Massnahmenummer &&

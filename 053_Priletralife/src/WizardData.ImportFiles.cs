@@ -267,12 +267,12 @@ namespace Priletra.life
                         rd = new ImportRestClass(
                             emaw.Maßnahme,
                             emaw.Träger,
+                            emaw.Verfahrenszweig,
                             ref Aufträge)
                         {
                             ID = emaw.EreignisID,
                             MRF = emaw.Maßnahme.Massnahmenummer.ToString(),
                             TRF = emaw.Träger.Traegernummer.ToString(),
-                            VZ = emaw.Verfahrenszweig,
                             Datei = emaw
                         };
                         RestDaten.Add(rd);

@@ -92,4 +92,21 @@ public class EmawVerarbeitenTests
         var bestätigung = db.TeilnehmerEmawDaten.Single().AustrittBestätigung;
         Assert.Equal((emaw.EreignisID, true, new DateTime(2025, 3, 14)), (bestätigung.ID, bestätigung.Erledigt, bestätigung.Datum));
     }
+
+    /// <summary>
+    /// The import of eM@w files puts an event without participants (ImportRestClass) into the order of its branch,
+    /// measure and provider numbers that the import holds, or into a new order of that branch.
+    /// </summary>
+    [Fact]
+    public void An_imported_event_without_participants_joins_the_order_of_its_branch()
+    {
+        var massnahme = new Priletra.life.data.ValueTypeClasses.MassnahmeTyp { Bezeichnung = "Coaching", Massnahmenummer = new() };
+        var traeger = new Priletra.life.data.ValueTypeClasses.TraegerTyp { Traegernummer = new(), Bezeichnung = new() };
+        var auftrag = new Auftraege { EmawNummern = { new AuftraegeEmawNummern { VerfahrenszweigNummer = "10", Massnahme = massnahme, Traeger = traeger } } };
+        var aufträge = new List<Auftraege> { auftrag };
+
+        Assert.Same(auftrag, new Priletra.life.ImportRestClass(massnahme, traeger, "10", ref aufträge).Auftrag);
+        var neu = new Priletra.life.ImportRestClass(massnahme, traeger, "20", ref aufträge).Auftrag;
+        Assert.Equal(("20", "20"), (neu.EmawDaten.Verfahrenszweig, neu.EmawNummern.Single().VerfahrenszweigNummer));
+    }
 }
