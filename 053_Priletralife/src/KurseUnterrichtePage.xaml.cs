@@ -1277,7 +1277,7 @@ namespace Priletra.life
 			}
 			else if (((!ViewModel.DbEntry.Zeitraum.Von.HasValue || ViewModel.DbEntry.Zeitraum.Von <= Entry.Zeitraum.Von.Value.Date)
 				&& (!ViewModel.DbEntry.Zeitraum.Bis.HasValue || ViewModel.DbEntry.Zeitraum.Bis >= Entry.Zeitraum.Bis.Value.Date))
-				|| Msg.Show("Fehlerhafte Angaben", "Falscher Zeitraum", "Der Zeitraum des Eintrags liegt außerhalb des Unterrichtszeitraums. Ignorieren Sie diese Meldung wird der Eintrag hinzugefügt oder brechen Sie den Vorgang ab um die Daten zu korrigieren.", MsgButtons.OKCancel, MsgIcons.Warning, MsgResult.Cancel, null) == MsgResult.Ignore)
+				|| Msg.Show("Fehlerhafte Angaben", "Falscher Zeitraum", "Der Zeitraum des Eintrags liegt außerhalb des Unterrichtszeitraums. Ignorieren Sie diese Meldung wird der Eintrag hinzugefügt oder brechen Sie den Vorgang ab um die Daten zu korrigieren.", MsgButtons.IgnoreCancel, MsgIcons.Warning, MsgResult.Cancel, null) == MsgResult.Ignore)
 			{
 				KursbuchDayEntryViewModel MainEntry;
 
