@@ -147,6 +147,7 @@ public partial class KursmeldungenPage
             using (this.dbLock.EnterScope())
               this.db.SaveChanges();
             this.ViewModel.ClearBusy();
+            Mouse.OverrideCursor = (Cursor) null;
             Raldero.Components.Dialogs.Msg.Show("Nachricht ans BAMF", "Übertragungsfehler", "Bei der Datenübertragung ist ein Fehler aufgetreten. Das kann vorkommen, wenn das BAMF nicht erreichbar ist. Weitere Informationen finden Sie in den Fehlerdetails.", icon: MsgIcons.Error, exception: (Exception) ex);
             Action<OutputMessageBase, InputMessageBase, Transaktionen> action = FailedAction;
             if (action != null)
