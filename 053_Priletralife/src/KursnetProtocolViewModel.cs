@@ -66,9 +66,9 @@ namespace Priletra.life
         }
 
         /// <summary>
-        /// Runs as async void, so a failure in GetTransferProtocols is not returned to LoadData and
-        /// ClearBusy is then never reached. The manager is created once and reused on later
-        /// reloads.
+        /// Runs as async void, so a failure in GetTransferProtocols is not returned to LoadData: it
+        /// is shown here, and ClearBusy always runs. The manager is created once and reused on
+        /// later reloads.
         /// </summary>
         private async void LoadDataAsync()
         {
@@ -77,14 +77,23 @@ namespace Priletra.life
                 this.ProtocolManager = new ProtocolManager();
             }
 
-            // Sorting by Datum descending puts the newest transfer at the top. Items was already
-            // cleared in LoadData, so a reload does not duplicate entries.
-            foreach (KursProtocolModel model in (await ProtocolManager.GetTransferProtocols()).OrderByDescending(x => x.Datum))
+            try
             {
-                Items.Add(model);
+                // Sorting by Datum descending puts the newest transfer at the top. Items was already
+                // cleared in LoadData, so a reload does not duplicate entries.
+                foreach (KursProtocolModel model in (await ProtocolManager.GetTransferProtocols()).OrderByDescending(x => x.Datum))
+                {
+                    Items.Add(model);
+                }
             }
-
-            ClearBusy();
+            catch (Exception ex)
+            {
+                Raldero.Components.Dialogs.Msg.Show("Übertragungsprotokoll", "Laden nicht möglich", ex.Message, MsgIcons.Error, ex);
+            }
+            finally
+            {
+                ClearBusy();
+            }
         }
 
         #endregion
