@@ -38,17 +38,17 @@ public class ImportRestClass
             Auftrag.Anzeigename = Maßnahme.Bezeichnung;
             if (!string.IsNullOrEmpty(Maßnahme.VergabeNr))
             {
-                MainModule.SetReferenzNr(RefNrArten.Vg_nummer, Auftrag, Maßnahme.VergabeNr);
+                MainModule.SetReferenzNr(RefNrArten.VergabeNr, Auftrag, Maßnahme.VergabeNr);
             }
 
             if (Maßnahme.LosNr != null)
             {
-                MainModule.SetReferenzNr(RefNrArten.Los, Auftrag, Maßnahme.LosNr.ToString());
+                MainModule.SetReferenzNr(RefNrArten.LosNr, Auftrag, Maßnahme.LosNr.ToString());
             }
 
             if (Maßnahme.LosLfdNr != null)
             {
-                MainModule.SetReferenzNr(RefNrArten.LosLfdNr, Auftrag, Maßnahme.LosLfdNr.ToString());
+                MainModule.SetReferenzNr(RefNrArten.LfdLosNr, Auftrag, Maßnahme.LosLfdNr.ToString());
             }
 
             Auftrag.EmawDaten = new AuftraegeEmawDaten();
