@@ -399,7 +399,7 @@ namespace Priletra.life
             #endregion Fill Datasources
 
             base.Print(
-                Raldero.Types.Enums.PrintDocument.MethodenÜbersichtProOrganisation,
+                Raldero.Types.Enums.PrintDocument.DLMassnahmeEinAusstiegsliste,
                 list,
                 navigationProps,
                 layoutSettings,
