@@ -289,7 +289,7 @@ namespace Priletra.life {
 							String Pfad = System.IO.Path.Combine(TgTenantStore.Instance.InboxStore, TgTenantStore.ReplaceInvalidChars(MasterConnector.Current.TenantName), "Vorlagen_Online");
 						
 							if (Directory.Exists(Pfad)) {
-								String Pfad2 = Path.Combine(TgTenantStore.Instance.InboxStore, TgTenantStore.ReplaceInvalidChars(Dokumentenverwaltung.Tenant.Bezeichnung));
+								String Pfad2 = Path.Combine(TgTenantStore.Instance.InboxStore, TgTenantStore.ReplaceInvalidChars(Dokumentenverwaltung.Tenant.Bezeichnung), "Vorlagen_Online");
 								MoveFiles(Pfad, Pfad2, true);
 							}
 
