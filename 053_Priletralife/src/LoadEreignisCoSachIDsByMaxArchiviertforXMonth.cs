@@ -7,10 +7,10 @@ using static System.Runtime.InteropServices.JavaScript.JSType;
 namespace Priletra.life
 {
   /// <summary>
-  /// Only archived event rows are selected; the month count is passed to the query as the second
-  /// parameter after the client ID.
+  /// Only event rows archived within the last Month months are selected; the month count is
+  /// passed to the query as the second parameter after the client ID.
   /// </summary>
-  [WHERE("TechDatenArchiviert = 1")]
+  [WHERE("TechDatenArchiviert = 1", " AND ", "DateADD(m, ", " @p1 ", ", ", EMAW.Ereignisse, "[TechDatenArchiviertDatum]) >= CURRENT_TIMESTAMP")]
   public
   class LoadEreignisCoSachIDsByMaxArchiviertforXMonth : LoadEreignisCoSachIDs
   {

@@ -1,4 +1,7 @@
+using System.Data.Common;
 using System.Globalization;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Diagnostics;
 using Priletra.life;
 using Priletra.life.emawUi;
 using Xunit;
@@ -54,5 +57,43 @@ public class EmawPostfachTests
         {
             CultureInfo.CurrentCulture = culture;
         }
+    }
+
+    /// <summary>Stands for the SQL Server: records each query and answers it with no rows.</summary>
+    private sealed class ServerStandIn : DbCommandInterceptor
+    {
+        public readonly List<(string Sql, Dictionary<string, object> Parameters)> Commands = new();
+
+        public override ValueTask<InterceptionResult<DbDataReader>> ReaderExecutingAsync(DbCommand command, CommandEventData eventData, InterceptionResult<DbDataReader> result, CancellationToken cancellationToken = default)
+        {
+            Commands.Add((command.CommandText, command.Parameters.Cast<DbParameter>().ToDictionary(p => p.ParameterName.TrimStart('@'), p => p.Value)));
+            var answer = new System.Data.DataTable();
+            answer.Columns.Add("TeilnehmerCoSachId", typeof(Guid));
+            answer.Columns.Add("MassnahmeCoSachId", typeof(Guid));
+            return ValueTask.FromResult(InterceptionResult<DbDataReader>.SuppressWithResult(answer.CreateDataReader()));
+        }
+    }
+
+    /// <summary>
+    /// The programme and participant IDs of archived messages are read only for the months asked for: the query
+    /// keeps the rows archived within that many months (the month count is its second parameter). The class's Load
+    /// takes the client from MainModule, which needs WPF, so the loader is given client 1 and the months as Load does.
+    /// </summary>
+    [Fact]
+    public void Archived_message_ids_are_read_only_for_the_months_asked_for()
+    {
+        var server = new ServerStandIn();
+        using var db = new Priletra.life.data.QlDataContext(new DbContextOptionsBuilder<Priletra.life.data.QlDataContext>()
+            .UseSqlServer("Server=127.0.0.1;Database=Priletra").AddInterceptors(server, new Part050.ZottelOrmTests.NoConnect()).Options);
+
+        var load = typeof(Priletra.life.data.LoadClassBase).GetMethods(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .Single(m => m.Name == "Load" && m.GetGenericArguments().Length == 1 && m.GetParameters().Select(p => p.ParameterType).SequenceEqual([typeof(Priletra.life.data.QlDataContext), typeof(IEnumerable<object>)]))
+            .MakeGenericMethod(typeof(LoadEreignisCoSachIDsByMaxArchiviertforXMonth));
+
+        Assert.Empty((IEnumerable<LoadEreignisCoSachIDs>)load.Invoke(null, [db, new object[] { 1, 6 }])!);
+
+        var query = Assert.Single(server.Commands);
+        Assert.Contains("DateADD(m,  @p1 , [Ereignisse].[TechDatenArchiviertDatum]) >= CURRENT_TIMESTAMP", query.Sql);
+        Assert.Equal(6, query.Parameters["p1"]);
     }
 }
