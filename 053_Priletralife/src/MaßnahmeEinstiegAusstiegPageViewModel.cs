@@ -43,12 +43,15 @@ namespace Priletra.life
             {
                 _RefNrArt = value;
 
-                // update items
-                foreach (var item in Entries.ToList())
+                // update items; without a kind the rows keep their own, as in the page's load
+                if (value != null)
                 {
-                    // Rows added after this assignment keep their own CurrentRefNrArt until
-                    // RefNrArt is set again; a null value throws here.
-                    item.CurrentRefNrArt = (RefNrArten)value.EnumID;
+                    foreach (var item in Entries.ToList())
+                    {
+                        // Rows added after this assignment keep their own CurrentRefNrArt until
+                        // RefNrArt is set again.
+                        item.CurrentRefNrArt = (RefNrArten)value.EnumID;
+                    }
                 }
 
                 Changed("RefNrArt");
@@ -106,8 +109,8 @@ namespace Priletra.life
                 // set Default
                 if (_Nummern != null && _Nummern.Any())
                 {
-                    // Becomes null when no Personenprovisionsnummer kind is present, which then
-                    // throws in the RefNrArt setter.
+                    // Becomes null when no Personenprovisionsnummer kind is present; the rows
+                    // then keep their own kind.
                     RefNrArt = _Nummern.Where(x => x.EnumID == (int)RefNrArten.Personenprovisionsnummer).FirstOrDefault();
                 }
             }
