@@ -283,7 +283,7 @@ public partial class InvoiceManager
 
         List<GlobalID> IDs = new List<GlobalID>();
         if (!string.IsNullOrEmpty(GLN))
-            IDs.Add(new GlobalID(GlobalIDSchemeIdentifiers.DUNS, GLN));
+            IDs.Add(new GlobalID(GlobalIDSchemeIdentifiers.GLN, GLN));
         if (!string.IsNullOrEmpty(EZR))
             IDs.Add(new GlobalID(GlobalIDSchemeIdentifiers.Swift, EZR));
         if (!string.IsNullOrEmpty(Steuer))
