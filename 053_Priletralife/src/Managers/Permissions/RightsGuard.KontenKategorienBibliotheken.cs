@@ -270,9 +270,9 @@ public partial class RightsGuard : IPageRightsManager, INotifyPropertyChanged
             User == null)
             return true;
 
-        // A library is readonly unless an entry for it has at least ReadAccess; unknown IDs are
+        // A library is readonly unless an entry for it has at least WriteAccess; unknown IDs are
         // readonly.
-        return !Bibliotheken.Where(x => x.Item1 == ID && x.Item2 >= AccessLevelPage.L01_ReadAccess).Any();
+        return !Bibliotheken.Where(x => x.Item1 == ID && x.Item2 >= AccessLevelPage.L02_WriteAccess).Any();
     }
     
     public IEnumerable<int> GetBibliothekIDs()
