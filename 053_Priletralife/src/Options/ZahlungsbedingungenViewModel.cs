@@ -255,7 +255,8 @@ public class ZahlungsbedingungenViewModel : ListDataItemsViewModel<Zahlungsbedin
             SkontoTage = Item.SkontoTage,
             Zahlungsweise = Item.Zahlungsweise,
             ZahlungszielArt = Item.ZahlungszielArt,
-            ZahlungszielTage = Item.ZahlungszielTage
+            ZahlungszielTage = Item.ZahlungszielTage,
+            Modus = Item.Modus
         };
 
         return newItem;
