@@ -140,11 +140,11 @@ namespace Priletra.life
                                    : this.Teilnahmeverlauf.Qualifizierungsstufen.LastOrDefault();
                 if (lastAbschnitt != null)
                 {
-                  // Restarting after Beendet closes the last stage the day before the new
-                  // start, e.g. new start 10.03 gives end 09.03; the Inaktiv gap stage is
-                  // built from that same end, so its Von lands on the new start and its Bis one
-                  // day before it.
-                  lastAbschnitt.RealerZeitraum.Bis = this.NeueStufe.RealerZeitraum.Von.Value.AddDays(-1);
+                  // Restarting after Beendet keeps the last stage's end (a stage still open is
+                  // closed the day before the new start) and fills the time up to the new start
+                  // with an Inaktiv gap stage, e.g. end 28.02 and new start 10.03 give a gap from
+                  // 01.03 to 09.03.
+                  lastAbschnitt.RealerZeitraum.Bis ??= this.NeueStufe.RealerZeitraum.Von.Value.AddDays(-1);
                   ExtraStufe = new TeilnahmeverlaufsStufen
                   {
                     TeilnahmeverlaufID = this.Teilnahmeverlauf.ID,
@@ -172,11 +172,17 @@ namespace Priletra.life
                   };
                 }
                 // The gap stage goes into both the stage list and NeueAbschnitte so that a step
-                // back from the finish page can remove it from both.
-                Teilnahmeverlauf.Qualifizierungsstufen.Add(ExtraStufe);
-                NeueAbschnitte.Add(ExtraStufe);
+                // back from the finish page can remove it from both. A new start on the day after
+                // the last end leaves no gap, so no gap stage is added.
+                if (!(ExtraStufe.RealerZeitraum.Von > ExtraStufe.RealerZeitraum.Bis))
+                {
+                  Teilnahmeverlauf.Qualifizierungsstufen.Add(ExtraStufe);
+                  NeueAbschnitte.Add(ExtraStufe);
+                }
               }
-              if (this.AktiveStufe != null)
+              // After Beendet the gap stage covers the time up to the new start, so the ended
+              // stage keeps its end.
+              else if (this.AktiveStufe != null)
                 this.AktiveStufe.RealerZeitraum.Bis = this.NeueStufe.RealerZeitraum.Von.Value.AddDays(-1);
               break;
 
