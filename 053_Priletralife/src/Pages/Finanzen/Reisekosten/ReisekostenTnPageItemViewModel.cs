@@ -231,8 +231,9 @@ public class ReisekostenTnPageItemViewModel : ViewModelBase
         FehlzeitenData FehlzeitartenData;
 
         // The lock guards the shared static cache, so the lookup and insert of a key happen as one
-        // step. It stays held while the absence rows are reloaded below, because those rows are
-        // written into the shared FehlzeitenData.
+        // step. It stays held while the absence rows are reloaded and the absences generated
+        // below, because those rows and the attendance days are written into the shared
+        // FehlzeitenData.
         lock (FehlzeitartenDict)
         {
             // The cache key is AuftragID ?? 0. All records without an order share key 0, which
@@ -323,25 +324,25 @@ public class ReisekostenTnPageItemViewModel : ViewModelBase
                     })
                     .ToArray()];
             }
-        }
 
-        vm.DbEntry = DbEntry;
-        // Generated absences are added to the entry's navigation collection. They are stored only
-        // when that context saves.
-        if (Add)
-        {
-            foreach (var item in vm.GenerateFehlzeitenSyncron(FehlzeitartenData))
+            vm.DbEntry = DbEntry;
+            // Generated absences are added to the entry's navigation collection. They are stored
+            // only when that context saves.
+            if (Add)
             {
-                DbEntry.Fehlzeiten.Add(item.DbEntry);
+                foreach (var item in vm.GenerateFehlzeitenSyncron(FehlzeitartenData))
+                {
+                    DbEntry.Fehlzeiten.Add(item.DbEntry);
+                }
             }
-        }
-        if (Remove)
-        {
-            // Only absences whose check has run and reported NotInAwList are removed. Unchecked
-            // ones, with a null CheckResult, are kept.
-            foreach (var item in vm.Fehlzeiten.Where(x => x.CheckResult.HasValue && x.CheckResult.Value == FehlzeitenCheckResult.NotInAwList))
+            if (Remove)
             {
-                DbEntry.Fehlzeiten.Remove(item.DbEntry);
+                // Only absences whose check has run and reported NotInAwList are removed.
+                // Unchecked ones, with a null CheckResult, are kept.
+                foreach (var item in vm.Fehlzeiten.Where(x => x.CheckResult.HasValue && x.CheckResult.Value == FehlzeitenCheckResult.NotInAwList))
+                {
+                    DbEntry.Fehlzeiten.Remove(item.DbEntry);
+                }
             }
         }
     }
