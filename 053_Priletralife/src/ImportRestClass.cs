@@ -20,8 +20,9 @@ public class ImportRestClass
     public IEmawData Datei;
     public Ereignisse Ereignis;
 
-    public ImportRestClass(MassnahmeTyp Maßnahme, TraegerTyp Träger, ref List<Auftraege> Aufträge)
+    public ImportRestClass(MassnahmeTyp Maßnahme, TraegerTyp Träger, string Verfahrenszweig, ref List<Auftraege> Aufträge)
     {
+        VZ = Verfahrenszweig;
         // SingleOrDefault throws if more than one order in the list matches this branch, measure
         // number and funding body, so the list must hold at most one order per combination.
         Auftrag = Aufträge.Where(a => a.EmawNummern.Where(n => n.VerfahrenszweigNummer == VZ && n.Massnahme.Massnahmenummer == Maßnahme.Massnahmenummer &&
@@ -37,17 +38,17 @@ public class ImportRestClass
             Auftrag.Anzeigename = Maßnahme.Bezeichnung;
             if (!string.IsNullOrEmpty(Maßnahme.VergabeNr))
             {
-                MainModule.SetReferenzNr(RefNrArten.Vg_nummer, Auftrag, Maßnahme.VergabeNr);
+                MainModule.SetReferenzNr(RefNrArten.VergabeNr, Auftrag, Maßnahme.VergabeNr);
             }
 
             if (Maßnahme.LosNr != null)
             {
-                MainModule.SetReferenzNr(RefNrArten.Los, Auftrag, Maßnahme.LosNr.ToString());
+                MainModule.SetReferenzNr(RefNrArten.LosNr, Auftrag, Maßnahme.LosNr.ToString());
             }
 
             if (Maßnahme.LosLfdNr != null)
             {
-                MainModule.SetReferenzNr(RefNrArten.LosLfdNr, Auftrag, Maßnahme.LosLfdNr.ToString());
+                MainModule.SetReferenzNr(RefNrArten.LfdLosNr, Auftrag, Maßnahme.LosLfdNr.ToString());
             }
 
             Auftrag.EmawDaten = new AuftraegeEmawDaten();
