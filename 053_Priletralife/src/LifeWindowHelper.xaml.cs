@@ -915,18 +915,14 @@ namespace Priletra.life
 
 						List<int> BuchungenIDs = new List<int>();
 
-						// A repeated attempt starts each invoice again from no positions and zero
-						// totals, so the loop below does not add them a second time.
-						foreach (var Rechnung in Rechnungen.Where(x => x.IsChecked))
-						{
-							Rechnung.DbEntry.Positionen.Clear();
-							Rechnung.DbEntry.GesamtbetragNetto = Rechnung.DbEntry.GesamtbetragBrutto = 0;
-						}
-
 						// Only checked invoices and, inside them, only checked positions are
 						// saved. Positions are numbered 1, 2, 3 in save order.
 						foreach (var Rechnung in Rechnungen.Where(x => x.IsChecked).ToArray())
 						{
+							// A repeated attempt starts the invoice again from no positions and zero
+							// totals, so they are not added a second time.
+							Rechnung.DbEntry.Positionen.Clear();
+							Rechnung.DbEntry.GesamtbetragNetto = Rechnung.DbEntry.GesamtbetragBrutto = 0;
 							int PosNr = 1;
 							foreach (var Position in Rechnung.Positionen.Where(x => x.IsChecked).ToArray())
 							{
