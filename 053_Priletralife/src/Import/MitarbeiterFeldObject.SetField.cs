@@ -1891,7 +1891,7 @@ namespace Priletra.life.Import
                                     // The country is the listed entry with the smallest difference
                                     // value; an identical name (distance 0) comes first.
                                     int? match = Listings.Länder.Select( a => new { ID = a.ID, d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance( Value, a.Name ) } )
-                                    .Where( a => a.d >= 0 ).OrderBy( a => a.d ).Select( a => a.ID ).Cast<int?>().FirstOrDefault();
+                                    .OrderBy( a => a.d ).Select( a => a.ID ).Cast<int?>().FirstOrDefault();
 
                                     int? LandID;
                                     LandID = ( (PersonenAdressen)Entity ).LandID;
@@ -1927,7 +1927,7 @@ namespace Priletra.life.Import
                                     // The federal state is chosen by the same nearest-name rule
                                     // and the same change logic as the country.
                                     int? match = Listings.Bundesländer.Select( a => new { ID = a.ID, d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance( Value, a.Name ) } )
-                                    .Where( a => a.d >= 0 ).OrderBy( a => a.d ).Select( a => a.ID ).Cast<int?>().FirstOrDefault();
+                                    .OrderBy( a => a.d ).Select( a => a.ID ).Cast<int?>().FirstOrDefault();
 
                                     int? BundeslandID;
                                     BundeslandID = ( (PersonenAdressen)Entity ).BundeslandID;
@@ -1965,7 +1965,7 @@ namespace Priletra.life.Import
                         // Nationality has no inner target. The whole cell is matched to a country
                         // by the same nearest-name rule used for addresses.
                         int? match = Listings.Länder.Select( a => new { ID = a.ID, d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance( Value, a.Name ) } )
-                        .Where( a => a.d >= 0 ).OrderBy( a => a.d ).Select( a => a.ID ).Cast<int?>().FirstOrDefault();
+                        .OrderBy( a => a.d ).Select( a => a.ID ).Cast<int?>().FirstOrDefault();
 
                         // Unlike the address country, a missing match leaves the stored
                         // nationality untouched instead of clearing it.

@@ -1377,7 +1377,7 @@ namespace Priletra.life.Import
                             {
                                 ID = b.ID,
                                 d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance(Value, b.Name)
-                            }).Where(a => a.d >= 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
+                            }).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
                             int? nullable2 = ((PersonenAdressen)Entity).LandID;
                             // Two empty IDs count as unchanged, one empty ID counts as changed,
                             // and otherwise the two IDs are compared.
@@ -1397,7 +1397,7 @@ namespace Priletra.life.Import
                             {
                                 ID = b.ID,
                                 d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance(Value, b.Name)
-                            }).Where(a => a.d >= 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
+                            }).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
                             int? nullable6 = ((PersonenAdressen)Entity).BundeslandID;
                             if (!nullable6.HasValue && !nullable5.HasValue)
                                 flag = false;
@@ -1427,7 +1427,7 @@ namespace Priletra.life.Import
                     {
                         ID = b.ID,
                         d = Raldero.Infrastructure.Extensions.StringExtensions.LevenshteinDistance(Value, b.Name)
-                    }).Where(a => a.d >= 0).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
+                    }).OrderBy(a => a.d).Select(a => a.ID).Cast<int?>().FirstOrDefault<int?>();
                     // Text that matches no country leaves LandID unchanged and reports no change.
                     if (!num1.HasValue)
                     {
